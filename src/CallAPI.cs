@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CallAPI : MonoBehaviour {
+
+	/// <summary>
+	/// This method is empty, so the component adds no behaviour.
+	/// </summary>
+	void Start () {
+		
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Panel with no members of its own.
+/// </summary>
+public class GUIMainMenu : Panel {
+
+}

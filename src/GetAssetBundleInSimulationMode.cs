@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.Networking;
+
+/// <summary>
+/// Class with no members.
+/// </summary>
+public class GetAssetBundleInSimulationMode  {
+
+}

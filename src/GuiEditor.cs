@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GUIEditor : Panel
+{
+	private Game 		game;
+
+	public EditorButtons        editorButtons;
+	public ShareScene           shareScene;
+	public Panel                editorPlay;
+	public EditorPlayStopButton editorPlayStopButton;
+	public EditorVictory        guiVictory;
+	public EditorFailure        guiFailure;
+
+	/* ******************************	INITIALIZATION 	****************************** */
+	public void Initialization(Game game)
+	{
+		this.game = game;
+		
+		//panels
+		this.editorButtons.Initialization(game);
+		this.shareScene.Initialization(game);
+		
+		//button
+		this.editorPlayStopButton.Initialization(game);
+		
+		//display score elements
+		this.guiVictory.Initialization(game);
+		this.guiFailure.Initialization(game);
+	}		
+	//display the utilities in the editor (cancel share button and stuff)
+	public void DisplayUtilities()
+	{
+		editorButtons.FadeOut();
+		shareScene.FadeOut();
+	}
+	
+	//display the tools and the title in the editor
+	public void DisplayEditor()
+	{
+		editorButtons.FadeIn();
+		shareScene.FadeOut();
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LoadSavegameFromJSON : Panel {
+	private LoadSavegameFromJSONButton loadButton;
+	public string jsonString;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to SavegamesGrid.
+/// </summary>
+public class MostPopularGrid : SavegamesGrid {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to SavegamesHolder.
+/// </summary>
+public class MostPopularHolder : SavegamesHolder{
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayButton : NewUIButton {
+	[HideInInspector]
+	public Game game;
+
+	[HideInInspector]
+	protected override void Awake () {
+		// Prohibit NewUIButton from setting onclick listeners.
+	}
+}

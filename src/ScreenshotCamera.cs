@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Behaviour comes entirely from TalnovoCamera.
+/// </summary>
+public class ScreenshotCamera : TalnovoCamera
+{
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Start page class.
+/// </summary>
+public class StartScreen : CreatorPanel {
+}

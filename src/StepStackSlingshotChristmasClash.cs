@@ -1,0 +1,22 @@
+using UnityEngine;
+using TUIOsharp.DataProcessors;
+using UnityEngine.UI;
+
+public class StepStackSlingshotChristmasClash : StepStack {
+
+	public StepStackSlingshotChristmasClash(Game game, X_Blueprint blueprint) : base(game, blueprint){
+	}
+
+    public override void GetSpecificAsset(){
+        // Step 6 must be a StepAsset, or this cast throws.
+        StepAsset tmp = (StepAsset)blueprint.steps [6];
+        // Throws unless the blueprint is an X_Blueprint_ChristmasClash.
+        X_Blueprint_ChristmasClash s = (X_Blueprint_ChristmasClash)blueprint;
+        s.slingshotSpecific = tmp.assetGhost.rightAssetPlaced;
+
+        assetSpecific = s.slingshotSpecific;
+
+		Debug.Log (assetSpecific);
+		StartStepSpecific (assetSpecific);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TalnovoUser {
+    public string nickname;
+}

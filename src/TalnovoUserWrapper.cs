@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TalnovoUserWrapper {
+    public string userToken;
+    public TalnovoUser user;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty hooks replace X_Asset's versions, and base is never called.
+/// </summary>
+public class X_Acacia_Tree_1 : X_Asset
+{
+	protected override void InitializationChild(){}
+
+	protected override void UpdateChild(){}
+}

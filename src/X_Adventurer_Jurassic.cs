@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Both hooks are empty, so X_CharacterAsset's versions never run.
+/// </summary>
+public class X_Adventurer_Jurassic : X_CharacterAsset
+{
+	protected override void InitializationChild(){}
+
+	protected override void UpdateChild(){}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+
+//--------------------
+public class X_Barrel_01 : X_Asset {
+
+    //--------------------
+    public X_Barrel_01(){
+    }
+    //--------------------
+    override protected void InitializationChild(){
+    }
+
+    //--------------------
+    override protected void UpdateChild(){
+    }
+
+}

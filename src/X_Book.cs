@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Relies only on character asset setup; both hooks stay empty.
+/// </summary>
+public class X_Book : X_CharacterAsset
+{
+	protected override void InitializationChild()
+	{
+
+	}
+
+	protected override void UpdateChild()
+	{
+
+	}
+}

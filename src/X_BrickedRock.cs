@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Both hooks are overridden empty, so X_Asset's code is skipped.
+/// </summary>
+public class X_BrickedRock : X_Asset
+{
+	protected override void InitializationChild(){}
+
+	protected override void UpdateChild(){}
+}

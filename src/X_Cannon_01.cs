@@ -1,0 +1,18 @@
+using UnityEngine;
+
+
+//--------------------
+public class X_Cannon_01 : X_CharacterAsset {
+    //--------------------
+    public X_Cannon_01(){
+    }
+    
+    //--------------------
+    override public void OnDead(){
+        base.OnDead();
+        
+        // Kill runs only after the base death handling has finished.
+        Kill();
+        
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no behaviour: both hooks are empty, leaving everything to X_Asset.
+/// </summary>
+public class X_Castle_Roof_Small : X_Asset
+{  
+	#region METHODS
+	protected override void InitializationChild()
+	{
+		
+	}
+	protected override void UpdateChild()
+	{
+		
+	}
+	#endregion
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// No extra setup or per-frame behaviour beyond X_CharacterAsset.
+/// </summary>
+public class X_CharacterAristocrat : X_CharacterAsset {
+
+	public X_CharacterAristocrat () {
+
+	}
+	
+	protected override void InitializationChild () {
+		
+	}
+	
+	protected override void UpdateChild () {
+		
+	}
+
+}

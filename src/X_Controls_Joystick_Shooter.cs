@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the bird's-eye joystick controls unchanged.
+/// </summary>
+public class X_Controls_Joystick_Shooter : X_Controls_Joystick_Birdview {}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing, so all behaviour comes from X_CharacterAsset.
+/// </summary>
+public class X_Dino_Compsognathus : X_CharacterAsset
+{
+}

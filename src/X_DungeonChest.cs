@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class X_DungeonChest : X_Asset {
+        //******************************************************************
+        public override void OnDead ()
+        {
+                // Base OnDead runs first, then Kill; keep that order when extending.
+                base.OnDead ();
+                Kill ();
+        }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty overrides replace X_CharacterAsset's hooks, and the base versions are not called.
+/// </summary>
+public class X_Eared_Crank : X_CharacterAsset {
+
+
+    protected override void InitializationChild()
+    {
+    }
+
+    protected override void UpdateChild()
+    {
+    }
+}

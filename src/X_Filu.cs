@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no overrides at all; everything comes from X_CharacterAsset.
+/// </summary>
+public class X_Filu : X_CharacterAsset {
+
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Both child hooks are empty; behaviour comes wholly from X_GroundAsset.
+/// </summary>
+public class X_FloorTile1 : X_GroundAsset {
+
+
+        //******************************************************************
+        protected override void InitializationChild ()
+        {
+
+        }
+
+        //******************************************************************
+        protected override void UpdateChild ()
+        {
+
+        }
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain placed object; setup and update come from the shared base.
+/// </summary>
+public class X_Goldfish : X_Asset
+{
+	protected override void InitializationChild()
+	{
+	}
+
+	protected override void UpdateChild()
+	{
+	}
+}

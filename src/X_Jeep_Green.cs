@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing, so all behaviour comes from X_VehicleAsset.
+/// </summary>
+public class X_Jeep_Green : X_VehicleAsset{
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Empty hooks: this blueprint piece keeps only the X_Asset behaviour.
+/// </summary>
+public class X_Presentoir_01 : X_Asset
+{
+    protected override void InitializationChild()
+    {
+        
+	}
+	
+	protected override void UpdateChild()
+    {
+
+    }
+
+
+
+}

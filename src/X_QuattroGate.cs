@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing, so all behaviour is inherited from X_GroundAsset.
+/// </summary>
+public class X_QuattroGate : X_GroundAsset {
+}

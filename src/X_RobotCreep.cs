@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing, so all behaviour comes from X_CharacterAsset.
+/// </summary>
+public class X_RobotCreep : X_CharacterAsset{
+}

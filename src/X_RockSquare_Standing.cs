@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty overrides mean the base hooks never run for this piece.
+/// </summary>
+public class X_RockSquare_Standing : X_Asset
+{
+	protected override void InitializationChild(){}
+
+	protected override void UpdateChild(){}
+}

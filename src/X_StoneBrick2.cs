@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Both hooks are empty, so X_Asset's versions never run.
+/// </summary>
+public class X_StoneBrick2 : X_Asset
+{
+	protected override void InitializationChild(){}
+
+	protected override void UpdateChild(){}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Monster.Domain;
+
+/// <summary>
+/// Adds nothing, so all behaviour comes from X_Style.
+/// </summary>
+public class X_Style_Blue : X_Style{
+}

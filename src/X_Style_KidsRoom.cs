@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the base style as it is, with nothing overridden.
+/// </summary>
+public class X_Style_KidsRoom : X_Style
+{
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain placed object; setup and update come from the shared base.
+/// </summary>
+public class X_Talnovo_Hammer : X_Asset
+{
+	protected override void InitializationChild()
+	{
+	}
+
+	protected override void UpdateChild()
+	{
+		
+	}
+}

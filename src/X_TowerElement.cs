@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty hooks replace the base versions, and base is never called.
+/// </summary>
+public class X_TowerElement : X_Asset
+{
+	protected override void InitializationChild(){}
+
+	protected override void UpdateChild(){}
+}

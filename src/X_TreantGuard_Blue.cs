@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing beyond X_CharacterAsset, so all behaviour is inherited.
+/// </summary>
+public class X_TreantGuard_Blue : X_CharacterAsset {
+}

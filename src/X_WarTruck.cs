@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Both hooks are empty, so the base versions never run.
+/// </summary>
+public class X_WarTruck : X_Asset
+{
+	protected override void InitializationChild(){}
+
+	protected override void UpdateChild(){}
+}

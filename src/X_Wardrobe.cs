@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no behaviour beyond X_Asset; both overridden hooks are empty.
+/// </summary>
+public class X_Wardrobe : X_Asset
+{
+	#region initialization
+
+	protected override void InitializationChild ()
+	{
+	}
+
+	#endregion
+
+	protected override void UpdateChild ()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class YoungNorledexConfig : Config {
+    public int channelId;
+
+    public override void RunCustomConfig()
+    {
+        PersistentSceneData.persistentSceneData.SetChannelActive(true);
+        PersistentSceneData.persistentSceneData.SetChannelId(channelId);
+    }
+}
