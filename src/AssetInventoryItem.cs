@@ -57,7 +57,7 @@ public class AssetInventoryItem : InventoryItem
 				);
 			}
 			
-			draggingAsset = game.assets.AddAsset(item, Vector3.zero, item.slug, -1, true);
+			draggingAsset = game.assets.AddAsset((X_Asset)item, Vector3.zero, item.slug, -1, true);
 			// The new asset stays hidden until a ray first hits ground.
 			draggingAsset.gameObject.SetActive(false);
 			draggingAssetCreated = true;

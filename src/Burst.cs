@@ -60,7 +60,7 @@ public class Burst : MonoBehaviour
 		float stop = 0;
 		while (stop < 50) {
 			stop += Time.deltaTime;
-			if (game.gui.guiState != Gui.GUIState.Game) {
+			if (game.gui.guiState != GuiState.play) {
 				stop = 50;
 			}
 			yield return 0;

@@ -136,7 +136,7 @@ public class Community : MainMenuPanel {
     form.AddField("scenes_offset", offset);
     form.AddField("build_version", Game.assetBundleVersion);
     string url = "https://scenes.example/api/get-scenes/";
-    if (game.environment == Game.Environment.staging) {
+    if (game.environment == Game.DevelopmentEnvironment.StagingServer) {
       url = "http://stage.scenes.example/api/get-scenes/";
     }
     WWW www = new WWW(url, form);

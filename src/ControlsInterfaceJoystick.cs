@@ -102,7 +102,7 @@ public class ControlsInterfaceJoystick : ControlsInterface { //control variant 1
 	public virtual void PressedButton1() {
 		// Presses outside the in-game GUI state are ignored, but releases always clear the flag so
 		// a button cannot stay stuck down.
-		if (game.gui.guiState!=GuiState.inGame) { 
+		if (game.gui.guiState!=GuiState.play) { 
 			return;
 		}
 		button1Down = true;
@@ -113,7 +113,7 @@ public class ControlsInterfaceJoystick : ControlsInterface { //control variant 1
 	}
 
 	public virtual void PressedButton2() {
-		if (game.gui.guiState!=GuiState.inGame) { 
+		if (game.gui.guiState!=GuiState.play) { 
 			return;
 		}
 		button2Down = true;

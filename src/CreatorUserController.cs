@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Facebook.Unity;
-using MiniJSON;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;

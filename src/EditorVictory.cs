@@ -8,7 +8,7 @@ public class EditorVictory : Victory
 {
 	#region Variables
 
-	public QuickShareButton quickShareButton;
+	public ShareSceneButton quickShareButton;
 
 	#endregion
 

@@ -9,8 +9,15 @@ using UnityEngine.UI;
 [RequireComponent(typeof(Text))]
 public class FPSDisplay : MonoBehaviour
 {
+    [HideInInspector]
+    public Game game;
     private Text text;
     private List<float> times;
+
+    public void Initialization(Game game)
+    {
+        this.game = game;
+    }
 
     private void Start()
     {

@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.Audio;
-using UnityEngine.Experimental.Rendering;
 
 public class Game : MonoBehaviour
 {
@@ -117,7 +116,7 @@ public class Game : MonoBehaviour
     TalnovoCoroutineSyncer talnovoCoroutineSyncer;
 
     bool lowFrameRateActive = false;
-    public FPS fps; //Can be enabled in Editmode from Handle
+    public FPSDisplay fps; //Can be enabled in Editmode from Handle
     public GoogleAnalyticsV4 googleAnalytics;
 
     void Awake()

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using DigitalRubyShared;
-using DG.Tweening;
 
 public class GameStatus : Panel
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using DigitalRubyShared;
-using DG.Tweening;
 
 /// <summary>
 /// Scene browser that fills three lists (paged grid, featured highlights, most popular) from the
@@ -240,7 +238,7 @@ public class Games : SceneSetup
 		form.AddField("build_version", Game.assetBundleVersion);
 		
 		string url = "https://scenes.example/api/get-scenes/";
-		if (game.environment == Environment.TEST) {
+		if (game.environment == Game.DevelopmentEnvironment.StagingServer) {
 			url = "http://stage.scenes.example/api/get-scenes/";
 		}
 		
@@ -357,7 +355,7 @@ public class Games : SceneSetup
 		form.AddField("build_version", Game.assetBundleVersion);
 		
 		string url = "https://scenes.example/api/get-scenes/";
-		if (game.environment == Environment.TEST)
+		if (game.environment == Game.DevelopmentEnvironment.StagingServer)
 		{
 			url = "http://stage.scenes.example/api/get-scenes/";
 		}
@@ -463,7 +461,7 @@ public class Games : SceneSetup
 		form.AddField("build_version", Game.assetBundleVersion);
 		
 		string url = "https://scenes.example/api/get-scenes/";
-		if (game.environment == Environment.TEST)
+		if (game.environment == Game.DevelopmentEnvironment.StagingServer)
 		{
 			url = "http://stage.scenes.example/api/get-scenes/";
 		}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DragonBones;
 
 /// <summary>
 /// Positions the scale and rotation gizmos around the selected asset and turns mouse movement into

@@ -6,6 +6,7 @@ public enum GuiState {
 	landingPanel = 4,
 	empty = 5,
 	home = 6,
+	never = 7,
 }
 
 /// <summary>

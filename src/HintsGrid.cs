@@ -9,7 +9,7 @@ public class HintsGrid : MonoBehaviour {
 	private Game game;
 	public NewUICanvasGroup hintsTitle;
 	public NewUICanvasGroup hintsGrid;
-	public ResponsiveElement lineHolder;
+	public ResponsiveLayoutElement lineHolder;
 
 	/// <summary>
 	/// Initialization the specified game.

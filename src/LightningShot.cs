@@ -1,5 +1,4 @@
 using UnityEngine;
-using Monster.Domain;
 
 
 public class LightningShot : Shot {

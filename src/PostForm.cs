@@ -106,7 +106,7 @@ public class PostForm : MonoBehaviour {
 		return this;
 	}
 
-	protected virtual PostForm SetFields (PostFormField[] fields) {
+	protected virtual PostForm SetFields (params PostFormField[] fields) {
 		this.fields = fields;
 		return this;
 	}

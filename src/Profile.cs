@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Profile : MainMenuPanel
 {
-	public TriggerLoginButton triggerLoginButton;
+	public LoginButton triggerLoginButton;
 	public TriggerRegistrationButton triggerRegistrationButton;
 	public ResponsiveColumn loggedInColumn;
 	public ResponsiveColumn loggedOutColumn;

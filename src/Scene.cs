@@ -1,4 +1,3 @@
-using TUIOsharp;
 using UnityEngine;
 using UnityEngine.UI;
 

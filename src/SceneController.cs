@@ -216,7 +216,7 @@ public class SceneController : MonoBehaviour
 		{
 			// This list shadows the earlier one by name; the earlier one was only used to work out
 			// required packs.
-			List<PackItem> inventoryAssets = new List<PackItem>();
+			inventoryAssets = new List<PackItem>();
 
 			foreach(SaveGameInventoryItem inventoryAsset in saveGame.inventoryAssets)
 			{

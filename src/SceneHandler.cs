@@ -54,7 +54,7 @@ public class SceneHandler : MonoBehaviour
         }
 
         // Adds a listener to SceneManager's sceneLoaded event.
-        SceneManager.sceneLoaded += (Scene scene, LoadSceneMode mode) =>
+        SceneManager.sceneLoaded += (UnityEngine.SceneManagement.Scene scene, LoadSceneMode mode) =>
         {
             // Unloads unused assets from memory.
             Resources.UnloadUnusedAssets();

@@ -12,7 +12,7 @@ public class ScenesMenu : Panel
 	/// <summary>
 	/// Stores the game and hands it to the start and logout buttons.
 	/// </summary>
-	public void Initilization(Game game)
+	public void Initialization(Game game)
 	{
 		this.game = game;
 		startScene.Initialization(game);

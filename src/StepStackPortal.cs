@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Facebook.Unity;
-using Mechanisms;
 
 public class StepStackPortal : StepStack {
     public StepStackPortal(Game game, X_Blueprint blueprint) : base(game, blueprint) {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TUIOsharp.DataProcessors;
 using UnityEngine.UI;
 
 public class StepStackSlingshotChristmasClash : StepStack {

@@ -39,7 +39,7 @@ public class TalnovoGizmos : MonoBehaviour
 		if (currentGizmo > 1) currentGizmo = 0;
 	}
 
-	public void SwitchOnOff(bool onOff, X_Asset asset)
+	public void SwitchOnOff(bool onOff, X_Asset asset = null)
 	{
 		int i = 0;
 		foreach (Gizmo gizmo in gizmos)

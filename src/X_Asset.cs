@@ -517,7 +517,7 @@ public class X_Asset : X_Item {
 	/// </summary>
 	private IEnumerator LoadNecessaryStartingPowers(string necessarySlug) {
 		int i;
-		for (i = 0; i < game.assets.talnovoAssetBundles.allTalnovoPowers.Length; i++) {
+		for (i = 0; i < game.assets.talnovoAssetBundles.allTalnovoPowers.Count; i++) {
 			PackItem getPower = game.assets.talnovoAssetBundles.allTalnovoPowers[i];
 			if (getPower.slug == necessarySlug) {
 				ReturnDataCoroutine loadAdditionalPowerRoutine = new ReturnDataCoroutine(game, game.assets.talnovoAssetBundles.GetAssetBundle (getPower));

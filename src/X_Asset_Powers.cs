@@ -159,7 +159,7 @@ public class X_Asset_Powers : MonoBehaviour {
 
 	public void Collide(Collision hit) {
 		// Collisions reach powers only during play, not in menus or editing.
-		if (game.gui.guiState != GuiState.InGame) {
+		if (game.gui.guiState != GuiState.play) {
 			return;
 		}
 
@@ -169,7 +169,7 @@ public class X_Asset_Powers : MonoBehaviour {
 	}
 
 	public void CollideExit(Collision hit) {
-		if (game.gui.guiState != GuiState.InGame) {
+		if (game.gui.guiState != GuiState.play) {
 			return;
 		}
 		for (int i = 0; i < powers.Count; i++) {

@@ -451,7 +451,7 @@ public class X_Assets : MonoBehaviour {
                 foreach (EquipmentHolder equipmentHolder in asset.anatomy.allEquipmentHolders) {
                     // A holder's circle is shown for any match result other than NotMatching, so
                     // partial matches count too.
-                    if (equipmentHolder.CheckEquipmentMatchWithOther(other) != EquipmentHolder.EquipmentMatch.NotMatching) {
+                    if (equipmentHolder.CheckEquipmentMatchWithOther(other) != X_Asset.EquipType.None) {
                         equipmentHolder.ShowEquipmentCircleOnOff(true);
                     }
                 }

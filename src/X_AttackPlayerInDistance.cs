@@ -44,8 +44,8 @@ public class X_AttackPlayerInDistance : X_AttackTarget {
 			}
 
 			if (characterAsset.fraction == asset.characterAsset.fraction ||
-				characterAsset.fraction == X_CharacterAsset.Fraction.none ||
-				asset.characterAsset.fraction == X_CharacterAsset.Fraction.none) {
+				characterAsset.fraction == X_CharacterAsset.Fraction.Neutral ||
+				asset.characterAsset.fraction == X_CharacterAsset.Fraction.Neutral) {
 				continue;
 			}
 

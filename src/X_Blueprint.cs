@@ -182,7 +182,7 @@ public class X_Blueprint : X_Item
             return null;
         }
 
-        X_Asset loadedAmbassador = game.assets.AddAsset(game.assets.talnovoAssetBundles.GetLoadedItemBySlug(ambassadorSlug), AmbassadorStartPosition(), ambassadorSlug, Core.CreateUniqueInt(), true);
+        X_Asset loadedAmbassador = game.assets.AddAsset((X_Asset)game.assets.talnovoAssetBundles.GetLoadedItemBySlug(ambassadorSlug), AmbassadorStartPosition(), ambassadorSlug, Core.CreateUniqueInt(), true);
         // The unique id is kept so a later save load can find this ambassador again.
         ambassadorId = loadedAmbassador.id;
         ambassador = loadedAmbassador.gameObject.AddComponent<X_Ambassador>();
@@ -332,7 +332,7 @@ public class X_Blueprint : X_Item
         return currentStep;
     }
 
-    public void FindNextStep(float delay)
+    public void FindNextStep(float delay = 0f)
     {
         // Restarting stops a pending advance, so only the latest delay counts.
         StopCoroutine("FindNextStepDelay");

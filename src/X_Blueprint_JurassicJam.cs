@@ -1,5 +1,4 @@
 using UnityEngine;
-using Monster.Domain;
 
 public class X_Blueprint_JurassicJam : X_Blueprint{
 	/// <summary>

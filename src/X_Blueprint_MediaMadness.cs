@@ -1,5 +1,4 @@
 using UnityEngine;
-using Monster.Domain;
 
 public class X_Blueprint_MediaMadness : X_Blueprint{
 	/// <summary>

@@ -48,7 +48,7 @@ public class X_GetPickedUp : X_Power {
 		}
 	}
 	private void CheckPicking () {
-		if (game.gui.guiState != GuiState.ingame) {
+		if (game.gui.guiState != GuiState.play) {
 			return;
 		}
 		if (picked) {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Monster.Domain;
 
 /// <summary>
 /// Adds nothing, so all behaviour comes from X_Style.

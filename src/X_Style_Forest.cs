@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Monster.Domain;
 
 /// <summary>
 /// Both overrides only call base, so this behaves like X_Style.

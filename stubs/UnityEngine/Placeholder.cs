@@ -1,0 +1,11 @@
+namespace UnityEngine { internal class Placeholder {} }
+namespace UnityEngine.UI { internal class Placeholder {} }
+namespace UnityEngine.EventSystems { internal class Placeholder {} }
+namespace UnityEngine.Events { internal class Placeholder {} }
+namespace UnityEngine.Networking { internal class Placeholder {} }
+namespace UnityEngine.SceneManagement { internal class Placeholder {} }
+namespace UnityEngine.Analytics { internal class Placeholder {} }
+namespace UnityEngine.Audio { internal class Placeholder {} }
+namespace UnityEngine.AI { internal class Placeholder {} }
+namespace UnityEngine.SocialPlatforms { internal class Placeholder {} }
+namespace UnityEngine.Experimental.Rendering { internal class Placeholder {} }
