@@ -223,6 +223,7 @@ public class Game : MonoBehaviour
         gameSceneLoader.Initialization(this);
         savegameSceneLoader.Initialization(this);
         users.Initialization(this);
+        autoLogin.Initialization(this);
         Application.targetFrameRate = 60; //Define at startup for now
 
         Physics.IgnoreLayerCollision(9, 5); //Intersectables vs. Segments

@@ -110,6 +110,14 @@ public class Gui : MonoBehaviour
 		//help texts
 		interactives.Initialization(game);
 
+		//main menu, accounts, channel and news
+		guiScenes.Initialization(game);
+		mainMenuHeader.Initialization(game);
+		login.Initialization(game);
+		register.Initialization(game);
+		brandChannel.Initialization(game);
+		newsPopup.Initialization(game);
+
 		//LOAD LOCALIZED LANGUAGE
 		localizedLanguage = Application.systemLanguage;
 		// A stored language overrides the system language; if it cannot be parsed, the system

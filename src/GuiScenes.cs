@@ -31,6 +31,7 @@ public class GUIScenes : Panel
 	{
 		this.game = game;
 		
+		this.home.Initialization(game);
 		this.packs.Initialization(game);
 		this.community.Initialization(game);
 		this.savegames.Initialization(game);

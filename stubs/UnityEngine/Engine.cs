@@ -11,6 +11,8 @@ namespace UnityEngine
 	{
 		public static bool QuitRequested;
 		public static float FixedDeltaTime = 1f / 30f;
+		// Exceptions thrown by messages and coroutines (logged and passed over, as the engine does).
+		public static List<Exception> Exceptions = new List<Exception>();
 
 		const int Awake = 0, OnEnable = 1, Start = 2, FixedUpdate = 3, Update = 4, LateUpdate = 5, OnDisable = 6, OnDestroy = 7;
 		static readonly string[] messageNames = { "Awake", "OnEnable", "Start", "FixedUpdate", "Update", "LateUpdate", "OnDisable", "OnDestroy" };
@@ -94,6 +96,7 @@ namespace UnityEngine
 			now = 0;
 			frame = 0;
 			QuitRequested = false;
+			Exceptions.Clear();
 			SceneManager.ClearHandlers();
 			Resources.Clear();
 		}
@@ -195,6 +198,21 @@ namespace UnityEngine
 			else
 				foreach (MonoBehaviour b in added)
 					Refresh(b);
+		}
+
+		// Takes a hierarchy the host built out of the scene: it becomes an asset (a prefab), cloned by Instantiate.
+		public static void MakeAsset(GameObject root)
+		{
+			foreach (GameObject go in Subtree(root))
+			{
+				go.inScene = false;
+				foreach (Component c in go.components)
+				{
+					RemoveRef(behaviours, c as MonoBehaviour);
+					RemoveRef(pendingAwake, c as MonoBehaviour);
+				}
+			}
+			RemoveRef(roots, root.transform);
 		}
 
 		internal static void RefreshTree(GameObject root)
@@ -332,6 +350,7 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
+				Exceptions.Add(e.InnerException);
 				Debug.LogError(e.InnerException.ToString());
 			}
 		}
@@ -409,6 +428,7 @@ namespace UnityEngine
 				}
 				catch (Exception e)
 				{
+					Exceptions.Add(e);
 					Debug.LogError(e.ToString());
 					more = false;
 				}

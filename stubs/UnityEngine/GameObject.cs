@@ -92,7 +92,7 @@ namespace UnityEngine
 			if (componentType.IsAbstract)
 				return null;
 			foreach (CustomAttributeData a in componentType.GetCustomAttributesData())
-				if (a.AttributeType.Name == "RequireComponentAttribute")
+				if (a.AttributeType == typeof(RequireComponent))
 					foreach (CustomAttributeTypedArgument arg in a.ConstructorArguments)
 					{
 						Type required = arg.Value as Type;

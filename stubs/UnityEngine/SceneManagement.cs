@@ -49,6 +49,7 @@ namespace UnityEngine.SceneManagement
 			}
 			catch (Exception e)
 			{
+				Engine.Exceptions.Add(e);
 				Debug.LogError(e.ToString());
 			}
 		}

@@ -1,0 +1,193 @@
+// The engine's part of opening a scene: builds the objects that start-up finds by name or tag,
+// with the project's own components on them, and the inspector references they dereference.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.EventSystems;
+
+public static class Scenes
+{
+	// The packs the game offers on "_Gamepack" (a few real X_* assets each).
+	public static List<Pack> packs = new List<Pack>
+	{
+		NewPack("farm", "Farm", new[] { "X_AppleTree", "X_Barrel_01", "X_Bird" }),
+		NewPack("space", "Space", new[] { "X_Alien", "X_AirBalloon" }),
+	};
+
+	static readonly Dictionary<Type, Component> roots = new Dictionary<Type, Component>();
+	const int MaxDepth = 6;
+
+	public static void Register()
+	{
+		Engine.RegisterScene("Talnovo", BuildTalnovo);
+		Engine.RegisterScene("TalnovoCreator", BuildTalnovo);
+		Engine.RegisterScene("CleanupScene", () => { });
+	}
+
+	static Pack NewPack(string slug, string title, string[] assetNames)
+	{
+		Pack pack = new Pack();
+		pack.slug = slug;
+		pack.title = title;
+		pack.assets = Array.ConvertAll(assetNames, name => { PackItem item = new PackItem(); item.slug = name.ToLower(); item.assetName = name; item.title = name.Substring(2); return item; });
+		pack.styleAssetSlug = "";
+		pack.blueprintAssetSlug = "";
+		return pack;
+	}
+
+	static void BuildTalnovo()
+	{
+		roots.Clear();
+		Root<CurrentUser>("CurrentUser");
+		Root<AssetBundlesLoader>("AssetBundles");
+		Root<SceneHandler>("SceneHandler");
+		Root<PersistentSceneData>("PersistentSceneData");
+		Root<GoogleAnalyticsV4>("GAv4");
+		Root<EventSystem>("EventSystem");
+		Camera camera = Root<Camera>("Main Camera");
+		camera.gameObject.tag = "MainCamera";
+		roots[typeof(MainCamera)] = camera.gameObject.AddComponent<MainCamera>();
+		new GameObject("Target");
+
+		Root<User>("_Gamepack").packs = packs.ToArray();
+
+		GameObject game = new GameObject("_Game");
+		Game g = Add<Game>(game);
+		roots[typeof(Game)] = g;
+		foreach (Type type in new[] { typeof(SaveGameController), typeof(SceneController), typeof(MainMenuSceneLoader), typeof(PackSceneLoader),
+			typeof(GameSceneLoader), typeof(SavegameSceneLoader), typeof(TalnovoCoroutineSyncer), typeof(TalnovoUnitySocial), typeof(Users),
+			typeof(SwitchMouseTouch), typeof(SessionController), typeof(AutoLogin) })
+			roots[type] = game.AddComponent(type);
+		g.master = new AudioMixer();
+
+		TalnovoWebView webView = Root<TalnovoWebView>("Webview");
+		webView.gameObject.tag = "Webview";
+		roots[typeof(UniWebView)] = webView.gameObject.AddComponent<UniWebView>();
+
+		Root<Scene>("Scene");
+		Root<Canvas>("Canvas");
+		roots[typeof(Gui)] = roots[typeof(Canvas)].gameObject.AddComponent<Gui>();
+		Root<Controls>("Controls");
+		Root<X_Assets>("Assets");
+
+		((Gui)roots[typeof(Gui)]).guiState = GuiState.mainMenu;
+		foreach (Component root in new List<Component>(roots.Values))
+			Fill(root, 0);
+
+		// What the scene's objects carry beside the fields: the grid's visualisation, layout elements.
+		new GameObject("GridVisualization", typeof(MeshRenderer)).transform.SetParent(Find<Grid>(roots[typeof(Controls)]).transform, false);
+		Cameras cameras = Find<Cameras>(roots[typeof(Controls)]);
+		camera.transform.SetParent(cameras.editorCamera.transform, false);
+		foreach (MonoBehaviour playerCamera in cameras.GetComponentsInChildren<MonoBehaviour>(true))
+			if (playerCamera is TalnovoCamera || playerCamera is RCC_Camera)
+				Add<Camera>(playerCamera.gameObject);
+		foreach (ResponsiveLayoutElement element in Find<Gui>(roots[typeof(Canvas)]).GetComponentsInChildren<ResponsiveLayoutElement>(true))
+			Add<UnityEngine.UI.LayoutElement>(element.gameObject);
+
+		// The main menu: a switch for each panel, tagged as the loader asks for them.
+		Gui gui = (Gui)roots[typeof(Gui)];
+		GUIScenes scenes = gui.guiScenes;
+		MainMenuPanel[] panels = { scenes.home, scenes.packs, scenes.savegames, scenes.community, scenes.profile, scenes.settings };
+		string[] tags = { "MainMenuPanelHome", "MainMenuPanelPacks", "MainMenuPanelSavegames", "MainMenuPanelCommunity", "MainMenuPanelProfile", "MainMenuPanelSettings" };
+		gui.mainMenuPanels = gui.mainMenuHeader;
+		gui.guiLandingPanel = scenes.home;
+		gui.mainMenuHeader.mainMenuPanelSwitches = new MainMenuPanelSwitch[panels.Length];
+		for (int i = 0; i < panels.Length; i++)
+		{
+			MainMenuPanelSwitch panelSwitch = new GameObject(tags[i], typeof(RectTransform)).AddComponent<MainMenuPanelSwitch>();
+			panelSwitch.transform.SetParent(gui.mainMenuHeader.transform, false);
+			panelSwitch.gameObject.tag = tags[i];
+			panelSwitch.panel = panels[i];
+			Fill(panelSwitch, MaxDepth - 1);
+			gui.mainMenuHeader.mainMenuPanelSwitches[i] = panelSwitch;
+		}
+		g.defaultMainMenuPanel = scenes.home;
+	}
+
+	static T Root<T>(string name) where T : Component
+	{
+		T component = Add<T>(new GameObject(name));
+		roots[typeof(T)] = component;
+		return component;
+	}
+
+	static T Add<T>(GameObject gameObject) where T : Component
+	{
+		return gameObject.GetComponent<T>() ?? gameObject.AddComponent<T>();
+	}
+
+	static T Find<T>(Component root) where T : Component
+	{
+		return root.GetComponentInChildren<T>(true);
+	}
+
+	// Inspector references: every empty reference field gets an object of its type below its owner,
+	// a prefab or template field a blank asset, arrays and lists an empty container (as serialization does).
+	static void Fill(Component owner, int depth)
+	{
+		for (Type type = owner.GetType(); type != null && type.Assembly != typeof(MonoBehaviour).Assembly; type = type.BaseType)
+		{
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!field.IsPublic)
+					continue;
+				object value = field.GetValue(owner);
+				Type fieldType = field.FieldType;
+				if (fieldType == typeof(string))
+				{
+					if (value == null) field.SetValue(owner, "");
+				}
+				else if (fieldType.IsArray)
+				{
+					Array array = (Array)value ?? Array.CreateInstance(fieldType.GetElementType(), 0);
+					for (int i = 0; i < array.Length; i++)
+						if (IsNull(array.GetValue(i)))
+							array.SetValue(Make(fieldType.GetElementType(), owner, field.Name + i, depth), i);
+					field.SetValue(owner, array);
+				}
+				else if (value == null && fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>))
+					field.SetValue(owner, Activator.CreateInstance(fieldType));
+				else if (value == null && fieldType.IsClass && !fieldType.IsAbstract && (fieldType.IsSerializable || typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(fieldType)) && fieldType.GetConstructor(Type.EmptyTypes) != null)
+					field.SetValue(owner, Activator.CreateInstance(fieldType));
+				else if (IsNull(value) && (typeof(Component).IsAssignableFrom(fieldType) || fieldType == typeof(GameObject)))
+				{
+					object made = Make(fieldType, owner, field.Name, depth);
+					if (made != null) field.SetValue(owner, made);
+				}
+			}
+		}
+	}
+
+	static bool IsNull(object value)
+	{
+		return value == null || (value is UnityEngine.Object o && !o);
+	}
+
+	static object Make(Type type, Component owner, string name, int depth)
+	{
+		if (type == typeof(Renderer)) type = typeof(MeshRenderer);
+		if (type == typeof(Collider)) type = typeof(BoxCollider);
+		if (type.IsAbstract || type.IsInterface || (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject)))
+			return null;
+		if (roots.TryGetValue(type, out Component existing))
+			return existing;
+		if (type.Assembly == typeof(Component).Assembly && type != typeof(Transform) && (owner.GetComponent(type) || string.Equals(name, type.Name, StringComparison.OrdinalIgnoreCase) || (name == "rect" && type == typeof(RectTransform))))
+			return owner.GetComponent(type) ?? owner.gameObject.AddComponent(type);
+		if (depth >= MaxDepth || type.Name.StartsWith("X_"))
+			return null;
+		GameObject child = new GameObject(name, typeof(RectTransform));
+		bool asset = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0;
+		if (!asset)
+			child.transform.SetParent(owner.transform, false);
+		if (type == typeof(GameObject))
+			return child;
+		Component component = type == typeof(Transform) ? child.transform : child.GetComponent(type) ?? child.AddComponent(type);
+		Fill(component, depth + 1);
+		if (asset)
+			Engine.MakeAsset(child);
+		return component;
+	}
+}
