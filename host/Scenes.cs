@@ -10,11 +10,11 @@ using UnityEngine.EventSystems;
 
 public static class Scenes
 {
-	// The packs the game offers on "_Gamepack" (a few real X_* assets each).
+	// The packs the game offers on "_Gamepack" (a few real X_* assets each; the style and blueprint are loaded with the assets).
 	public static List<Pack> packs = new List<Pack>
 	{
-		NewPack("farm", "Farm", new[] { "X_AppleTree", "X_Barrel_01", "X_Bird" }),
-		NewPack("space", "Space", new[] { "X_Alien", "X_AirBalloon" }),
+		NewPack("farm", "Farm", new[] { "X_AppleTree", "X_Barrel_01", "X_Bird", "X_Style_Spring", "X_Blueprint_FroggyFarm" }),
+		NewPack("space", "Space", new[] { "X_Alien", "X_AirBalloon", "X_Style_Scifi", "X_Blueprint_AlienInvasion" }),
 	};
 
 	static readonly Dictionary<Type, Component> roots = new Dictionary<Type, Component>();
@@ -25,6 +25,48 @@ public static class Scenes
 		Engine.RegisterScene("Talnovo", BuildTalnovo);
 		Engine.RegisterScene("TalnovoCreator", BuildTalnovo);
 		Engine.RegisterScene("CleanupScene", () => { });
+		Engine.BlankAsset = Prefab;
+	}
+
+	// A placeholder X_* prefab's Inspector values: slug and asset name from the prefab name (x_bird / X_Bird),
+	// lists and arrays empty rather than null, as serialization leaves them.
+	static void Prefab(GameObject asset)
+	{
+		// An asset prefab's body: rigidbody, collider, the animation, anatomy, powers and audio children, its references, a mesh on each part.
+		if (asset.GetComponent<X_Asset>())
+		{
+			Add<Rigidbody>(asset);
+			Add<BoxCollider>(asset);
+			foreach (Type part in new[] { typeof(X_Asset_Animation), typeof(X_Asset_Anatomy), typeof(X_Asset_Powers), typeof(X_Asset_Audio) })
+			{
+				GameObject child = new GameObject(part.Name, part);
+				child.transform.SetParent(asset.transform, false);
+				Fill(child.GetComponent(part), MaxDepth - 2);
+			}
+			foreach (X_Item item in asset.GetComponents<X_Item>())
+				Fill(item, MaxDepth - 2);
+			foreach (Transform part in asset.GetComponentsInChildren<Transform>(true))
+				Add<MeshRenderer>(part.gameObject);
+			Engine.MakeAsset(asset);
+		}
+		// A Resources prefab (SelectionCirclePrefab, HeightLinePrefab, ...) carries its class and a mesh on each part.
+		Type helper = typeof(Game).Assembly.GetType(asset.name.Replace("Prefab", ""));
+		if (asset.name.EndsWith("Prefab") && helper != null && typeof(Component).IsAssignableFrom(helper))
+		{
+			Fill(asset.AddComponent(helper), MaxDepth - 2);
+			foreach (Transform part in asset.GetComponentsInChildren<Transform>(true))
+				Add<MeshRenderer>(part.gameObject);
+			Engine.MakeAsset(asset);
+		}
+		foreach (X_Item item in asset.GetComponents<X_Item>())
+		{
+			item.slug = asset.name.ToLower();
+			item.assetName = asset.name;
+			for (Type type = item.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+					if (field.GetValue(item) == null && (field.FieldType.IsArray || field.FieldType == typeof(string) || (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))))
+						field.SetValue(item, field.FieldType.IsArray ? Array.CreateInstance(field.FieldType.GetElementType(), 0) : field.FieldType == typeof(string) ? "" : Activator.CreateInstance(field.FieldType));
+		}
 	}
 
 	static Pack NewPack(string slug, string title, string[] assetNames)
@@ -33,8 +75,8 @@ public static class Scenes
 		pack.slug = slug;
 		pack.title = title;
 		pack.assets = Array.ConvertAll(assetNames, name => { PackItem item = new PackItem(); item.slug = name.ToLower(); item.assetName = name; item.title = name.Substring(2); return item; });
-		pack.styleAssetSlug = "";
-		pack.blueprintAssetSlug = "";
+		pack.styleAssetSlug = assetNames[assetNames.Length - 2].ToLower();
+		pack.blueprintAssetSlug = assetNames[assetNames.Length - 1].ToLower();
 		return pack;
 	}
 
@@ -66,12 +108,15 @@ public static class Scenes
 		TalnovoWebView webView = Root<TalnovoWebView>("Webview");
 		webView.gameObject.tag = "Webview";
 		roots[typeof(UniWebView)] = webView.gameObject.AddComponent<UniWebView>();
+		webView.gameObject.AddComponent<OneSignalManager>();
+		game.AddComponent<Settings>();
 
 		Root<Scene>("Scene");
 		Root<Canvas>("Canvas");
 		roots[typeof(Gui)] = roots[typeof(Canvas)].gameObject.AddComponent<Gui>();
 		Root<Controls>("Controls");
 		Root<X_Assets>("Assets");
+		Root<SoundManager>("SoundManager");
 
 		((Gui)roots[typeof(Gui)]).guiState = GuiState.mainMenu;
 		foreach (Component root in new List<Component>(roots.Values))
@@ -79,6 +124,7 @@ public static class Scenes
 
 		// What the scene's objects carry beside the fields: the grid's visualisation, layout elements.
 		new GameObject("GridVisualization", typeof(MeshRenderer)).transform.SetParent(Find<Grid>(roots[typeof(Controls)]).transform, false);
+		Add<BoxCollider>(((Scene)roots[typeof(Scene)]).ground);
 		Cameras cameras = Find<Cameras>(roots[typeof(Controls)]);
 		camera.transform.SetParent(cameras.editorCamera.transform, false);
 		foreach (MonoBehaviour playerCamera in cameras.GetComponentsInChildren<MonoBehaviour>(true))
@@ -105,6 +151,76 @@ public static class Scenes
 			gui.mainMenuHeader.mainMenuPanelSwitches[i] = panelSwitch;
 		}
 		g.defaultMainMenuPanel = scenes.home;
+
+		// The title text the localized strings name (id 1).
+		LocalizedText title = Child<LocalizedText>(gui, "BuildYourGameText");
+		title.id = 1;
+		gui.localizedTexts.Add(title);
+
+		// The account forms' input fields, named as the server reads them.
+		gui.login.postFormInputFields = FormFields(gui.login, "email", "password");
+		gui.register.postFormInputFields = FormFields(gui.register, "username", "email", "password", "password_repeat");
+		gui.register.passwordField = gui.register.postFormInputFields[2];
+		gui.register.repeatPasswordField = gui.register.postFormInputFields[3];
+
+		// Browse: item templates of the types the sections cast to, the play leaderboard's type, the brand
+		// channel's sections (nav menu: games, about, build), the game panel's comments and like button.
+		scenes.home.newestGames.channelContentItemTemplate = Template<GameContentItem>(scenes.home.newestGames);
+		scenes.home.channelList.channelContentItemTemplate = Template<FrontpageLoadChannel>(scenes.home.channelList);
+		scenes.playLeaderboard.leaderboardType = Leaderboard.LeaderboardType.Play;
+		scenes.community.featuredGamesHolder = Child<RectTransform>(scenes.community, "featuredGamesHolder", false);
+		scenes.community.newestGameHolders = Child<RectTransform>(scenes.community, "newestGameHolders", false);
+		scenes.community.mostPopularGamesHolder = Child<RectTransform>(scenes.community, "mostPopularGamesHolder", false);
+		BrandChannel channel = gui.brandChannel;
+		ChannelGames games = Child<ChannelGames>(channel, "Games");
+		ChannelPacks build = Child<ChannelPacks>(channel, "Build");
+		ContentPanel[] sections = { games, Child<AboutContentPanel>(channel, "About"), build };
+		channel.navMenu.navMenuButtons = Array.ConvertAll(sections, section =>
+		{
+			NavMenuButton button = Child<NavMenuButton>(channel.navMenu, section.name + "Button", false);
+			button.navMenu = channel.navMenu;
+			button.contentPanel = section;
+			Fill(button, 1);
+			return button;
+		});
+		channel.navMenu.startingContentPanel = games;
+		channel.buildYourOwnButton.targetPanel = build;
+		games.newestGames.channelContentItemTemplate = Template<GameContentItem>(games.newestGames);
+		build.allPacks.channelContentItemTemplate = Template<PackChannelContentItem>(build.allPacks);
+		Comments comments = Child<Comments>(scenes.singleGamePanel, "Comments");
+		comments.commentForm.commentField.inputFieldName = "comment";
+		comments.commentForm.postFormInputFields = new[] { comments.commentForm.commentField };
+		Child<LikeButton>(scenes.singleGamePanel, "LikeButton");
+		NewsPopupCancelButton newsCancel = Child<NewsPopupCancelButton>(gui.newsPopup, "CancelButton", false);
+		newsCancel.newsPopup = gui.newsPopup;
+		Fill(newsCancel, 1);
+		gui.newsPopup.gameObject.SetActive(false);
+	}
+
+	static T Child<T>(Component owner, string name, bool fill = true) where T : Component
+	{
+		T component = Add<T>(new GameObject(name, typeof(RectTransform)));
+		component.transform.SetParent(owner.transform, false);
+		if (fill)
+			Fill(component, 1);
+		return component;
+	}
+
+	static T Template<T>(Component section) where T : Component
+	{
+		return (T)Make(typeof(T), section, "channelContentItemTemplate", 1);
+	}
+
+	static PostFormInputField[] FormFields(PostForm form, params string[] names)
+	{
+		return Array.ConvertAll(names, name =>
+		{
+			PostFormInputField field = new GameObject(name, typeof(RectTransform)).AddComponent<PostFormInputField>();
+			field.transform.SetParent(form.transform, false);
+			field.inputFieldName = name;
+			Fill(field, MaxDepth - 1);
+			return field;
+		});
 	}
 
 	static T Root<T>(string name) where T : Component
