@@ -43,8 +43,8 @@ public static class Scenes
 				child.transform.SetParent(asset.transform, false);
 				Fill(child.GetComponent(part), MaxDepth - 2);
 			}
-			foreach (X_Item item in asset.GetComponents<X_Item>())
-				Fill(item, MaxDepth - 2);
+			//J10TMP foreach (X_Item item in asset.GetComponents<X_Item>())
+			//J10TMP 	Fill(item, MaxDepth - 2);
 			foreach (Transform part in asset.GetComponentsInChildren<Transform>(true))
 				Add<MeshRenderer>(part.gameObject);
 			Engine.MakeAsset(asset);

@@ -35,6 +35,36 @@ public class BrandChannel : Panel
     public void Initialization(Game game)
     {
         this.game = game;
+        navMenu.Initialization(game);
+        backButton.Initialization(game);
+    }
+
+    /// <summary>
+    /// Opens the channel: loads the starting section and takes the metadata the channel list handed
+    /// over, or fetches the channel list and takes the entry at the channel id.
+    /// </summary>
+    public void LoadChannel()
+    {
+        FadeIn(1f);
+        getChannelMetadataRoutine = GetChannelMetadataRoutine();
+        game.StartCoroutine(getChannelMetadataRoutine);
+        navMenu.GetCurrentContentpanel().LoadPanel();
+    }
+
+    IEnumerator GetChannelMetadataRoutine()
+    {
+        channelMetaData = PersistentSceneData.persistentSceneData.GetChannelMetaData();
+        if (channelMetaData == null)
+        {
+            TalnovoWebRequest postWebRequest = new TalnovoWebRequest(game, new PostWebRequestFormField[] { new PostWebRequestFormField("action", "get_channels") }, Core.CreateTalnovoUrl(game, "get-channels", Core.TalnovoUrlTarget.API));
+            ReturnDataCoroutine returnDataRoutine = new ReturnDataCoroutine(game, postWebRequest.PostRequestRoutine());
+            yield return returnDataRoutine.coroutine;
+            if (!(returnDataRoutine.result is string)) yield break;
+            channelMetaData = JsonUtility.FromJson<ChannelMetaDataWrapper>((string)returnDataRoutine.result).data[PersistentSceneData.persistentSceneData.GetChannelId()];
+            PersistentSceneData.persistentSceneData.SetChannelMetaData(channelMetaData);
+        }
+        title.text = channelMetaData.title;
+        isLoaded = true;
     }
 }
 

@@ -189,6 +189,7 @@ public class Game : MonoBehaviour
         Debug.Log(savegameSceneLoader);
 
         talnovoCoroutineSyncer = GetComponent<TalnovoCoroutineSyncer>();
+        talnovoCoroutineSyncer.Initialization();
         Debug.Log(talnovoCoroutineSyncer);
 
         talnovoUnitySocial = GetComponent<TalnovoUnitySocial>();
@@ -290,6 +291,7 @@ public class Game : MonoBehaviour
         else if (SceneHandler.sceneHandler.GetTask().Equals(SceneHandler.Task.LoadChannel))
         {
             PersistentSceneData.persistentSceneData.SetChannelActive(true);
+            gui.brandChannel.LoadChannel();
         }
 
         else if (SceneHandler.sceneHandler.GetTask().Equals(SceneHandler.Task.None))
@@ -549,7 +551,7 @@ public class Game : MonoBehaviour
             gui.fader.FadeIn(() =>{
                 SceneHandler.sceneHandler.SetTask(SceneHandler.Task.LoadGame);
                 SceneHandler.sceneHandler.SetSavegameString(JsonUtility.ToJson(sceneSaveGame));
-                SceneHandler.sceneHandler.SetPostId(sceneId);
+                SceneHandler.sceneHandler.SetPostId(challengeScene.scenePostId);
 
                 SceneHandler.sceneHandler.SetTitle(challengeScene.title);
                 SceneHandler.sceneHandler.SetDescription(challengeScene.description);

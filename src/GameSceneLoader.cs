@@ -10,6 +10,8 @@ public class GameSceneLoader : SceneLoader {
   /// </summary>
   public void LoadGame(int postId, string title, string description, string creator, int creatorId, int plays, string registerPlaySceneUrl, SaveGame saveGame, int highscore = 0) {
     game.gui.guiPlay.guiVictory.SetScenePostId(postId);
+    // The play session is registered under the web view's current game id when play ends.
+    if (TalnovoWebView.talnovoWebView) TalnovoWebView.talnovoWebView.SetCurrentGameId(postId);
 
     game.gui.ChangeSubState(GuiSubState.playPause);
 

@@ -126,7 +126,7 @@ public class Gui : MonoBehaviour
 		{
 			try 
 			{ 
-				localizedLanguage = JsonUtility.FromJson<SystemLanguage> (PlayerPrefs.GetString("LocalizedLanguage"));
+				localizedLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), PlayerPrefs.GetString("LocalizedLanguage"));
 			} 
 			catch 
 			{

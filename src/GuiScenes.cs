@@ -40,5 +40,7 @@ public class GUIScenes : Panel
 		// Must run after community, because its event is hooked up to a community button.
 		this.singleGamePanel.Initialization(game);	//called after community is initialized as parameterized event is hooked up to a button of community
 		this.inviteAFriend.Initialization(game);
+		this.buildLeaderboard.Initialization(game);
+		this.playLeaderboard.Initialization(game);
 	}
 }

@@ -65,7 +65,7 @@ public class NewsPopup : Popup {
 				yield break;
 			}
 
-			if (newsItem == null) {
+			if (newsItem == null || PlayerPrefs.HasKey(newsItem.idSlug)) {
 				yield break;
 			}
 	

@@ -26,5 +26,6 @@ public class Profile : MainMenuPanel
 	public override void Initialization(Game game)
 	{
 		base.Initialization(game);
+		myChallenges.Initialization(game);
 	}
 }

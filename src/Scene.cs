@@ -78,8 +78,8 @@ public class Scene : MonoBehaviour {
 		game.controls.cameras.playerCameraFirstperson.GetComponent<Camera>().farClipPlane = (float)cameraFarClipPlane;
 		game.controls.cameras.playerCameraBirdview.GetComponent<Camera>().backgroundColor = fogColor;
 		game.controls.cameras.playerCameraBirdview.GetComponent<Camera>().farClipPlane = (float)cameraFarClipPlane;
-		game.controls.cameras.playerCameraCar.GetComponentInChildren<Camera>().backgroundColor = fogColor;
-		game.controls.cameras.playerCameraCar.GetComponentInChildren<Camera>().farClipPlane = (float)cameraFarClipPlane;
+		game.controls.cameras.playerCameraCar.GetComponentInChildren<Camera>(true).backgroundColor = fogColor;
+		game.controls.cameras.playerCameraCar.GetComponentInChildren<Camera>(true).farClipPlane = (float)cameraFarClipPlane;
 		foreach(MeshRenderer meshRenderer in ground.GetComponentsInChildren<MeshRenderer>()) {
 			if(invisibleGround) {
 				meshRenderer.enabled = false;

@@ -201,7 +201,7 @@ public class SceneController : MonoBehaviour
 
 			foreach(SaveGamePower assignedPower in sceneAsset.assignedPowers)
 			{
-				X_Power assignedPowerInGame = assetToCast.powers.GetPowerBySlug(assignedPower.slug);
+				X_Power assignedPowerInGame = assetToCast.powers.AddPower((X_Power)game.assets.talnovoAssetBundles.GetLoadedItemBySlug(assignedPower.slug));
 
 				if(assignedPowerInGame == null) {
 					Debug.LogWarning("Power not found: " + assignedPower.slug);

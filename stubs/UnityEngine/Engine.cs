@@ -200,6 +200,9 @@ namespace UnityEngine
 					Refresh(b);
 		}
 
+		// Called with each placeholder asset GameObject, so the host can give it the values a prefab's Inspector holds.
+		public static Action<GameObject> BlankAsset;
+
 		// Takes a hierarchy the host built out of the scene: it becomes an asset (a prefab), cloned by Instantiate.
 		public static void MakeAsset(GameObject root)
 		{

@@ -49,6 +49,8 @@ namespace UnityEngine
 				Type named = ComponentNamed(name);
 				if (named != null)
 					go.AddComponent(named);
+				if (Engine.BlankAsset != null)
+					Engine.BlankAsset(go);
 				if (type == typeof(Object) || type == typeof(GameObject))
 					return go;
 				return go.GetComponent(type) ?? go.AddComponent(type);
