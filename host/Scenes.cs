@@ -43,8 +43,8 @@ public static class Scenes
 				child.transform.SetParent(asset.transform, false);
 				Fill(child.GetComponent(part), MaxDepth - 2);
 			}
-			//J10TMP foreach (X_Item item in asset.GetComponents<X_Item>())
-			//J10TMP 	Fill(item, MaxDepth - 2);
+			foreach (X_Item item in asset.GetComponents<X_Item>())
+				Fill(item, MaxDepth - 2);
 			foreach (Transform part in asset.GetComponentsInChildren<Transform>(true))
 				Add<MeshRenderer>(part.gameObject);
 			Engine.MakeAsset(asset);
@@ -151,6 +151,8 @@ public static class Scenes
 			gui.mainMenuHeader.mainMenuPanelSwitches[i] = panelSwitch;
 		}
 		g.defaultMainMenuPanel = scenes.home;
+		// The savegames panel's button template is a LoadSavegameButton prefab.
+		scenes.savegames.loadSceneButtonTemplate = (LoadSavegameButton)Make(typeof(LoadSavegameButton), scenes.savegames, "loadSceneButtonTemplate", 1);
 
 		// The title text the localized strings name (id 1).
 		LocalizedText title = Child<LocalizedText>(gui, "BuildYourGameText");
@@ -191,6 +193,9 @@ public static class Scenes
 		comments.commentForm.commentField.inputFieldName = "comment";
 		comments.commentForm.postFormInputFields = new[] { comments.commentForm.commentField };
 		Child<LikeButton>(scenes.singleGamePanel, "LikeButton");
+
+		// Play: the player note prefab carries its class.
+		gui.interactives.playerNotes.playerNotePrefab = ((PlayerNote)Make(typeof(PlayerNote), gui.interactives.playerNotes, "playerNotePrefab", 1)).gameObject;
 		NewsPopupCancelButton newsCancel = Child<NewsPopupCancelButton>(gui.newsPopup, "CancelButton", false);
 		newsCancel.newsPopup = gui.newsPopup;
 		Fill(newsCancel, 1);
