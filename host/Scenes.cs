@@ -49,6 +49,14 @@ public static class Scenes
 				Add<MeshRenderer>(part.gameObject);
 			Engine.MakeAsset(asset);
 		}
+		// A power prefab's references (a controls interface is a canvas).
+		else if (asset.GetComponent<X_Power>())
+		{
+			Fill(asset.GetComponent<X_Power>(), MaxDepth - 2);
+			if (asset.GetComponent<X_Controls>())
+				Add<Canvas>(asset.GetComponent<X_Controls>().controlsInterfacePrefab.gameObject);
+			Engine.MakeAsset(asset);
+		}
 		// A Resources prefab (SelectionCirclePrefab, HeightLinePrefab, ...) carries its class and a mesh on each part.
 		Type helper = typeof(Game).Assembly.GetType(asset.name.Replace("Prefab", ""));
 		if (asset.name.EndsWith("Prefab") && helper != null && typeof(Component).IsAssignableFrom(helper))

@@ -1,0 +1,134 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Collections.Generic;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class PlayTests
+{
+	const string Bird = "{\"id\":1,\"assetName\":\"X_Bird\",\"slug\":\"x_bird\",\"position\":{\"x\":1,\"y\":0,\"z\":2},\"rotation\":{\"x\":0,\"y\":0,\"z\":0,\"w\":1},\"scale\":{\"x\":1,\"y\":1,\"z\":1},\"hitpoints\":100,\"assignedPowers\":[";
+
+	static string Power(string name)
+	{
+		return "{\"assetName\":\"" + name + "\",\"slug\":\"" + name.ToLower() + "\"}";
+	}
+
+	// A shared game opened from the web view (load_game), played until playPlay.
+	static Game Play(string assets)
+	{
+		Game first = Harness.Start();
+		GameData data = new GameData();
+		data.ID = 101;
+		data.title = "Test";
+		data.scene_data = "{\"assetBundleVersion\":62,\"currentPlayerAsset\":1,\"inventoryAssets\":[],\"inventoryPowers\":[],\"assetsInScene\":[" + assets + "]}";
+		TalnovoWebView.talnovoWebView.webview.ReceiveMessage("uniwebview://load_game?current_highscore=0&game_data=" + Uri.EscapeDataString(JsonUtility.ToJson(data)));
+		Assert.True(Harness.Until(() => Game.game != first && Game.game.isInitialized && Game.game.gui.guiSubState == GuiSubState.playPlay, 900));
+		return Game.game;
+	}
+
+	static int Plays(int postId)
+	{
+		using HttpClient http = new HttpClient();
+		string json = http.PostAsync(Harness.ServerUrl + "/api/get-scenes/", new FormUrlEncodedContent(new Dictionary<string, string> { { "get_all_scenes", "10" } })).Result.Content.ReadAsStringAsync().Result;
+		return JsonUtility.FromJson<ScenesWrapper>(json).scenes.First(s => s.scenePostId == postId).plays;
+	}
+
+	[Fact]
+	public void ACommunityTileLoadsTheSharedGameIntoPlayAndRegistersThePlaySession()
+	{
+		Game first = Harness.Start();
+		Community community = first.gui.guiScenes.community;
+		community.LoadPanel();
+		Assert.True(Harness.Until(() => community.sceneButtons.Count > 0 && community.sceneButtons[0].button.interactable));
+		int plays = Plays(101);
+		community.sceneButtons.OfType<GameSceneButton>().First(b => b.GetPostId() == 101).OnClick();
+		Assert.True(Harness.Until(() => Game.game != first && Game.game.isInitialized && Game.game.gui.guiSubState == GuiSubState.playPlay, 900));
+		X_Asset barricade = Game.game.assets.GetAssetById(2);
+		Assert.IsType<X_Barricade>(barricade);
+		Assert.Equal(new Vector3(6, 0, 2), barricade.transform.position);
+		Assert.Equal(new Quaternion(0, 0.7071068f, 0, 0.7071068f), barricade.transform.rotation);
+		Assert.IsType<X_Explode>(Game.game.assets.GetAssetById(3).powers.GetPowerBySlug("x_explode"));
+		Assert.IsType<X_Style_Blue>(Game.game.assets.styleAsset);
+		Assert.IsType<X_Bird>(Game.game.assets.currentPlayerAsset);
+		Game.game.gui.CallFailure();
+		Engine.Frames(3);
+		Assert.Equal(plays + 1, Plays(101));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ASceneWithANewerAssetBundleVersionIsNotOffered()
+	{
+		using HttpListener server = new HttpListener();
+		server.Prefixes.Add("http://127.0.0.1:5391/");
+		server.Start();
+		string scene = "{\"scenePostId\":7,\"sceneString\":\"{\\\"assetBundleVersion\\\":VERSION}\"}";
+		string reply = "{\"scenesCount\":2,\"scenes\":[" + scene.Replace("VERSION", "63").Replace(":7", ":8") + "," + scene.Replace("VERSION", "62") + "]}";
+		new Thread(() => { try { while (true) { HttpListenerContext c = server.GetContext(); byte[] b = Encoding.UTF8.GetBytes(c.Request.Url.AbsolutePath.Contains("authenticate") ? "1" : reply); c.Response.OutputStream.Write(b, 0, b.Length); c.Response.Close(); } } catch (Exception) { } }).Start();
+		Game game = Harness.Start();
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:5391");
+		game.gui.guiScenes.community.LoadPanel();
+		Engine.Frames(30);
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", Harness.ServerUrl);
+		Assert.Equal(new[] { 7, 7, 7 }, game.gui.guiScenes.community.sceneButtons.Select(b => ((GameSceneButton)b).GetPostId()));
+	}
+
+	[Fact]
+	public void ASwipeMovesTheRunnerOneTrackAsideWhileItRunsOn()
+	{
+		Game game = Play(Bird + Power("X_Controls_Runner") + "]}");
+		X_Asset bird = game.assets.currentPlayerAsset;
+		Engine.Frames(2);
+		Touch swipe = new Touch();
+		swipe.phase = TouchPhase.Began;
+		swipe.deltaPosition = new Vector2(Screen.width, 0);
+		Input.SetTouches(swipe);
+		Engine.Frame();
+		Input.ResetAll();
+		float z = bird.transform.position.z;
+		Engine.Frames(3);
+		Assert.Equal(1.75f, bird.transform.position.x, 3);
+		Assert.True(bird.transform.position.z > z);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void APlayerEnteringTheGoalWins()
+	{
+		Game game = Play(Bird + Power("X_Controls_Passive") + "]},{\"id\":2,\"assetName\":\"X_Barricade\",\"slug\":\"x_barricade\",\"hitpoints\":100,\"assignedPowers\":[" + Power("X_WinWhenEntered") + "]}");
+		X_Power goal = game.assets.GetAssetById(2).powers.GetPowerBySlug("x_winwhenentered");
+		goal.OnTriggerEnter(game.assets.GetAssetById(1)._collider);
+		Assert.Equal(GuiSubState.playVictory, game.gui.guiSubState);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void APlayerThatDiesFails()
+	{
+		Game game = Play(Bird + Power("X_FailWhenDead") + "]}");
+		game.assets.GetAssetById(1).hitpoints = 0;
+		Engine.Frames(2);
+		Assert.Equal(GuiSubState.playFailure, game.gui.guiSubState);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void VictoryShowsItsScoreAndPlayAgainRestoresTheScene()
+	{
+		Game game = Play(Bird + "]}");
+		X_Asset bird = game.assets.GetAssetById(1);
+		bird.transform.position = new Vector3(9, 9, 9);
+		game.gui.CallVictory("Score: 7");
+		Engine.Frames(60);
+		Assert.True(game.gui.guiPlay.guiVictory.gameObject.activeInHierarchy);
+		Assert.Equal("Score: 7", game.gui.guiPlay.guiVictory.scoreText.text);
+		game.gui.guiPlay.guiVictory.playAgainButton.button.onClick.Invoke();
+		Assert.Equal(GuiSubState.playPlay, game.gui.guiSubState);
+		Assert.Equal(new Vector3(1, 0, 2), bird.transform.position);
+		Assert.Empty(Engine.Exceptions);
+	}
+}
