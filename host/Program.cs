@@ -17,6 +17,8 @@ public static class Program
 		for (; frame < frames && !Engine.QuitRequested; frame++)
 			Engine.Frame();
 		Console.WriteLine("[Host] stopped after " + frame + " frames" + (Engine.QuitRequested ? " (quit)" : ""));
+		if (Game.game)
+			Console.WriteLine("[Host] GUI state: " + Game.game.gui.guiState + ", main menu panel: " + (Game.game.gui.mainMenuHeader.activePanel ? Game.game.gui.mainMenuHeader.activePanel.name : "none"));
 		return 0;
 	}
 }

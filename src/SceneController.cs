@@ -214,8 +214,7 @@ public class SceneController : MonoBehaviour
 
 		if(loadInventory == true) 
 		{
-			// This list shadows the earlier one by name; the earlier one was only used to work out
-			// required packs.
+			// Reuses the earlier list, which was only used to work out required packs.
 			inventoryAssets = new List<PackItem>();
 
 			foreach(SaveGameInventoryItem inventoryAsset in saveGame.inventoryAssets)
