@@ -11,6 +11,7 @@ public class GUIEditor : Panel
 	public EditorPlayStopButton editorPlayStopButton;
 	public EditorVictory        guiVictory;
 	public EditorFailure        guiFailure;
+	public ExitToMainMenuButton exitToMainMenuButton;
 
 	/* ******************************	INITIALIZATION 	****************************** */
 	public void Initialization(Game game)
@@ -23,6 +24,7 @@ public class GUIEditor : Panel
 		
 		//button
 		this.editorPlayStopButton.Initialization(game);
+		this.exitToMainMenuButton.Initialization(game);
 		
 		//display score elements
 		this.guiVictory.Initialization(game);

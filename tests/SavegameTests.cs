@@ -55,15 +55,31 @@ public class SavegameTests
 		return Game.game.gui.guiScenes.savegames;
 	}
 
+	// Adds the inventory's item to the scene as the inventory's drag does, then turns it and scales it as the gizmo does.
+	static X_Asset Place(Game game, string slug)
+	{
+		InventoryItem item = game.gui.GetGuiEditor().editorButtons.inventory.GetInventoryItemBySlug(slug);
+		X_Asset asset = game.assets.AddAsset((X_Asset)item.item, new Vector3(3, 0, -4), slug);
+		asset.transform.rotation = Quaternion.Euler(0, 90, 0);
+		asset.ScaleRelatively(1f);
+		Engine.Frames(40);
+		return asset;
+	}
+
 	[Fact]
 	public void PauseInTheEditorQuickSavesTheSceneAndItsThumbnail()
 	{
 		Game game = OpenPack();
+		X_Asset barrel = Place(game, "x_barrel_01");
 		Pause(game);
 		string id = game.GetCurrentSceneId();
 		SaveGame saved = JsonUtility.FromJson<SaveGame>(File.ReadAllText(SavePath(game, id + ".txt")));
 		Assert.Equal(id, saved.id);
 		Assert.Equal("farm", saved.basePack);
+		SaveGameSceneAsset entry = saved.assetsInScene.Single(a => a.id == barrel.id);
+		Assert.Equal("x_barrel_01", entry.slug);
+		Assert.Equal((barrel.transform.position, barrel.transform.rotation, barrel.transform.localScale), (entry.position, entry.rotation, entry.scale));
+		Assert.Equal(barrel.anatomy.allEquipmentHolders.Length, entry.savedEquipmentHolders.Count);
 		Assert.Equal(game.controls.cameras.editorCamera.transform.position, saved.editorCameraPosition);
 		Assert.True(new FileInfo(SavePath(game, id + ".jpg")).Length > 0);
 		Assert.Empty(Engine.Exceptions);
@@ -73,8 +89,10 @@ public class SavegameTests
 	public void SavegamesPanelAndWebViewListTheSaveAndLoadItIntoPlay()
 	{
 		Game game = OpenPack();
+		Place(game, "x_barrel_01");
 		Pause(game);
 		string id = game.GetCurrentSceneId();
+		var saved = game.assets.assets.Select(a => (a.slug, a.transform.position, a.transform.rotation, a.transform.localScale)).OrderBy(a => a.slug).ToList();
 		Savegames panel = OpenSavegamesPanel();
 		LoadSavegameButton button = panel.savegamesHolder.GetComponentsInChildren<LoadSavegameButton>().Single();
 		Assert.Equal(id, button.GetSaveGame().id);
@@ -87,6 +105,7 @@ public class SavegameTests
 		button.button.onClick.Invoke();
 		Assert.True(Harness.Until(() => Game.game != game && Game.game.isInitialized && Game.game.gui.guiSubState == GuiSubState.playPlay, 300));
 		Assert.Equal(id, Game.game.GetCurrentSceneId());
+		Assert.Equal(saved, Game.game.assets.assets.Select(a => (a.slug, a.transform.position, a.transform.rotation, a.transform.localScale)).OrderBy(a => a.slug).ToList());
 
 		game = Game.game;
 		TalnovoWebView.talnovoWebView.webview.ReceiveMessage("uniwebview://load_savegame?ID=" + id);

@@ -140,8 +140,20 @@ public class ShellTests
 		element.minDimensionsTabletPortrait = new Vector2(300, 400);
 		element.minDimensionsTabletLandscape = new Vector2(500, 200);
 		ResponsiveColumn column = game.gui.guiScenes.profile.loggedInColumn;
+		AspectRatioController cover = game.gui.newsPopup.coverImage;
+		game.gui.newsPopup.gameObject.SetActive(true);
+		cover.image.sprite = Sprite.Create(new Texture2D(800, 400), new Rect(0, 0, 800, 400), Vector2.zero);
+		cover.rect.sizeDelta = new Vector2(400, 0);
+		FeaturedGames featured = new GameObject("FeaturedGames").AddComponent<FeaturedGames>();
+		featured.responsiveGrid = featured.gameObject.AddComponent<ResponsiveGrid>();
+		featured.responsiveGrid.gridLayoutGroup = featured.gameObject.AddComponent<GridLayoutGroup>();
+		featured.responsiveGrid.tabletPortraitGridSize = new Vector2(100, 150);
+		featured.responsiveGrid.tabletLandscapeGridSize = new Vector2(200, 120);
+		featured.Initialization(game);
 		Input.deviceOrientation = DeviceOrientation.Portrait;
 		Engine.Frames(3);
+		Assert.Equal(200, cover.layoutElement.preferredHeight);
+		Assert.Equal(new Vector2(100, 150), featured.responsiveGrid.gridLayoutGroup.cellSize);
 		Assert.Equal(new[] { Game.DeviceOrientationState.Portrait }, seen);
 		Assert.Equal(400, element.GetComponent<LayoutElement>().minHeight);
 		Assert.Equal(0.5f, column.rectTransform.anchorMax.x);
@@ -152,6 +164,7 @@ public class ShellTests
 		Assert.Equal(new[] { Game.DeviceOrientationState.Portrait, Game.DeviceOrientationState.Landscape }, seen);
 		Assert.Equal(200, element.GetComponent<LayoutElement>().minHeight);
 		Assert.Equal(0.7f, column.rectTransform.anchorMax.x);
+		Assert.Equal(new Vector2(200, 120), featured.responsiveGrid.gridLayoutGroup.cellSize);
 		Input.deviceOrientation = DeviceOrientation.Unknown;
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -194,6 +207,46 @@ public class ShellTests
 		second.gui.brandChannel.backButton.button.onClick.Invoke();
 		Assert.True(Harness.Until(() => Game.game != second && Game.game.isInitialized));
 		Assert.Equal(SceneHandler.Task.LoadMainMenu, SceneHandler.sceneHandler.GetTask());
+		Assert.Empty(Engine.Exceptions);
+	}
+	[Fact]
+	public void InGameMenuExitPageButtonsAndChannelLinksGoWhereTheyName()
+	{
+		Game first = Harness.Start();
+		ExitToMainMenuButton exit = first.gui.guiEditor.exitToMainMenuButton;
+		exit.inGameMenu.gameObject.SetActive(true);
+		exit.button.onClick.Invoke();
+		Assert.False(exit.inGameMenu.gameObject.activeSelf);
+
+		Community community = first.gui.guiScenes.community;
+		PreviousButton previous = new GameObject("Previous").AddComponent<PreviousButton>();
+		NextButton next = new GameObject("Next").AddComponent<NextButton>();
+		foreach (CommunityNavButton page in new CommunityNavButton[] { previous, next })
+		{
+			page.button = page.gameObject.AddComponent<Button>();
+			page.button.onClick.AddListener(page.OnClick);
+			page.postFormAction = "get_all_scenes";
+			page.buttonsHolder = community.newestGameHolders;
+		}
+		previous.Initialization(first);
+		next.Initialization(first);
+		previous.button.onClick.Invoke();
+		Engine.Frames(5);
+		Assert.Equal(10, community.currentLoadGamesOffset);
+		Assert.Empty(community.newestGameHolders.GetComponentsInChildren<GameSceneButton>(true));
+		next.button.onClick.Invoke();
+		Engine.Frames(5);
+		Assert.Equal(0, community.currentLoadGamesOffset);
+		Assert.NotEmpty(community.newestGameHolders.GetComponentsInChildren<GameSceneButton>(true));
+
+		first.gui.guiScenes.home.channelList.channelContentItems[0].button.onClick.Invoke();
+		Assert.True(Harness.Until(() => Game.game != first && Game.game.isInitialized));
+		Engine.Frames(2);
+		AboutContentPanel about = Game.game.gui.brandChannel.GetComponentInChildren<AboutContentPanel>(true);
+		about.LoadPanel();
+		Assert.True(Harness.Until(() => about.itemHolder.GetComponentInChildren<LinkButton>() != null));
+		about.itemHolder.GetComponentInChildren<LinkButton>().button.onClick.Invoke();
+		Assert.Equal("https://game.example/channels/feathers/", Application.lastOpenedUrl);
 		Assert.Empty(Engine.Exceptions);
 	}
 }
