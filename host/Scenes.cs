@@ -37,24 +37,46 @@ public static class Scenes
 		{
 			Add<Rigidbody>(asset);
 			Add<BoxCollider>(asset);
+			if (asset.GetComponent<X_VehicleAsset>())
+				Add<RCC_CarControllerV3>(asset);
 			foreach (Type part in new[] { typeof(X_Asset_Animation), typeof(X_Asset_Anatomy), typeof(X_Asset_Powers), typeof(X_Asset_Audio) })
 			{
 				GameObject child = new GameObject(part.Name, part);
 				child.transform.SetParent(asset.transform, false);
 				Fill(child.GetComponent(part), MaxDepth - 2);
 			}
+			// A character's projectile is a prefab of its own that the pool clones, not a part of the body.
+			if (asset.GetComponent<X_CharacterAsset>())
+				asset.GetComponent<X_CharacterAsset>().projectile = (Projectile)Make(typeof(Projectile), asset.transform, "projectilePrefab", MaxDepth - 2);
+			if (asset.GetComponent<X_CharacterAsset>())
+				asset.GetComponent<X_CharacterAsset>().projectile.speed = 1;
 			foreach (X_Item item in asset.GetComponents<X_Item>())
 				Fill(item, MaxDepth - 2);
 			foreach (Transform part in asset.GetComponentsInChildren<Transform>(true))
 				Add<MeshRenderer>(part.gameObject);
 			Engine.MakeAsset(asset);
 		}
-		// A power prefab's references (a controls interface is a canvas).
+		// A power prefab's references. A controls interface is a canvas carrying the ControlsInterface* class its scheme
+		// is named after (X_Controls_Joystick_Birdview: ControlsInterfaceBirdview), a mobile and a desktop layout and a 200 wide stick range.
 		else if (asset.GetComponent<X_Power>())
 		{
+			X_Controls controls = asset.GetComponent<X_Controls>();
+			Type face = controls ? typeof(Game).Assembly.GetType("ControlsInterface" + controls.GetType().Name.Substring(controls.GetType().Name.LastIndexOf('_') + 1)) : null;
+			if (face != null)
+				controls.controlsInterfacePrefab = (ControlsInterface)Make(face, controls, "controlsInterfacePrefab", MaxDepth - 2);
 			Fill(asset.GetComponent<X_Power>(), MaxDepth - 2);
-			if (asset.GetComponent<X_Controls>())
-				Add<Canvas>(asset.GetComponent<X_Controls>().controlsInterfacePrefab.gameObject);
+			if (controls)
+			{
+				GameObject canvas = controls.controlsInterfacePrefab.gameObject;
+				Add<Canvas>(canvas);
+				foreach (Type layout in new[] { typeof(ControlsInterfaceMobile), typeof(ControlsInterfaceDesktop) })
+					new GameObject(layout.Name, layout).transform.SetParent(canvas.transform, false);
+				if (canvas.GetComponent<ControlsInterfaceJoystick>())
+					canvas.GetComponent<ControlsInterfaceJoystick>().joystickRange.sizeDelta = new Vector2(200, 200);
+				if (canvas.GetComponent<ControlsInterfaceCar>())
+					Add<RCC_MobileButtons>(canvas);
+				Engine.MakeAsset(canvas);
+			}
 			Engine.MakeAsset(asset);
 		}
 		// A Resources prefab (SelectionCirclePrefab, HeightLinePrefab, ...) carries its class and a mesh on each part.
@@ -75,6 +97,10 @@ public static class Scenes
 					if (field.GetValue(item) == null && (field.FieldType.IsArray || field.FieldType == typeof(string) || (field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>))))
 						field.SetValue(item, field.FieldType.IsArray ? Array.CreateInstance(field.FieldType.GetElementType(), 0) : field.FieldType == typeof(string) ? "" : Activator.CreateInstance(field.FieldType));
 		}
+		// A blueprint's ambassador is the character asset of the pack it comes with (farm: x_bird, space: x_alien).
+		foreach (Pack pack in packs)
+			if (asset.GetComponent<X_Blueprint>() && pack.blueprintAssetSlug == asset.name.ToLower())
+				asset.GetComponent<X_Blueprint>().ambassadorSlug = Array.Find(pack.assets, a => typeof(X_CharacterAsset).IsAssignableFrom(typeof(Game).Assembly.GetType(a.assetName))).slug;
 	}
 
 	static Pack NewPack(string slug, string title, string[] assetNames)
@@ -133,6 +159,8 @@ public static class Scenes
 		// What the scene's objects carry beside the fields: the grid's visualisation, layout elements.
 		new GameObject("GridVisualization", typeof(MeshRenderer)).transform.SetParent(Find<Grid>(roots[typeof(Controls)]).transform, false);
 		Add<BoxCollider>(((Scene)roots[typeof(Scene)]).ground);
+		GameplayControls keys = Find<GameplayControls>(roots[typeof(Controls)]);
+		(keys.button1, keys.button2, keys.buttonUp, keys.buttonDown, keys.buttonLeft, keys.buttonRight) = ("space", "left ctrl", "up", "down", "left", "right");
 		Cameras cameras = Find<Cameras>(roots[typeof(Controls)]);
 		camera.transform.SetParent(cameras.editorCamera.transform, false);
 		foreach (MonoBehaviour playerCamera in cameras.GetComponentsInChildren<MonoBehaviour>(true))
@@ -143,7 +171,19 @@ public static class Scenes
 
 		// The main menu: a switch for each panel, tagged as the loader asks for them.
 		Gui gui = (Gui)roots[typeof(Gui)];
+		// The editor's play, victory and failure panels stand beside the editor panel, which is hidden while they show.
+		foreach (Component panel in new Component[] { gui.guiEditor.editorPlay, gui.guiEditor.guiVictory, gui.guiEditor.guiFailure })
+			panel.transform.SetParent(gui.transform, false);
+		// The tutorial's speech bubble shows its talk in a Text child.
+		Child<UnityEngine.UI.Text>(gui.guiEditor.editorButtons.speechBubble, "Text", false);
 		GUIScenes scenes = gui.guiScenes;
+		ExitToMainMenuButton exit = gui.guiEditor.exitToMainMenuButton;
+		foreach (Component stray in new Component[] { exit.guiEditor, exit.mainMenu })
+		{
+			stray.gameObject.SetActive(false);
+			UnityEngine.Object.Destroy(stray.gameObject);
+		}
+		(exit.guiEditor, exit.mainMenu) = (gui.guiEditor, scenes);
 		MainMenuPanel[] panels = { scenes.home, scenes.packs, scenes.savegames, scenes.community, scenes.profile, scenes.settings };
 		string[] tags = { "MainMenuPanelHome", "MainMenuPanelPacks", "MainMenuPanelSavegames", "MainMenuPanelCommunity", "MainMenuPanelProfile", "MainMenuPanelSettings" };
 		gui.mainMenuPanels = gui.mainMenuHeader;

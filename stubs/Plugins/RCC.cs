@@ -33,6 +33,12 @@ public class RCC_CarControllerV3 : MonoBehaviour
 public class RCC_MobileButtons : MonoBehaviour
 {
 	public RCC_CarControllerV3[] carControllers = new RCC_CarControllerV3[0];
+
+	// The plug-in's buttons drive every car controller in the scene.
+	void Update()
+	{
+		carControllers = FindObjectsOfType<RCC_CarControllerV3>();
+	}
 }
 
 public class RCC_UIController : MonoBehaviour
