@@ -131,4 +131,149 @@ public class PlayTests
 		Assert.Equal(new Vector3(1, 0, 2), bird.transform.position);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Theory]
+	[InlineData("X_Controls_Joystick_Birdview")]
+	[InlineData("X_Controls_Joystick_Jumper")]
+	[InlineData("X_Controls_Joystick_Shooter")]
+	[InlineData("X_Controls_Joystick_Firstperson")]
+	[InlineData("X_Controls_Joystick_Thirdperson")]
+	public void TheUpKeyMovesThePlayerThroughItsControlsInterface(string scheme)
+	{
+		Game game = PlayAs("X_Alien", scheme);
+		game.controls.useMouse = true;
+		X_Asset alien = game.assets.currentPlayerAsset;
+		Vector3 start = alien.transform.position;
+		Input.SetKey("up", true);
+		Engine.Frames(10);
+		Input.ResetAll();
+		Assert.NotEqual(start.z, alien.transform.position.z);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	static Game PlayAs(string name, string scheme)
+	{
+		return Play(Bird.Replace("X_Bird", name).Replace("x_bird", name.ToLower()) + Power(scheme) + "]}");
+	}
+
+	[Fact]
+	public void KeysMakeTheJumperJumpTheShooterAttackTheChopperRiseAndTheCarAccelerate()
+	{
+		Game game = PlayAs("X_Alien", "X_Controls_Joystick_Jumper");
+		game.controls.useMouse = true;
+		X_Asset alien = game.assets.currentPlayerAsset;
+		((X_Controls_CharacterController)alien.activeControls).cc.isGrounded = true;
+		float y = alien.transform.position.y;
+		Input.SetKeyDown("space", true);
+		Engine.Frames(2);
+		Input.ResetAll();
+		Assert.True(alien.transform.position.y > y);
+		game = PlayAs("X_Alien", "X_Controls_Joystick_Shooter");
+		game.controls.useMouse = true;
+		Input.SetKeyDown("left ctrl", true);
+		Engine.Frames(2);
+		Input.ResetAll();
+		Assert.Equal(X_CharacterAsset.ActionState.Attack, game.assets.currentPlayerAsset.characterAsset.actionState);
+		game = PlayAs("X_Chopper", "X_Controls_Chopper");
+		game.controls.useMouse = true;
+		Input.SetKeyDown("space", true);
+		Engine.Frames(10);
+		Input.ResetAll();
+		Assert.InRange(game.assets.currentPlayerAsset.transform.position.y, 0.15f, 0.2f);
+		game = PlayAs("X_Jeep_Red", "X_Controls_Car");
+		game.controls.useMouse = true;
+		Input.SetKey("up", true);
+		Engine.Frames(10);
+		Input.ResetAll();
+		Assert.Equal(1, game.assets.currentPlayerAsset.GetComponent<RCC_CarControllerV3>().gasInput);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ASwipeTurnsTheFirstPersonPlayer()
+	{
+		Game game = PlayAs("X_Alien", "X_Controls_Joystick_Firstperson");
+		X_Asset alien = game.assets.currentPlayerAsset;
+		Touch touch = new Touch();
+		touch.position = new Vector2(100, 100);
+		Input.SetTouches(touch);
+		Engine.Frame();
+		touch.phase = TouchPhase.Moved;
+		touch.position = new Vector2(150, 100);
+		Input.SetTouches(touch);
+		Engine.Frames(2);
+		Input.ResetAll();
+		Assert.Equal(6, alien.transform.rotation.eulerAngles.y, 1);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void CancelOnTheEditorsVictoryOrFailureUndoesTheTestPlay(bool victory)
+	{
+		Game first = Harness.Start();
+		TalnovoWebView.talnovoWebView.webview.ReceiveMessage("uniwebview://load_pack?slug=farm");
+		Assert.True(Harness.Until(() => Game.game != first && Game.game.isInitialized && Game.game.gui.guiSubState == GuiSubState.editorActive, 900));
+		Game game = Game.game;
+		game.gui.GetGuiEditor().editorButtons.handlerButtons.editorPlayButton.button.onClick.Invoke();
+		int snapshots = game.saveGameController.GetSnapshots().Count;
+		if (victory) game.gui.CallVictory(); else game.gui.CallFailure();
+		Engine.Frames(60);
+		GameStatus status = victory ? game.gui.GetGuiEditor().guiVictory : game.gui.GetGuiEditor().guiFailure;
+		Assert.True(status.gameObject.activeInHierarchy);
+		status.cancelButton.button.onClick.Invoke();
+		Assert.Equal(snapshots - 1, game.saveGameController.GetSnapshots().Count);
+		Assert.Equal(GuiSubState.editorActive, game.gui.guiSubState);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	static string Asset(int id, string name, float z, string power)
+	{
+		return ",{\"id\":" + id + ",\"assetName\":\"" + name + "\",\"slug\":\"" + name.ToLower() + "\",\"position\":{\"x\":1,\"y\":0,\"z\":" + z + "},\"rotation\":{\"x\":0,\"y\":0,\"z\":0,\"w\":1},\"scale\":{\"x\":1,\"y\":1,\"z\":1},\"hitpoints\":100,\"assignedPowers\":[" + (power == null ? "" : Power(power)) + "]}";
+	}
+
+	[Fact]
+	public void PickingUpTheLastCoinHealsScoresAndWins()
+	{
+		Game game = Play(Bird + Power("X_Controls_Passive") + "]}" + Asset(2, "X_Coin_PIckup", 3, "X_WinWhenPickedUpAll") + Asset(3, "X_Style_Blue", 0, null));
+		X_Asset bird = game.assets.currentPlayerAsset;
+		bird.hitpoints = 50;
+		float score = game.gui.guiPlay.guiIngame.score;
+		((X_GetPickedUp)game.assets.GetAssetById(2).powers.GetPowerBySlug("x_winwhenpickedupall")).FinishPickUp(bird);
+		Engine.Frames(5);
+		Assert.Equal(55, bird.hitpoints);
+		Assert.Equal(score + 10, game.gui.guiPlay.guiIngame.score);
+		Assert.Equal(GuiSubState.playVictory, game.gui.guiSubState);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void DefendingUntilTheTimerRunsOutWins()
+	{
+		Game game = Play(Bird + Power("X_Controls_Passive") + "]}" + Asset(2, "X_Barricade", 4, "X_WinWhenDefended"));
+		IngameTimer timer = game.gui.guiPlay.guiIngame.ingameTimer;
+		Engine.Frames(30);
+		Assert.InRange(timer.timer, 58.5f, 59.5f);
+		Assert.True(Harness.Until(() => game.gui.guiSubState == GuiSubState.playVictory, 1800));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheShootersShotFliesAndHurtsTheAssetItHits()
+	{
+		Game game = Play(Bird.Replace("_Bird", "_Alien").Replace("_bird", "_alien") + Power("X_Controls_Joystick_Shooter") + "]}" + Asset(2, "X_Wolf", 6, "X_Die"));
+		X_Asset wolf = game.assets.GetAssetById(2);
+		wolf.characterAsset.fraction = X_CharacterAsset.Fraction.Evil;
+		game.assets.currentPlayerAsset.characterAsset.TriggerAttackByAnimation();
+		Projectile shot = game.scene.assetStuff.GetComponentInChildren<Projectile>();
+		Vector3 start = shot.transform.position;
+		Engine.Frames(2);
+		Assert.NotEqual(start, shot.transform.position);
+		typeof(Projectile).GetMethod("OnTriggerEnter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(shot, new object[] { wolf._collider });
+		Assert.Equal(90, wolf.hitpoints);
+		Assert.False(shot.gameObject.activeSelf);
+		Engine.Frames(30);
+		Assert.Empty(Engine.Exceptions);
+	}
 }
