@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 public class BuildTests
@@ -159,6 +162,148 @@ public class BuildTests
 		Assert.True(blueprint.IsBlueprintDone());
 		Assert.True(game.gui.rewardsOverlay.gameObject.activeSelf);
 		Assert.Equal(1f, game.gui.rewardsOverlay.canvasGroup.alpha);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The editor cameras as the scene places them (the host leaves them at the origin): above the ground, looking down.
+	static void RaiseCamera()
+	{
+		Game.game.controls.cameras.editorCamera.StopSmoothGoTo();
+		Camera.main.transform.parent.position = new Vector3(0, 20, -20);
+		Camera.main.transform.parent.rotation = Quaternion.Euler(45, 0, 0);
+		Game.game.controls.talnovoTouchController.cameraTouchController.mainCamera.localPosition = new Vector3(0, 0, -12);
+	}
+
+	static Touch Finger(int id, TouchPhase phase, Vector2 position)
+	{
+		Touch touch = new Touch();
+		touch.fingerId = id;
+		touch.phase = phase;
+		touch.position = position;
+		return touch;
+	}
+
+	[Fact]
+	public void ASwipeUpFromTheInventoryAddsTheAssetButWithoutAGroundHitItIsNotPlaced()
+	{
+		Game game = OpenPack("farm");
+		int count = game.assets.assets.Count;
+		InventoryItem item = game.gui.GetGuiEditor().editorButtons.inventory.GetInventoryItemBySlug("x_bird");
+		PointerEventData swipe = new PointerEventData(game.eventSystem);
+		swipe.delta = new Vector2(0, Screen.height);
+		swipe.position = new Vector2(Screen.width / 2, Screen.height / 2);
+		item.OnBeginDrag(swipe);
+		item.OnDrag(swipe);
+		item.OnEndDrag(swipe);
+		Engine.Frames(5);
+		Assert.Equal(count + 1, game.assets.assets.Count);
+		X_Asset added = game.assets.assets[game.assets.assets.Count - 1];
+		Assert.Equal("x_bird", added.slug);
+		Assert.False(added.gameObject.activeSelf);
+		Assert.Null(game.controls.selectAndDrag.draggedAsset);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void DraggingAnAssetDrivesItTowardsTheGroundPointAndTheLockButtonLocksIt()
+	{
+		Game game = OpenPack("farm");
+		RaiseCamera();
+		X_Asset bird = AddBird(game, new Vector3(4, 0, 4));
+		Engine.Frames(2);
+		game.controls.selectAndDrag.draggedAsset = bird;
+		game.controls.selectAndDrag.StartDragging();
+		Input.SetTouches(Finger(0, TouchPhase.Moved, new Vector2(100, 100)));
+		Engine.Frames(1);
+		Assert.Same(bird, game.controls.selectAndDrag.GetSelectedAsset());
+		Assert.Equal(X_Assets.AssetDragLayer, bird.GetLayer());
+		Assert.True(bird.GetComponent<Rigidbody>().velocity.x < 0 && bird.GetComponent<Rigidbody>().velocity.z < 0);
+		Input.ResetAll();
+		Engine.Frames(1);
+		Assert.Equal(X_Assets.AssetLayer, bird.GetLayer());
+		Assert.Null(game.controls.selectAndDrag.draggedAsset);
+		LockToggleButton lockButton = new GameObject("LockToggleButton", typeof(Image), typeof(Button), typeof(LockToggleButton)).GetComponent<LockToggleButton>();
+		Engine.Frames(1);
+		lockButton.button.onClick.Invoke();
+		Assert.True(bird.isLocked && bird.GetComponent<Rigidbody>().isKinematic);
+		lockButton.button.onClick.Invoke();
+		Assert.False(bird.isLocked || bird.GetComponent<Rigidbody>().isKinematic);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheTwoFingerGestureMovesTheCameraOrTurnsAndScalesTheAssetHeldInItsBounds()
+	{
+		Game game = OpenPack("farm");
+		RaiseCamera();
+		TalnovoTouchController touch = game.controls.talnovoTouchController;
+		X_Asset bird = AddBird(game, new Vector3(0, 0, 5));
+		game.controls.selectAndDrag.SelectAsset(bird);
+		Engine.Frames(2);
+		TalnovoTouchgizmos bounds = game.gui.GetGuiEditor().editorButtons.touchgizmos;
+		Vector2 inside = (bounds.assetUpperLeftBound + bounds.assetLowerRightBound) / 2;
+		Vector3 scale = bird.createdScale;
+		Vector3 cameraAt = touch.cameraTouchController.cameraWorldContainer.position;
+		Input.SetTouches(Finger(0, TouchPhase.Began, inside), Finger(1, TouchPhase.Began, inside));
+		Engine.Frames(1);
+		Assert.True(game.controls.selectAndDrag.transformationMode);
+		Input.SetTouches(Finger(0, TouchPhase.Moved, inside), Finger(1, TouchPhase.Moved, inside));
+		touch.ManipulationGesture.RaiseTransformed(new Vector3(5, 5, 0), -20, 1.5f);
+		Engine.Frames(10);
+		Assert.Equal(15f, bird.transform.rotation.eulerAngles.y, 1);
+		Assert.True(bird.createdScale.x > scale.x);
+		Assert.Equal(cameraAt, touch.cameraTouchController.cameraWorldContainer.position);
+		Input.ResetAll();
+		Engine.Frames(1);
+		touch.ManipulationGesture.RaiseTransformed(new Vector3(5, 5, 0), 0, 1);
+		Engine.Frames(1);
+		Assert.NotEqual(cameraAt, touch.cameraTouchController.cameraWorldContainer.position);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheRotationAndScaleGizmosTurnAndScaleTheAsset()
+	{
+		Game game = OpenPack("farm");
+		X_Asset bird = AddBird(game, Vector3.zero);
+		TalnovoGizmos gizmos = game.gui.GetGuiEditor().editorButtons.gizmos;
+		new GameObject("RotationGizmo", typeof(Image), typeof(Button), typeof(RotationGizmo)).transform.SetParent(gizmos.transform);
+		new GameObject("ScaleGizmo", typeof(Image), typeof(Button), typeof(ScaleGizmo)).transform.SetParent(gizmos.transform);
+		gizmos.Initialization(game);
+		gizmos.SwitchOnOff(true, bird);
+		Input.SetTouches(Finger(0, TouchPhase.Moved, Vector2.zero), Finger(1, TouchPhase.Moved, Vector2.zero));
+		Input.mousePosition = new Vector3(0, 100, 0);
+		Engine.Frames(1);
+		gizmos.rotationGizmo.Pressed();
+		Input.mousePosition = new Vector3(0, 80, 0);
+		Engine.Frames(1);
+		Assert.Equal(15f, bird.transform.rotation.eulerAngles.y, 1);
+		gizmos.rotationGizmo.StopDrag();
+		Vector3 scale = bird.createdScale;
+		gizmos.scaleGizmo.Pressed();
+		Input.mousePosition = new Vector3(0, 130, 0);
+		Engine.Frames(1);
+		Input.ResetAll();
+		Engine.Frames(1);
+		Assert.False(gizmos.scaleGizmo.dragging);
+		Assert.True(bird.createdScale.x > scale.x);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void HelpRepeatsTheStepAndSkipRemovesTheBlueprint()
+	{
+		Game game = OpenPack("farm");
+		X_Blueprint blueprint = game.assets.blueprintAsset;
+		HandlerButtons handlerButtons = game.gui.GetGuiEditor().editorButtons.handlerButtons;
+		Text bubble = game.gui.GetGuiEditor().editorButtons.speechBubble.GetComponentInChildren<Text>();
+		bubble.text = "";
+		handlerButtons.CallHelpButton();
+		Assert.Equal(blueprint.currentStep.talk, bubble.text);
+		handlerButtons.PressedSkipTutorial();
+		Engine.Frames(5);
+		Assert.True(blueprint.IsBlueprintDone());
+		Assert.Empty(game.assets.assets);
 		Assert.Empty(Engine.Exceptions);
 	}
 }
