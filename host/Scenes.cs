@@ -14,7 +14,7 @@ public static class Scenes
 	public static List<Pack> packs = new List<Pack>
 	{
 		NewPack("farm", "Farm", new[] { "X_AppleTree", "X_Barrel_01", "X_Bird", "X_Style_Spring", "X_Blueprint_FroggyFarm" }),
-		NewPack("space", "Space", new[] { "X_Alien", "X_AirBalloon", "X_Style_Scifi", "X_Blueprint_AlienInvasion" }),
+		NewPack("space", "Space", new[] { "X_Alien", "X_AirBalloon", "X_Rocket", "X_Shooting_Turret", "X_Portal_1", "X_Ant", "X_Ghost", "X_Crab", "X_Style_Scifi", "X_Blueprint_AlienInvasion" }),
 	};
 
 	static readonly Dictionary<Type, Component> roots = new Dictionary<Type, Component>();
@@ -26,6 +26,8 @@ public static class Scenes
 		Engine.RegisterScene("TalnovoCreator", BuildTalnovo);
 		Engine.RegisterScene("CleanupScene", () => { });
 		Engine.BlankAsset = Prefab;
+		Resources.assetTypes["Ghost"] = typeof(Material);
+		Resources.assetTypes["Pointer"] = typeof(Texture2D);
 	}
 
 	// A placeholder X_* prefab's Inspector values: slug and asset name from the prefab name (x_bird / X_Bird),
@@ -153,6 +155,14 @@ public static class Scenes
 		Root<SoundManager>("SoundManager");
 
 		((Gui)roots[typeof(Gui)]).guiState = GuiState.mainMenu;
+		// Gui's own panels and overlays are one object each, wherever else the scene refers to them.
+		foreach (FieldInfo field in typeof(Gui).GetFields())
+			if (field.GetValue(roots[typeof(Gui)]) == null && field.FieldType.Assembly == typeof(Gui).Assembly && typeof(Component).IsAssignableFrom(field.FieldType) && !roots.ContainsKey(field.FieldType))
+			{
+				GameObject panel = new GameObject(field.Name, typeof(RectTransform));
+				panel.transform.SetParent(roots[typeof(Gui)].transform, false);
+				roots[field.FieldType] = panel.AddComponent(field.FieldType);
+			}
 		foreach (Component root in new List<Component>(roots.Values))
 			Fill(root, 0);
 
@@ -177,17 +187,8 @@ public static class Scenes
 		// The tutorial's speech bubble shows its talk in a Text child.
 		Child<UnityEngine.UI.Text>(gui.guiEditor.editorButtons.speechBubble, "Text", false);
 		GUIScenes scenes = gui.guiScenes;
-		ExitToMainMenuButton exit = gui.guiEditor.exitToMainMenuButton;
-		foreach (Component stray in new Component[] { exit.guiEditor, exit.mainMenu })
-		{
-			stray.gameObject.SetActive(false);
-			UnityEngine.Object.Destroy(stray.gameObject);
-		}
-		(exit.guiEditor, exit.mainMenu) = (gui.guiEditor, scenes);
 		MainMenuPanel[] panels = { scenes.home, scenes.packs, scenes.savegames, scenes.community, scenes.profile, scenes.settings };
 		string[] tags = { "MainMenuPanelHome", "MainMenuPanelPacks", "MainMenuPanelSavegames", "MainMenuPanelCommunity", "MainMenuPanelProfile", "MainMenuPanelSettings" };
-		gui.mainMenuPanels = gui.mainMenuHeader;
-		gui.guiLandingPanel = scenes.home;
 		gui.mainMenuHeader.mainMenuPanelSwitches = new MainMenuPanelSwitch[panels.Length];
 		for (int i = 0; i < panels.Length; i++)
 		{

@@ -12,11 +12,17 @@ namespace UnityEngine
 		static Dictionary<string, Type> componentTypes;
 		static int indexedAssemblies;
 
+		// What kind of asset each name in the game's Resources folder is (set by the host); any other name is a prefab.
+		public static Dictionary<string, Type> assetTypes = new Dictionary<string, Type>();
+
 		public static Object Load(string path)
 		{
 			Object asset;
+			Type type;
+			if (!assetTypes.TryGetValue(path, out type))
+				type = typeof(GameObject);
 			if (!loaded.TryGetValue(path, out asset) || asset.destroyed)
-				loaded[path] = asset = Blank(path, typeof(GameObject));
+				loaded[path] = asset = Blank(path, type);
 			return asset;
 		}
 
