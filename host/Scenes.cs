@@ -52,8 +52,13 @@ public static class Scenes
 				asset.GetComponent<X_CharacterAsset>().projectile = (Projectile)Make(typeof(Projectile), asset.transform, "projectilePrefab", MaxDepth - 2);
 			if (asset.GetComponent<X_CharacterAsset>())
 				asset.GetComponent<X_CharacterAsset>().projectile.speed = 1;
+			// The first-person model is an alternate model, off until SwitchModel turns it on.
+			asset.GetComponentInChildren<X_Asset_Animation>().modelFirstperson.gameObject.SetActive(false);
 			foreach (X_Item item in asset.GetComponents<X_Item>())
 				Fill(item, MaxDepth - 2);
+			// A muzzle on the anatomy, where the Shoot and Slingshot controls fire from.
+			X_Asset_Anatomy anatomy = asset.GetComponentInChildren<X_Asset_Anatomy>();
+			anatomy.muzzles = new[] { Child<Transform>(anatomy, "Muzzle", false) };
 			foreach (Transform part in asset.GetComponentsInChildren<Transform>(true))
 				Add<MeshRenderer>(part.gameObject);
 			Engine.MakeAsset(asset);
@@ -67,6 +72,9 @@ public static class Scenes
 			if (face != null)
 				controls.controlsInterfacePrefab = (ControlsInterface)Make(face, controls, "controlsInterfacePrefab", MaxDepth - 2);
 			Fill(asset.GetComponent<X_Power>(), MaxDepth - 2);
+			// The Shoot controls' one shot slot: a lightning shot with a one second cooldown.
+			if (asset.GetComponent<X_Controls_Shoot>())
+				asset.GetComponent<X_Controls_Shoot>().shotsPipeline.Add(new ShotInPipeline { shotPrefab = (Shot)Make(typeof(LightningShot), controls, "shotPrefab", MaxDepth - 2), cooldown = 1 });
 			if (controls)
 			{
 				GameObject canvas = controls.controlsInterfacePrefab.gameObject;
@@ -86,6 +94,9 @@ public static class Scenes
 		if (asset.name.EndsWith("Prefab") && helper != null && typeof(Component).IsAssignableFrom(helper))
 		{
 			Fill(asset.AddComponent(helper), MaxDepth - 2);
+			// The equipment circle shows itself in an image.
+			if (helper == typeof(EquipmentCircle))
+				Add<UnityEngine.UI.Image>(asset);
 			foreach (Transform part in asset.GetComponentsInChildren<Transform>(true))
 				Add<MeshRenderer>(part.gameObject);
 			Engine.MakeAsset(asset);
@@ -151,7 +162,8 @@ public static class Scenes
 		Root<Canvas>("Canvas");
 		roots[typeof(Gui)] = roots[typeof(Canvas)].gameObject.AddComponent<Gui>();
 		Root<Controls>("Controls");
-		Root<X_Assets>("Assets");
+		// The assets object's audio source plays the sound of an asset snapping onto its ghost.
+		Root<X_Assets>("Assets").gameObject.AddComponent<AudioSource>();
 		Root<SoundManager>("SoundManager");
 
 		((Gui)roots[typeof(Gui)]).guiState = GuiState.mainMenu;
@@ -245,6 +257,12 @@ public static class Scenes
 
 		// Play: the player note prefab carries its class.
 		gui.interactives.playerNotes.playerNotePrefab = ((PlayerNote)Make(typeof(PlayerNote), gui.interactives.playerNotes, "playerNotePrefab", 1)).gameObject;
+		// The action note prefabs carry their classes; the dismount helper's button is an image.
+		gui.interactives.actionNotes.actionNotePrefab = ((ActionNote)Make(typeof(ActionNote), gui.interactives.actionNotes, "actionNotePrefab", 1)).gameObject;
+		gui.interactives.actionNotes.actionNoteHelper_DismountPrefab = ((ActionNoteHelper_Dismount)Make(typeof(ActionNoteHelper_Dismount), gui.interactives.actionNotes, "actionNoteHelper_DismountPrefab", 1)).gameObject;
+		gui.interactives.actionNotes.actionNoteHelper_DismountPrefab.AddComponent<UnityEngine.UI.Image>();
+		// The Shoot controls' cooldown display prefab carries its class.
+		gui.guiPlay.guiIngame.guiCooldownPrefab = ((GuiCooldown)Make(typeof(GuiCooldown), gui.guiPlay.guiIngame, "guiCooldownPrefab", 1)).gameObject;
 		NewsPopupCancelButton newsCancel = Child<NewsPopupCancelButton>(gui.newsPopup, "CancelButton", false);
 		newsCancel.newsPopup = gui.newsPopup;
 		Fill(newsCancel, 1);

@@ -306,4 +306,58 @@ public class BuildTests
 		Assert.Empty(game.assets.assets);
 		Assert.Empty(Engine.Exceptions);
 	}
+	[Fact]
+	public void PlacingTheAskedAssetOnItsGhostAdvancesTheStep()
+	{
+		Game game = OpenPack("space");
+		X_Blueprint blueprint = game.assets.blueprintAsset;
+		for (int i = 0; i < 2; i++)
+		{
+			game.gui.GetGuiEditor().editorButtons.speechBubble.ClickOk();
+			Engine.Frames(5);
+		}
+		StepAsset step = (StepAsset)blueprint.steps[2];
+		Assert.Same(step, blueprint.currentStep);
+		Assert.Equal(new Vector3(-6, 0, -2), step.assetGhost.transform.position);
+		X_Asset rocket = game.assets.AddAsset((X_Asset)game.assets.talnovoAssetBundles.GetLoadedItemBySlug("x_rocket"), new Vector3(-5, 0, -2), "x_rocket");
+		game.controls.selectAndDrag.draggedAsset = rocket;
+		game.controls.selectAndDrag.StartDragging();
+		Input.SetTouches(Finger(0, TouchPhase.Moved, new Vector2(100, 100)));
+		Engine.Frames(1);
+		// The physics engine's part: the dragged rocket's collider enters the ghost's trigger.
+		typeof(AssetGhost).GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(step.assetGhost, new object[] { rocket.GetComponent<Collider>() });
+		Engine.Frames(2);
+		Assert.False(step.completed);
+		Input.ResetAll();
+		Engine.Frames(5);
+		Assert.Equal(step.assetGhost.transform.position, rocket.transform.position);
+		Assert.True(step.completed);
+		Assert.Same(blueprint.steps[3], blueprint.currentStep);
+		Assert.Empty(Engine.Exceptions);
+	}
+	[Fact]
+	public void AnAssetsMountActionShowsItsNoteNearThePlayerAndPressingItMounts()
+	{
+		Game game = OpenPack("farm");
+		X_Asset barrelPrefab = (X_Asset)game.assets.talnovoAssetBundles.GetLoadedItemBySlug("x_barrel_01");
+		barrelPrefab.playerActions = new[] { new PlayerAction { actionType = PlayerAction.ActionType.Mount } };
+		X_Asset barrel = game.assets.AddAsset(barrelPrefab, new Vector3(1, 0, 0), "x_barrel_01");
+		X_Asset bird = AddBird(game, Vector3.zero);
+		ActionNote note = barrel.actionNote;
+		Assert.Same(game.gui.interactives.actionNotes.transform, note.transform.parent);
+		Engine.Frames(2);
+		Assert.Equal(Vector3.zero, note.visual.transform.localScale);
+		game.gui.GetGuiEditor().editorButtons.handlerButtons.editorPlayButton.button.onClick.Invoke();
+		Engine.Frames(30);
+		game.assets.SetPlayerAsset(bird);
+		Engine.Frames(5);
+		Assert.True(note.visual.transform.localScale.x > 0.9f);
+		note.OnPressed();
+		Engine.Frames(2);
+		Assert.Same(bird, barrel.mountedAssetOnMe);
+		Assert.Same(barrel, game.assets.currentPlayerAsset);
+		Assert.Equal(Vector3.zero, note.visual.transform.localScale);
+		Assert.True(((ActionNoteHelper_Dismount)barrel.actionNoteHelper).GetComponent<Image>().enabled);
+		Assert.Empty(Engine.Exceptions);
+	}
 }

@@ -276,4 +276,46 @@ public class PlayTests
 		Engine.Frames(30);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void DraggingTheOnScreenStickMovesTheBirdviewPlayerItsWayAndReleasingStopsIt()
+	{
+		Game game = PlayAs("X_Alien", "X_Controls_Joystick_Birdview");
+		Assert.False(game.controls.useMouse);
+		X_Asset alien = game.assets.currentPlayerAsset;
+		JoystickKnob knob = ((X_Controls_Joystick)alien.activeControls).controlsInterfaceJoystick.joystickKnob;
+		Vector3 start = alien.transform.position;
+		UnityEngine.EventSystems.PointerEventData drag = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+		drag.position = new Vector2(knob.transform.position.x + 300, knob.transform.position.y);
+		knob.OnDrag(drag);
+		Engine.Frames(10);
+		Assert.True(alien.transform.position.x > start.x + 0.1f);
+		Assert.Equal(start.z, alien.transform.position.z, 3);
+		knob.OnEndDrag(drag);
+		Engine.Frame();
+		Vector3 stopped = alien.transform.position;
+		Engine.Frames(5);
+		Assert.Equal(stopped.x, alien.transform.position.x, 3);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ATapFiresTheShootControlsShotWhichReloadsAfterItsCooldown()
+	{
+		Game game = Play(Bird.Replace("_Bird", "_Tower_Lightning").Replace("_bird", "_tower_lightning") + Power("X_Controls_Shoot") + "]}" + Asset(2, "X_Style_Blue", 0, null));
+		X_Controls_Shoot shoot = game.assets.currentPlayerAsset.GetComponentInChildren<X_Controls_Shoot>();
+		Shot shot = shoot.shotsPipeline[0].shot;
+		Engine.Frames(31);
+		Touch tap = new Touch();
+		tap.phase = TouchPhase.Began;
+		Input.SetTouches(tap);
+		Engine.Frame();
+		Input.ResetAll();
+		Assert.Null(shot.transform.parent);
+		Assert.False(shoot.shotsPipeline[0].CheckReady());
+		Engine.Frames(31);
+		Assert.Equal(shoot.transform, shot.transform.parent);
+		Assert.True(shoot.shotsPipeline[0].CheckReady());
+		Assert.Empty(Engine.Exceptions);
+	}
 }
