@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -23,19 +22,10 @@ public class BrowseTests
 		return comments.commentsHolder.GetComponentsInChildren<Comment>(true).Select(c => c.comment.text + "|" + c.author.text).ToArray();
 	}
 
-	// The server's own answer, as the expected value (state persists across tests in a run).
-	static string Post(string path, params string[] fields)
-	{
-		Dictionary<string, string> form = new Dictionary<string, string>();
-		for (int i = 0; i < fields.Length; i += 2)
-			form[fields[i]] = fields[i + 1];
-		using (HttpClient http = new HttpClient())
-			return http.PostAsync(Harness.ServerUrl + path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
-	}
 
 	static UserData ServerUser(string token)
 	{
-		return JsonUtility.FromJson<UserData>(Post("/account/authenticate/", "long_term_token", token));
+		return JsonUtility.FromJson<UserData>(Harness.Post("/account/authenticate/", "long_term_token", token));
 	}
 
 	static Game LogIn(Game game, string email, string password)
@@ -69,7 +59,7 @@ public class BrowseTests
 		string[] keys = { "get_all_featured_scenes", "get_all_scenes", "get_most_popular_scenes" };
 		for (int i = 0; i < 3; i++)
 		{
-			RemoteScene[] scenes = JsonUtility.FromJson<ScenesWrapper>(Post("/api/get-scenes/", keys[i], "10", "build_version", "62")).scenes;
+			RemoteScene[] scenes = JsonUtility.FromJson<ScenesWrapper>(Harness.Post("/api/get-scenes/", keys[i], "10", "build_version", "62")).scenes;
 			Assert.NotEmpty(scenes);
 			Assert.Equal(scenes.Select(s => s.title + "|" + s.creator + "|" + s.likes), Buttons(holders[i]));
 		}
@@ -141,7 +131,7 @@ public class BrowseTests
 		like.button.onClick.Invoke();
 		Engine.Frames(3);
 		Assert.Equal("{\"sceneIds\":[102]}", PlayerPrefs.GetString("likes"));
-		Assert.Equal(Post("/api/like-scene/", "scene_id", "102", "get_likes", "1"), likes);
+		Assert.Equal(Harness.Post("/api/like-scene/", "scene_id", "102", "get_likes", "1"), likes);
 		// The code pays the creator on every click, the unsent second like too.
 		Assert.Equal(poinz + 200, ServerUser("bob-long-term-token").poinzBuild);
 	}
@@ -152,7 +142,7 @@ public class BrowseTests
 		GUIScenes scenes = Harness.Start().gui.guiScenes;
 		foreach (Leaderboard board in new[] { scenes.buildLeaderboard, scenes.playLeaderboard })
 		{
-			string[] top = JsonUtility.FromJson<LeaderboardUsers>(Post("/api/users/", "action", board == scenes.buildLeaderboard ? "get_build_leaderboard" : "get_play_leaderboard", "number", "3")).data;
+			string[] top = JsonUtility.FromJson<LeaderboardUsers>(Harness.Post("/api/users/", "action", board == scenes.buildLeaderboard ? "get_build_leaderboard" : "get_play_leaderboard", "number", "3")).data;
 			Assert.NotEmpty(top);
 			Assert.Equal(top.Select((name, i) => (i + 1) + name), board.listItemsHolder.GetComponentsInChildren<LeaderboardListItem>(true).Select(i => i.positionLabel.text + i.nameLabel.text));
 		}

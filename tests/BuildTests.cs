@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Net.Http;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -35,7 +34,7 @@ public class BuildTests
 		Assert.Contains("Talnovo.app.openPackController.packLoadedCallback()", TalnovoWebView.talnovoWebView.webview.evaluatedJavaScript);
 		((AssetInventoryItem)inventory.GetInventoryItemBySlug("x_bird")).Dragging();
 		Engine.Frames(310);
-		Assert.Equal("10", Post("/api/", "action", "update_build_session", "token", "YOUR_API_TOKEN", "build_time", "0", "savegame_id", game.GetCurrentSceneId()));
+		Assert.Equal("10", Harness.Post("/api/", "action", "update_build_session", "token", "YOUR_API_TOKEN", "build_time", "0", "savegame_id", game.GetCurrentSceneId()));
 	}
 
 	[Fact]
@@ -51,14 +50,6 @@ public class BuildTests
 		Assert.NotEqual(SceneHandler.Task.LoadPack, SceneHandler.sceneHandler.GetTask());
 	}
 
-	static string Post(string path, params string[] fields)
-	{
-		Dictionary<string, string> form = new Dictionary<string, string>();
-		for (int i = 0; i < fields.Length; i += 2)
-			form[fields[i]] = fields[i + 1];
-		using (HttpClient http = new HttpClient())
-			return http.PostAsync(Harness.ServerUrl + path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
-	}
 
 	static X_Asset AddBird(Game game, Vector3 position)
 	{
@@ -147,7 +138,7 @@ public class BuildTests
 		game.GetCurrentUser().itemCollection.Add("x_alien");
 		game.UpdateUserItemCollection();
 		Engine.Frames(5);
-		Assert.Contains("x_alien", JsonUtility.FromJson<UserData>(Post("/account/authenticate/", "long_term_token", "alice-long-term-token")).itemCollection);
+		Assert.Contains("x_alien", JsonUtility.FromJson<UserData>(Harness.Post("/account/authenticate/", "long_term_token", "alice-long-term-token")).itemCollection);
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Net.Http;
 using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
@@ -44,6 +46,16 @@ public static class Harness
 		SceneManager.LoadScene("Talnovo");
 		Engine.Frames(frames);
 		return Game.game;
+	}
+
+	// Posts a form to the server stand-in: its own answer is the expected value (its state persists across tests in a run).
+	public static string Post(string path, params string[] fields)
+	{
+		Dictionary<string, string> form = new Dictionary<string, string>();
+		for (int i = 0; i < fields.Length; i += 2)
+			form[fields[i]] = fields[i + 1];
+		using (HttpClient http = new HttpClient())
+			return http.PostAsync(ServerUrl + path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
 	}
 
 	public static bool Until(Func<bool> done, int maxFrames = 600)

@@ -46,7 +46,6 @@ namespace UnityEngine.EventSystems
 	{
 		private static List<EventSystem> systems = new List<EventSystem>();
 		private GameObject selected;
-		private bool pointerOver;
 
 		public static EventSystem current
 		{
@@ -82,18 +81,12 @@ namespace UnityEngine.EventSystems
 
 		public bool IsPointerOverGameObject()
 		{
-			return pointerOver;
+			return false;
 		}
 
 		public bool IsPointerOverGameObject(int pointerId)
 		{
-			return pointerOver;
-		}
-
-		// Not Unity API: the host or a test says whether the pointer is over UI.
-		public void SetPointerOverGameObject(bool over)
-		{
-			pointerOver = over;
+			return false;
 		}
 
 		protected override void OnEnable()

@@ -59,13 +59,9 @@ namespace UnityEngine
 		public static void SetKeyUp(KeyCode key, bool on) { Set(keysUp, KeyName(key), on); }
 
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-		public static void SetAxis(string name, float value) { axes[name] = value; }
-
 		public static bool GetMouseButton(int button) { return mouse[button]; }
 		public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return mouseUp[button]; }
-		public static void SetMouseButton(int button, bool on) { mouse[button] = on; }
-		public static void SetMouseButtonDown(int button, bool on) { mouseDown[button] = on; }
 		public static void SetMouseButtonUp(int button, bool on) { mouseUp[button] = on; }
 
 		/// Clears every key, axis, button and touch (a test starts from an idle device).

@@ -91,11 +91,6 @@ namespace UnityEngine.Networking
 			get { return result != null && result.networkError; }
 		}
 
-		public bool isHttpError
-		{
-			get { return result != null && result.responseCode >= 400; }
-		}
-
 		public long responseCode
 		{
 			get { return result == null ? -1 : result.responseCode; }
