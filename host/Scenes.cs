@@ -48,10 +48,12 @@ public static class Scenes
 				Fill(child.GetComponent(part), MaxDepth - 2);
 			}
 			// A character's projectile is a prefab of its own that the pool clones, not a part of the body.
-			if (asset.GetComponent<X_CharacterAsset>())
-				asset.GetComponent<X_CharacterAsset>().projectile = (Projectile)Make(typeof(Projectile), asset.transform, "projectilePrefab", MaxDepth - 2);
-			if (asset.GetComponent<X_CharacterAsset>())
-				asset.GetComponent<X_CharacterAsset>().projectile.speed = 1;
+			X_CharacterAsset character = asset.GetComponent<X_CharacterAsset>();
+			if (character)
+			{
+				character.projectile = (Projectile)Make(typeof(Projectile), asset.transform, "projectilePrefab", MaxDepth - 2);
+				character.projectile.speed = 1;
+			}
 			// The first-person model is an alternate model, off until SwitchModel turns it on.
 			asset.GetComponentInChildren<X_Asset_Animation>().modelFirstperson.gameObject.SetActive(false);
 			foreach (X_Item item in asset.GetComponents<X_Item>())

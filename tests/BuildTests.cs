@@ -351,4 +351,81 @@ public class BuildTests
 		Assert.True(((ActionNoteHelper_Dismount)barrel.actionNoteHelper).GetComponent<Image>().enabled);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	static int CountOf(Game game, string slug)
+	{
+		return game.assets.assets.FindAll(a => a.slug == slug).Count;
+	}
+
+	static void PressKey(string key)
+	{
+		Input.SetKeyDown(key, true);
+		Engine.Frame();
+		Input.SetKeyDown(key, false);
+		Engine.Frames(2);
+	}
+
+	[Fact]
+	public void InTheCreatorSceneWithAMouseTheKeysCVXCloneRandomiseAndDelete()
+	{
+		Harness.Reset();
+		Scenes.Register();
+		UnityEngine.SceneManagement.SceneManager.LoadScene("TalnovoCreator");
+		Engine.Frames(30);
+		// The creator scene has no web view: the pack goes to the scene handler as load_pack hands it on.
+		Game first = Game.game;
+		SceneHandler.sceneHandler.SetTask(SceneHandler.Task.LoadPack);
+		SceneHandler.sceneHandler.SetPackString(JsonUtility.ToJson(first.GetPackBySlug("farm")));
+		SceneHandler.sceneHandler.CallSceneHandler();
+		Assert.True(Harness.Until(() => Game.game != first && Game.game.isInitialized && Game.game.gui.guiSubState == GuiSubState.editorActive, 900), string.Join("\n", Engine.Exceptions));
+		Game game = Game.game;
+		Assert.Equal("TalnovoCreator", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		// The developer's Inspector toggle: mouse mode, copied as Controls.Initialization copies it.
+		game.switchMouseTouch.useMouse = true;
+		game.controls.useMouse = true;
+		game.controls.selectAndDrag.Initialization(game);
+		X_Asset bird = AddBird(game, new Vector3(2, 0, 2));
+		game.controls.selectAndDrag.SelectAsset(bird);
+		int birds = CountOf(game, "x_bird");
+		PressKey("c");
+		Assert.Equal(birds + 1, CountOf(game, "x_bird"));
+		X_Asset clone = game.controls.selectAndDrag.GetSelectedAsset();
+		Assert.NotSame(bird, clone);
+		Vector3 position = clone.transform.position;
+		Quaternion rotation = clone.transform.rotation;
+		// OnCreatorRandomize has an empty body: v changes nothing.
+		PressKey("v");
+		Assert.Equal(birds + 1, CountOf(game, "x_bird"));
+		Assert.Equal(position, clone.transform.position);
+		Assert.Equal(rotation, clone.transform.rotation);
+		PressKey("x");
+		Assert.DoesNotContain(clone, game.assets.assets);
+		Assert.Contains(bird, game.assets.assets);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheDeleteButtonOpensTheAlertToConfirmAndCancelReenablesIt()
+	{
+		Game game = OpenPack("farm");
+		DeleteButton delete = new GameObject("DeleteButton", typeof(Image), typeof(Button), typeof(DeleteButton)).GetComponent<DeleteButton>();
+		delete.title = "Delete?";
+		delete.message = "The asset will be removed.";
+		Engine.Frames(1);
+		AlertOverlay alert = game.gui.alertOverlay;
+		delete.button.onClick.Invoke();
+		Engine.Frames(40);
+		Assert.True(alert.gameObject.activeSelf);
+		Assert.Equal(1f, alert.canvasGroup.alpha);
+		Assert.Equal("Delete?", alert.title.text);
+		Assert.Equal("The asset will be removed.", alert.message.text);
+		Assert.True(alert.confirmButton.gameObject.activeSelf && alert.cancelButton.gameObject.activeSelf);
+		Assert.False(alert.okButton.gameObject.activeSelf);
+		delete.button.interactable = false;
+		alert.cancelButton.onClick.Invoke();
+		Engine.Frames(2);
+		Assert.True(delete.button.interactable);
+		Assert.Equal(alert.minAlpha, alert.canvasGroup.alpha);
+		Assert.Empty(Engine.Exceptions);
+	}
 }
