@@ -51,10 +51,4 @@ public class PlayerNote : MonoBehaviour
 		this.subState = subState;
 		NotifyDisplayChange();
 	}
-
-	//called from UI
-	public void PressedChooseControls()
-	{
-		asset.ChooseNextControls();
-	}
 }
