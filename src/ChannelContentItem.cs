@@ -18,6 +18,7 @@ public class ChannelContentItem : Panel {
     public delegate void OnClick ();
 
     public Button button;
+    protected bool staysHidden;
 
     public virtual void Initialization(Game game) {
         this.game = game;
@@ -65,7 +66,7 @@ public class ChannelContentItem : Panel {
 
         //Start loading icon and image
         screenshot.LoadImage(screenshotUrl, delegate {
-            FadeIn(1);
+            if (!staysHidden) FadeIn(1);
             if (contentItemDummy != null) //More items to fetch
             {
                 contentItemDummy.Hide();

@@ -51,6 +51,7 @@ public class PackChannelContentItem : ChannelContentItem
 		}
 		else
 		{
+			staysHidden = true;
 			Hide();
 		}
 	}

@@ -91,7 +91,7 @@ public class BrowseTests
 		Assert.True(channel.isLoaded);
 		Assert.Equal("Feathers & Friends", channel.title.text);
 		Assert.Equal(new[] { "Bird Barricade", "Dino Valley" }, Titles(channel.GetComponentInChildren<ChannelGames>(true).newestGames.channelContentItems));
-		Assert.Equal(new[] { "Feather Frenzy" }, Titles(channel.GetComponentInChildren<ChannelPacks>(true).allPacks.channelContentItems));
+		Assert.Equal(new[] { "Farm" }, Titles(channel.GetComponentInChildren<ChannelPacks>(true).allPacks.channelContentItems.Where(i => i.gameObject.activeSelf)));
 		Assert.Equal("A channel for bird games.", channel.GetComponentInChildren<AboutContentPanel>(true).aboutText.text);
 		Assert.Empty(Engine.Exceptions);
 	}
