@@ -184,31 +184,7 @@ public class SceneController : MonoBehaviour
 
 		Debug.Log("Restore scene 10.");
 
-		foreach(SaveGameSceneAsset sceneAsset in saveGame.assetsInScene)
-		{
-			X_Item asset = game.assets.GetItemById(sceneAsset.id);
-
-			if(asset == null) {
-				Debug.LogWarning("Item not found: " + sceneAsset.slug);
-				continue;
-			}
-
-			if(!(asset is X_Asset)) {
-				continue;
-			}
-
-			X_Asset assetToCast = asset as X_Asset;
-
-			foreach(SaveGamePower assignedPower in sceneAsset.assignedPowers)
-			{
-				X_Power assignedPowerInGame = assetToCast.powers.AddPower((X_Power)game.assets.talnovoAssetBundles.GetLoadedItemBySlug(assignedPower.slug));
-
-				if(assignedPowerInGame == null) {
-					Debug.LogWarning("Power not found: " + assignedPower.slug);
-					continue;
-				}
-			}
-		}
+		SetupSceneAssetPowers(saveGame);
 
 		Debug.Log("Restore scene 11.");
 
@@ -321,6 +297,7 @@ public class SceneController : MonoBehaviour
 			asset._rigidbody.constraints = asset.defaultRigidbodyConstraints;
 		}
 
+		SetupSceneAssetPowers(snapshot);
 		SetupStackedSceneAssets(snapshot);
 
 		// Setup blueprint and style
@@ -420,6 +397,35 @@ public class SceneController : MonoBehaviour
 		asset.OnRestoreSnapshot();
 
 		return asset;
+	}
+
+	private void SetupSceneAssetPowers(SaveGame saveGame)
+	{
+		foreach(SaveGameSceneAsset sceneAsset in saveGame.assetsInScene)
+		{
+			X_Item asset = game.assets.GetItemById(sceneAsset.id);
+
+			if(asset == null) {
+				Debug.LogWarning("Item not found: " + sceneAsset.slug);
+				continue;
+			}
+
+			if(!(asset is X_Asset)) {
+				continue;
+			}
+
+			X_Asset assetToCast = asset as X_Asset;
+
+			foreach(SaveGamePower assignedPower in sceneAsset.assignedPowers)
+			{
+				X_Power assignedPowerInGame = assetToCast.powers.AddPower((X_Power)game.assets.talnovoAssetBundles.GetLoadedItemBySlug(assignedPower.slug));
+
+				if(assignedPowerInGame == null) {
+					Debug.LogWarning("Power not found: " + assignedPower.slug);
+					continue;
+				}
+			}
+		}
 	}
 
 	private void SetupStackedSceneAssets(SaveGame saveGame)

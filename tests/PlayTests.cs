@@ -249,6 +249,21 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void PlayAgainKeepsThePotionsPowersSoTheGameCanBeWonAgain()
+	{
+		Game game = Play(Bird + Power("X_Controls_Passive") + "]}" + Asset(2, "X_Healthpotion", 3, "X_WinWhenPickedUpAll") + Asset(3, "X_Healthpotion", 4, "X_WinWhenPickedUpAll") + Asset(4, "X_Style_Blue", 0, null));
+		for (int round = 0; round < 2; round++)
+		{
+			foreach (int id in new[] { 2, 3 })
+				((X_GetPickedUp)game.assets.GetAssetById(id).powers.GetPowerBySlug("x_winwhenpickedupall")).FinishPickUp(game.assets.currentPlayerAsset);
+			Engine.Frames(60);
+			Assert.Equal(GuiSubState.playVictory, game.gui.guiSubState);
+			game.gui.guiPlay.guiVictory.playAgainButton.button.onClick.Invoke();
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void DefendingUntilTheTimerRunsOutWins()
 	{
 		Game game = Play(Bird + Power("X_Controls_Passive") + "]}" + Asset(2, "X_Barricade", 4, "X_WinWhenDefended"));
