@@ -156,7 +156,9 @@ public static class Scenes
 
 		TalnovoWebView webView = Root<TalnovoWebView>("Webview");
 		webView.gameObject.tag = "Webview";
-		roots[typeof(UniWebView)] = webView.gameObject.AddComponent<UniWebView>();
+		roots[typeof(UniWebView)] = Add<UniWebView>(webView.gameObject);
+		// The Inspector's live page: the web app on the game's server.
+		((UniWebView)roots[typeof(UniWebView)]).url = "https://backend.example";
 		webView.gameObject.AddComponent<OneSignalManager>();
 		game.AddComponent<Settings>();
 

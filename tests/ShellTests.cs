@@ -20,15 +20,29 @@ public class ShellTests
 	{
 		Harness.Start(frames: 2);
 		TalnovoWebView view = TalnovoWebView.talnovoWebView;
+		string loaded = null;
+		Web.OnLoadComplete += (page, success, error) => loaded = success ? page.url : error;
 		Engine.Frames(250);
 		Assert.False(view.IsLoaded());
 		Assert.True(Harness.Until(view.IsLoaded, 100));
+		Assert.Equal("https://backend.example", loaded);
 		Assert.True(Web.isVisible);
 		Assert.False(view.internetConnectionToastMessage.gameObject.activeSelf);
 		SystemInfo.deviceUniqueIdentifier = "dev-1";
 		Assert.Equal("Talnovo.app.setInfo('{\"developmentBuild\":false,\"assetBundleVersion\":62,\"platform\":\"" + Application.platform
 			+ "\",\"channelSlug\":\"\",\"onesignalUserId\":\"\",\"deviceUniqueIdentifier\":\"dev-1\"}')", Js("get_info"));
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ThePageFailsToLoadWhenTheServerIsDownAfterTheConnectionCheck()
+	{
+		Harness.Start(frames: 2);
+		string error = null;
+		Web.OnLoadComplete += (page, success, message) => error = message;
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+		Assert.True(Harness.Until(TalnovoWebView.talnovoWebView.IsLoaded, 400));
+		Assert.Equal("Cannot resolve destination host", error);
 	}
 
 	[Theory]

@@ -1,7 +1,9 @@
-// Stand-in for the UniWebView plug-in (UniWebView, UniWebViewMessage); no web view here, it keeps what it is told.
+// Stand-in for the UniWebView plug-in (UniWebView, UniWebViewMessage); no web view here, it fetches the page and keeps what it is told.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Networking;
 
 public class UniWebView : MonoBehaviour
 {
@@ -19,10 +21,18 @@ public class UniWebView : MonoBehaviour
 	public bool isVisible;
 	public int cleanCacheCount;
 
+	// Fetches the page through the engine's network and reports finished or failed from the answer.
 	public void Load()
 	{
+		StartCoroutine(LoadRoutine());
+	}
+
+	IEnumerator LoadRoutine()
+	{
+		UnityWebRequest page = UnityWebRequest.Get(url);
+		yield return page.Send();
 		if (OnLoadComplete != null)
-			OnLoadComplete(this, true, null);
+			OnLoadComplete(this, page.error == null, page.error);
 	}
 
 	public void EvaluatingJavaScript(string javaScript)
