@@ -224,9 +224,13 @@ public static class Scenes
 		title.id = 1;
 		gui.localizedTexts.Add(title);
 
-		// The account forms' input fields, named as the server reads them.
-		gui.login.postFormInputFields = FormFields(gui.login, "email", "password");
-		gui.register.postFormInputFields = FormFields(gui.register, "username", "email", "password", "password_repeat");
+		// One register menu, which the log-in link opens and the register form and the Facebook log-in close.
+		UnityEngine.Object.Destroy(gui.login.registerMenu.gameObject);
+		UnityEngine.Object.Destroy(gui.login.facebookLogin.registerMenu.gameObject);
+		gui.login.registerMenu = gui.login.facebookLogin.registerMenu = gui.register.registerMenu;
+		// The account forms' input fields, named as the server reads them, and their submit buttons sit in their menus.
+		gui.login.postFormInputFields = FormFields(gui.login, gui.login.loginMenu, "email", "password");
+		gui.register.postFormInputFields = FormFields(gui.register, gui.register.registerMenu, "username", "email", "password", "password_repeat");
 		gui.register.passwordField = gui.register.postFormInputFields[2];
 		gui.register.repeatPasswordField = gui.register.postFormInputFields[3];
 
@@ -270,7 +274,26 @@ public static class Scenes
 		NewsPopupCancelButton newsCancel = Child<NewsPopupCancelButton>(gui.newsPopup, "CancelButton", false);
 		newsCancel.newsPopup = gui.newsPopup;
 		Fill(newsCancel, 1);
-		gui.newsPopup.gameObject.SetActive(false);
+		// The invite panel's select buttons start editing their own fields.
+		InviteAFriend invite = scenes.inviteAFriend;
+		invite.friendEmailFieldSelectButton.inputField = invite.friendEmailField.inputField;
+		invite.friendMessageFieldSelectButton.inputField = invite.friendMessageField.inputField;
+		// The overlays, the brand channel and the news popup start hidden: the code shows each when it is needed.
+		foreach (Panel overlay in new Panel[] { gui.alertOverlay, gui.rewardsOverlay, gui.communityOverlay, gui.infoOverlay, gui.collectionOverlay, gui.loadingOverlay, gui.brandChannel, gui.newsPopup })
+			overlay.gameObject.SetActive(false);
+
+		// The editor's camera rig: Main Camera sits under the editor camera at its standard zoom; the touch controllers move both.
+		camera.transform.localPosition = new Vector3(0, 0, -10);
+		TalnovoTouchController touch = Find<TalnovoTouchController>(roots[typeof(Controls)]);
+		touch.cameraTouchController.cameraWorldContainer = touch.assetTouchController.cameraWorldContainer = cameras.editorCamera.transform;
+		touch.cameraTouchController.mainCamera = touch.assetTouchController.mainCamera = camera.transform;
+		// The editor's rotate and scale handles: screen buttons that start their drag when pressed.
+		TalnovoGizmos gizmos = gui.guiEditor.editorButtons.gizmos;
+		foreach (Gizmo gizmo in new Gizmo[] { Child<RotationGizmo>(gizmos, "RotationGizmo", false), Child<ScaleGizmo>(gizmos, "ScaleGizmo", false) })
+		{
+			Add<UnityEngine.UI.Image>(gizmo.gameObject);
+			Add<UnityEngine.UI.Button>(gizmo.gameObject).onClick.AddListener(gizmo.Pressed);
+		}
 	}
 
 	static T Child<T>(Component owner, string name, bool fill = true) where T : Component
@@ -287,12 +310,13 @@ public static class Scenes
 		return (T)Make(typeof(T), section, "channelContentItemTemplate", 1);
 	}
 
-	static PostFormInputField[] FormFields(PostForm form, params string[] names)
+	static PostFormInputField[] FormFields(PostForm form, Panel menu, params string[] names)
 	{
+		form.submitButton.transform.SetParent(menu.transform, false);
 		return Array.ConvertAll(names, name =>
 		{
 			PostFormInputField field = new GameObject(name, typeof(RectTransform)).AddComponent<PostFormInputField>();
-			field.transform.SetParent(form.transform, false);
+			field.transform.SetParent(menu.transform, false);
 			field.inputFieldName = name;
 			Fill(field, MaxDepth - 1);
 			return field;
@@ -366,7 +390,8 @@ public static class Scenes
 			return null;
 		if (roots.TryGetValue(type, out Component existing))
 			return existing;
-		if (type.Assembly == typeof(Component).Assembly && type != typeof(Transform) && (owner.GetComponent(type) || string.Equals(name, type.Name, StringComparison.OrdinalIgnoreCase) || (name == "rect" && type == typeof(RectTransform))))
+		// A field of an engine type the owner carries is the owner's own (its button, image), a RectTransform only where it means the own rect.
+		if (type.Assembly == typeof(Component).Assembly && type != typeof(Transform) && ((owner.GetComponent(type) && type != typeof(RectTransform)) || string.Equals(name, type.Name, StringComparison.OrdinalIgnoreCase) || (name == "rect" && type == typeof(RectTransform))))
 			return owner.GetComponent(type) ?? owner.gameObject.AddComponent(type);
 		if (depth >= MaxDepth || type.Name.StartsWith("X_"))
 			return null;

@@ -90,8 +90,11 @@ public class AccountTests
 	{
 		Game game = Harness.Start();
 		game.gui.login.registerLink.onClick.Invoke();
+		Panel menu = game.gui.login.registerMenu;
+		Assert.True(Harness.Until(() => menu.canvasGroup.alpha == 1));
 		string name = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		Submit(game.gui.register, name, name + "@mail.example", "pw", "pw");
+		Assert.False(menu.gameObject.activeSelf);
 		Assert.Equal(name, game.GetCurrentUser().username);
 		Assert.Equal(game.GetCurrentUser().longTermToken, PlayerPrefs.GetString("LongTermToken"));
 		Assert.Equal("Hi " + name + "!", game.gui.guiScenes.welcomeMessage.text);

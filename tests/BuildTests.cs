@@ -234,7 +234,7 @@ public class BuildTests
 		TalnovoTouchgizmos bounds = game.gui.GetGuiEditor().editorButtons.touchgizmos;
 		Vector2 inside = (bounds.assetUpperLeftBound + bounds.assetLowerRightBound) / 2;
 		Vector3 scale = bird.createdScale;
-		Vector3 cameraAt = touch.cameraTouchController.cameraWorldContainer.position;
+		Vector3 cameraAt = Camera.main.transform.position;
 		Input.SetTouches(Finger(0, TouchPhase.Began, inside), Finger(1, TouchPhase.Began, inside));
 		Engine.Frames(1);
 		Assert.True(game.controls.selectAndDrag.transformationMode);
@@ -243,40 +243,48 @@ public class BuildTests
 		Engine.Frames(10);
 		Assert.Equal(15f, bird.transform.rotation.eulerAngles.y, 1);
 		Assert.True(bird.createdScale.x > scale.x);
-		Assert.Equal(cameraAt, touch.cameraTouchController.cameraWorldContainer.position);
+		Assert.Equal(cameraAt, Camera.main.transform.position);
 		Input.ResetAll();
 		Engine.Frames(1);
 		touch.ManipulationGesture.RaiseTransformed(new Vector3(5, 5, 0), 0, 1);
 		Engine.Frames(1);
-		Assert.NotEqual(cameraAt, touch.cameraTouchController.cameraWorldContainer.position);
+		Assert.InRange((Camera.main.transform.position - cameraAt).magnitude, 0.01f, 100f);
 		Assert.Empty(Engine.Exceptions);
 	}
 
-	[Fact]
-	public void TheRotationAndScaleGizmosTurnAndScaleTheAsset()
+	static void DragHandle(Gizmo handle, float fromY, float toY)
 	{
-		Game game = OpenPack("farm");
-		X_Asset bird = AddBird(game, Vector3.zero);
-		TalnovoGizmos gizmos = game.gui.GetGuiEditor().editorButtons.gizmos;
-		new GameObject("RotationGizmo", typeof(Image), typeof(Button), typeof(RotationGizmo)).transform.SetParent(gizmos.transform);
-		new GameObject("ScaleGizmo", typeof(Image), typeof(Button), typeof(ScaleGizmo)).transform.SetParent(gizmos.transform);
-		gizmos.Initialization(game);
-		gizmos.SwitchOnOff(true, bird);
-		Input.SetTouches(Finger(0, TouchPhase.Moved, Vector2.zero), Finger(1, TouchPhase.Moved, Vector2.zero));
-		Input.mousePosition = new Vector3(0, 100, 0);
+		Input.mousePosition = new Vector3(0, fromY, 0);
 		Engine.Frames(1);
-		gizmos.rotationGizmo.Pressed();
-		Input.mousePosition = new Vector3(0, 80, 0);
+		handle.GetComponent<Button>().onClick.Invoke();
+		Input.mousePosition = new Vector3(0, toY, 0);
 		Engine.Frames(1);
-		Assert.Equal(15f, bird.transform.rotation.eulerAngles.y, 1);
-		gizmos.rotationGizmo.StopDrag();
-		Vector3 scale = bird.createdScale;
-		gizmos.scaleGizmo.Pressed();
-		Input.mousePosition = new Vector3(0, 130, 0);
+		Input.SetMouseButtonUp(0, true);
 		Engine.Frames(1);
 		Input.ResetAll();
-		Engine.Frames(1);
-		Assert.False(gizmos.scaleGizmo.dragging);
+	}
+
+	[Fact]
+	public void TheRotateAndScaleHandlesTurnAndScaleTheSelectedAsset()
+	{
+		Game game = OpenPack("farm");
+		// The developer's Inspector toggle: mouse mode, copied as Controls.Initialization copies it.
+		game.switchMouseTouch.useMouse = true;
+		game.controls.useMouse = true;
+		game.controls.selectAndDrag.Initialization(game);
+		X_Asset bird = AddBird(game, Vector3.zero);
+		TalnovoGizmos gizmos = game.gui.GetGuiEditor().editorButtons.gizmos;
+		// Clicks on the bird (rays hit nothing yet): the first selects it, the next turns to the next handle.
+		game.controls.selectAndDrag.SelectAsset(bird);
+		Assert.True(gizmos.rotationGizmo.image.enabled && !gizmos.scaleGizmo.image.enabled);
+		DragHandle(gizmos.rotationGizmo, 100, 80);
+		Assert.Equal(15f, bird.transform.rotation.eulerAngles.y, 1);
+		Assert.False(gizmos.rotationGizmo.dragging);
+		Vector3 scale = bird.createdScale;
+		game.controls.selectAndDrag.SelectAsset(bird);
+		game.controls.selectAndDrag.SelectAsset(bird);
+		Assert.True(gizmos.scaleGizmo.image.enabled && !gizmos.rotationGizmo.image.enabled);
+		DragHandle(gizmos.scaleGizmo, 100, 130);
 		Assert.True(bird.createdScale.x > scale.x);
 		Assert.Empty(Engine.Exceptions);
 	}

@@ -230,7 +230,7 @@ public class SavegameTests
 	{
 		Launch("alice-long-term-token");
 		InviteAFriend invite = OpenInvite(101);
-		invite.friendEmailField.inputField.ActivateInputField();
+		invite.friendEmailFieldSelectButton.button.onClick.Invoke();
 		invite.friendEmailField.inputField.text = "bo";
 		Engine.Frames(10);
 		AutoCompleteResult result = invite.friendEmailAutoCompleteList.results.Single();

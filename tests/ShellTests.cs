@@ -150,7 +150,8 @@ public class ShellTests
 		Game game = Harness.Start();
 		var seen = new System.Collections.Generic.List<Game.DeviceOrientationState>();
 		game.onOrientationChangeCallbacks.Add(seen.Add);
-		ResponsiveLayoutElement element = game.gui.GetComponentInChildren<ResponsiveLayoutElement>(true);
+		game.gui.loadingOverlay.StartLoading();
+		ResponsiveLayoutElement element = game.gui.loadingOverlay.hintsGrid.lineHolder;
 		element.minDimensionsTabletPortrait = new Vector2(300, 400);
 		element.minDimensionsTabletLandscape = new Vector2(500, 200);
 		ResponsiveColumn column = game.gui.guiScenes.profile.loggedInColumn;
@@ -202,9 +203,6 @@ public class ShellTests
 		MainMenuPanels menu = first.gui.mainMenuHeader;
 		menu.mainMenuPanelSwitches[3].button.onClick.Invoke();
 		Assert.Same(first.gui.guiScenes.community, menu.activePanel);
-		NavMenu nav = first.gui.brandChannel.navMenu;
-		nav.navMenuButtons[1].button.onClick.Invoke();
-		Assert.Same(nav.navMenuButtons[1].contentPanel, nav.GetCurrentContentpanel());
 		first.gui.communityOverlay.PressedTextUs();
 		first.gui.communityOverlay.PressedGoToCommunity();
 		Assert.Equal(new[] { "mailto:hello@gamestudio.example", "https://www.facebook.com/groups/000000000000000/" }, Application.openedUrls.Skip(Application.openedUrls.Count - 2));
@@ -212,9 +210,11 @@ public class ShellTests
 		Assert.True(Engine.QuitRequested);
 		Engine.QuitRequested = false;
 
-		first.gui.ChangeState(GuiState.editor);
-		menu.mainMenuPanelSwitches[4].button.onClick.Invoke();
-		Assert.True(Harness.Until(() => Game.game != first && Game.game.isInitialized));
+		Web.ReceiveMessage("uniwebview://load_pack?slug=farm");
+		Assert.True(Harness.Until(() => Game.game != first && Game.game.isInitialized && Game.game.gui.guiSubState == GuiSubState.editorActive, 900));
+		Game editor = Game.game;
+		editor.gui.mainMenuHeader.mainMenuPanelSwitches[4].button.onClick.Invoke();
+		Assert.True(Harness.Until(() => Game.game != editor && Game.game.isInitialized));
 		Engine.Frames(2);
 		Game second = Game.game;
 		Assert.Same(second.gui.guiScenes.profile, second.gui.mainMenuHeader.activePanel);
@@ -256,8 +256,9 @@ public class ShellTests
 		first.gui.guiScenes.home.channelList.channelContentItems[0].button.onClick.Invoke();
 		Assert.True(Harness.Until(() => Game.game != first && Game.game.isInitialized));
 		Engine.Frames(2);
-		AboutContentPanel about = Game.game.gui.brandChannel.GetComponentInChildren<AboutContentPanel>(true);
-		about.LoadPanel();
+		NavMenu nav = Game.game.gui.brandChannel.navMenu;
+		nav.navMenuButtons[1].button.onClick.Invoke();
+		AboutContentPanel about = (AboutContentPanel)nav.GetCurrentContentpanel();
 		Assert.True(Harness.Until(() => about.itemHolder.GetComponentInChildren<LinkButton>() != null));
 		about.itemHolder.GetComponentInChildren<LinkButton>().button.onClick.Invoke();
 		Assert.Equal("https://game.example/channels/feathers/", Application.lastOpenedUrl);

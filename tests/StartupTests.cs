@@ -12,6 +12,8 @@ public class StartupTests
 		Assert.True(game.isInitialized);
 		Assert.Equal(GuiState.mainMenu, game.gui.guiState);
 		Assert.Same(game.gui.guiScenes.home, game.gui.mainMenuHeader.activePanel);
+		Gui gui = game.gui;
+		Assert.DoesNotContain(new Panel[] { gui.alertOverlay, gui.rewardsOverlay, gui.communityOverlay, gui.infoOverlay, gui.collectionOverlay, gui.loadingOverlay, gui.brandChannel }, overlay => overlay.gameObject.activeInHierarchy);
 	}
 
 	[Fact]
