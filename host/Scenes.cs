@@ -38,7 +38,8 @@ public static class Scenes
 		if (asset.GetComponent<X_Asset>())
 		{
 			Add<Rigidbody>(asset);
-			Add<BoxCollider>(asset);
+			// The body's box stands on the asset's pivot, at its feet.
+			Add<BoxCollider>(asset).center = new Vector3(0, 0.5f, 0);
 			if (asset.GetComponent<X_VehicleAsset>())
 				Add<RCC_CarControllerV3>(asset);
 			foreach (Type part in new[] { typeof(X_Asset_Animation), typeof(X_Asset_Anatomy), typeof(X_Asset_Powers), typeof(X_Asset_Audio) })
@@ -184,11 +185,18 @@ public static class Scenes
 
 		// What the scene's objects carry beside the fields: the grid's visualisation, layout elements.
 		new GameObject("GridVisualization", typeof(MeshRenderer)).transform.SetParent(Find<Grid>(roots[typeof(Controls)]).transform, false);
-		Add<BoxCollider>(((Scene)roots[typeof(Scene)]).ground);
+		// The ground's collider covers it, its top at y 0; the editor's rays look for it and the assets by layer.
+		BoxCollider ground = Add<BoxCollider>(((Scene)roots[typeof(Scene)]).ground);
+		(ground.gameObject.layer, ground.center, ground.size) = (LayerMask.NameToLayer("Ground"), new Vector3(0, -0.5f, 0), new Vector3(1000, 1, 1000));
+		SelectAndDrag selectAndDrag = Find<SelectAndDrag>(roots[typeof(Controls)]);
+		(selectAndDrag.groundOnly, selectAndDrag.assetsOnly) = (LayerMask.GetMask("Ground"), LayerMask.GetMask("X_Asset"));
+		(selectAndDrag.groundAndAssets, selectAndDrag.assetsAndSlingshot) = (LayerMask.GetMask("Ground", "X_Asset"), LayerMask.GetMask("X_Asset", "Slingshot"));
 		GameplayControls keys = Find<GameplayControls>(roots[typeof(Controls)]);
 		(keys.button1, keys.button2, keys.buttonUp, keys.buttonDown, keys.buttonLeft, keys.buttonRight) = ("space", "left ctrl", "up", "down", "left", "right");
 		Cameras cameras = Find<Cameras>(roots[typeof(Controls)]);
-		camera.transform.SetParent(cameras.editorCamera.transform, false);
+		// Main Camera hangs in the editor camera's tilt container, which looks down at 45 degrees (a guess: the scene's angle is not known).
+		cameras.editorCamera.cameraLocalContainer.localRotation = Quaternion.Euler(45, 0, 0);
+		camera.transform.SetParent(cameras.editorCamera.cameraLocalContainer, false);
 		foreach (MonoBehaviour playerCamera in cameras.GetComponentsInChildren<MonoBehaviour>(true))
 			if (playerCamera is TalnovoCamera || playerCamera is RCC_Camera)
 				Add<Camera>(playerCamera.gameObject);
@@ -287,6 +295,7 @@ public static class Scenes
 		TalnovoTouchController touch = Find<TalnovoTouchController>(roots[typeof(Controls)]);
 		touch.cameraTouchController.cameraWorldContainer = touch.assetTouchController.cameraWorldContainer = cameras.editorCamera.transform;
 		touch.cameraTouchController.mainCamera = touch.assetTouchController.mainCamera = camera.transform;
+		touch.cameraTouchController.mainEditorCamera = cameras.editorCamera.cameraLocalContainer;
 		// The editor's rotate and scale handles: screen buttons that start their drag when pressed.
 		TalnovoGizmos gizmos = gui.guiEditor.editorButtons.gizmos;
 		foreach (Gizmo gizmo in new Gizmo[] { Child<RotationGizmo>(gizmos, "RotationGizmo", false), Child<ScaleGizmo>(gizmos, "ScaleGizmo", false) })

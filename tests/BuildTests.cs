@@ -174,42 +174,59 @@ public class BuildTests
 		return touch;
 	}
 
+	// Where a world point shows on the screen through the scene's editor camera.
+	static Vector2 OnScreen(Vector3 world)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(world);
+		return new Vector2(p.x, p.y);
+	}
+
+	// A finger that goes down on one point, moves to another and stays there for the given frames.
+	static void DragWithFinger(Vector2 from, Vector2 to, int frames)
+	{
+		Input.SetTouches(Finger(0, TouchPhase.Began, from));
+		Engine.Frames(1);
+		Input.SetTouches(Finger(0, TouchPhase.Moved, to));
+		Engine.Frames(frames);
+	}
+
 	[Fact]
-	public void ASwipeUpFromTheInventoryAddsTheAssetButWithoutAGroundHitItIsNotPlaced()
+	public void ASwipeUpFromTheInventoryPlacesTheAssetUnderTheFinger()
 	{
 		Game game = OpenPack("farm");
 		int count = game.assets.assets.Count;
 		InventoryItem item = game.gui.GetGuiEditor().editorButtons.inventory.GetInventoryItemBySlug("x_bird");
 		PointerEventData swipe = new PointerEventData(game.eventSystem);
 		swipe.delta = new Vector2(0, Screen.height);
-		swipe.position = new Vector2(Screen.width / 2, Screen.height / 2);
+		swipe.position = OnScreen(new Vector3(2, 0, 3));
+		Input.SetTouches(Finger(0, TouchPhase.Moved, swipe.position));
 		item.OnBeginDrag(swipe);
 		item.OnDrag(swipe);
 		item.OnEndDrag(swipe);
 		Engine.Frames(5);
+		Input.ResetAll();
+		Engine.Frames(5);
 		Assert.Equal(count + 1, game.assets.assets.Count);
 		X_Asset added = game.assets.assets[game.assets.assets.Count - 1];
-		Assert.Equal("x_bird", added.slug);
-		Assert.False(added.gameObject.activeSelf);
-		Assert.Null(game.controls.selectAndDrag.draggedAsset);
+		Assert.True(added.gameObject.activeSelf);
+		Assert.Equal(2f, added.transform.position.x, 0.3f);
+		Assert.Equal(3f, added.transform.position.z, 0.3f);
+		Assert.Equal(0f, added.transform.position.y, 0.3f);
 		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
-	public void DraggingAnAssetDrivesItTowardsTheGroundPointAndTheLockButtonLocksIt()
+	public void AFingerDragMovesTheAssetToTheFingerAndTheLockButtonLocksIt()
 	{
 		Game game = OpenPack("farm");
-		RaiseCamera();
-		X_Asset bird = AddBird(game, new Vector3(4, 0, 4));
+		X_Asset bird = AddBird(game, new Vector3(-2, 0, 0));
 		Engine.Frames(2);
-		game.controls.selectAndDrag.draggedAsset = bird;
-		game.controls.selectAndDrag.StartDragging();
-		Input.SetTouches(Finger(0, TouchPhase.Moved, new Vector2(100, 100)));
-		Engine.Frames(1);
-		Assert.Same(bird, game.controls.selectAndDrag.GetSelectedAsset());
+		DragWithFinger(OnScreen(new Vector3(-2, 0.5f, 0)), OnScreen(new Vector3(3, 0, 2)), 1);
+		Assert.Same(bird, game.controls.selectAndDrag.draggedAsset);
 		Assert.Equal(X_Assets.AssetDragLayer, bird.GetLayer());
-		Assert.True(bird.GetComponent<Rigidbody>().velocity.x < 0 && bird.GetComponent<Rigidbody>().velocity.z < 0);
+		Engine.Frames(30);
 		Input.ResetAll();
+		Assert.InRange(Vector3.Distance(new Vector3(3, 0, 2), bird.transform.position), 0f, 1f);
 		Engine.Frames(1);
 		Assert.Equal(X_Assets.AssetLayer, bird.GetLayer());
 		Assert.Null(game.controls.selectAndDrag.draggedAsset);
@@ -318,14 +335,9 @@ public class BuildTests
 		StepAsset step = (StepAsset)blueprint.steps[2];
 		Assert.Same(step, blueprint.currentStep);
 		Assert.Equal(new Vector3(-6, 0, -2), step.assetGhost.transform.position);
-		X_Asset rocket = game.assets.AddAsset((X_Asset)game.assets.talnovoAssetBundles.GetLoadedItemBySlug("x_rocket"), new Vector3(-5, 0, -2), "x_rocket");
-		game.controls.selectAndDrag.draggedAsset = rocket;
-		game.controls.selectAndDrag.StartDragging();
-		Input.SetTouches(Finger(0, TouchPhase.Moved, new Vector2(100, 100)));
-		Engine.Frames(1);
-		// The physics engine's part: the dragged rocket's collider enters the ghost's trigger.
-		typeof(AssetGhost).GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(step.assetGhost, new object[] { rocket.GetComponent<Collider>() });
+		X_Asset rocket = game.assets.AddAsset((X_Asset)game.assets.talnovoAssetBundles.GetLoadedItemBySlug("x_rocket"), new Vector3(-2, 0, -2), "x_rocket");
 		Engine.Frames(2);
+		DragWithFinger(OnScreen(new Vector3(-2, 0.5f, -2)), OnScreen(new Vector3(-5.8f, 0, -2.1f)), 30);
 		Assert.False(step.completed);
 		Input.ResetAll();
 		Engine.Frames(5);

@@ -48,6 +48,7 @@ namespace UnityEngine
 					Send(b, Start);
 				}
 			Each(FixedUpdate);
+			Physics.Simulate(FixedDeltaTime);
 			Each(Update);
 			foreach (Coroutine c in coroutines.ToArray())
 				if (Ready(c))
@@ -99,6 +100,7 @@ namespace UnityEngine
 			Exceptions.Clear();
 			SceneManager.ClearHandlers();
 			Resources.Clear();
+			Physics.Reset();
 		}
 
 		static void LoadScene()
@@ -355,6 +357,32 @@ namespace UnityEngine
 			{
 				Exceptions.Add(e.InnerException);
 				Debug.LogError(e.InnerException.ToString());
+			}
+		}
+
+		// A physics message with its argument, to every script on the object that has it (disabled ones too, as the engine does).
+		internal static void SendMessage(GameObject go, string name, object arg)
+		{
+			foreach (Component c in go.components.ToArray())
+			{
+				if (!(c is MonoBehaviour) || c.destroyed)
+					continue;
+				for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				{
+					MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { arg.GetType() }, null);
+					if (m == null)
+						continue;
+					try
+					{
+						m.Invoke(c, new[] { arg });
+					}
+					catch (TargetInvocationException e)
+					{
+						Exceptions.Add(e.InnerException);
+						Debug.LogError(e.InnerException.ToString());
+					}
+					break;
+				}
 			}
 		}
 

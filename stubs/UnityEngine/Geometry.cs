@@ -56,6 +56,10 @@ namespace UnityEngine {
 			Encapsulate(bounds.max);
 		}
 
+		public void Expand(float amount) {
+			m_Extents += new Vector3(amount, amount, amount) * 0.5f;
+		}
+
 		public bool Contains(Vector3 point) {
 			Vector3 lo = min, hi = max;
 			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;

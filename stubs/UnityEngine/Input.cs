@@ -43,7 +43,13 @@ namespace UnityEngine
 
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
-		public static void SetTouches(params Touch[] t) { touches = t ?? new Touch[0]; }
+		// The first touch also moves the mouse position, as the engine simulates the mouse with touches.
+		public static void SetTouches(params Touch[] t)
+		{
+			touches = t ?? new Touch[0];
+			if (touches.Length > 0)
+				mousePosition = touches[0].position;
+		}
 
 		public static bool GetKey(string name) { return keys.Contains(name); }
 		public static bool GetKeyDown(string name) { return keysDown.Contains(name); }

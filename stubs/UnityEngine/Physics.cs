@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine physics: Physics queries answer "no hit"; bodies, colliders and joints store values (engine not available here).
+// Stand-in for UnityEngine physics (engine not available here): colliders are their world bounds; rays, overlaps, body motion and contacts answer from them; no rotation dynamics, friction or bounce; joints store values.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -20,6 +21,7 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Vector3 normal;
+		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
@@ -39,20 +41,222 @@ namespace UnityEngine
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
+	/// Queries answer from the enabled colliders' world bounds; each frame the engine's loop calls Simulate.
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		const int DefaultRaycastLayers = ~4;
+		const float Skin = 0.001f;
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { return false; }
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
-		public static void IgnoreCollision(Collider a, Collider b) { }
-		public static void IgnoreLayerCollision(int layer1, int layer2) { }
+		internal static List<Collider> colliders = new List<Collider>();
+		internal static List<Rigidbody> bodies = new List<Rigidbody>();
+		static HashSet<long> ignoredPairs = new HashSet<long>();
+		static int[] ignoredLayers = new int[32];
+		static Dictionary<long, Collider[]> touching = new Dictionary<long, Collider[]>();
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
+
+		/// The nearest collider of the mask that the ray enters within maxDistance (one it starts inside is not hit).
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		{
+			hitInfo = new RaycastHit();
+			bool found = false;
+			Ray ray = new Ray(origin, direction);
+			foreach (Collider c in Active())
+			{
+				RaycastHit hit;
+				if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, out hit, maxDistance) && (!found || hit.distance < hitInfo.distance))
+				{
+					hitInfo = hit;
+					found = true;
+				}
+			}
+			return found;
+		}
+
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { return Raycast(start, end - start, out hitInfo, (end - start).magnitude, DefaultRaycastLayers); }
+		public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { RaycastHit hit; return Raycast(start, end - start, out hit, (end - start).magnitude, layerMask); }
+
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
+		{
+			List<Collider> found = new List<Collider>();
+			foreach (Collider c in Active())
+			{
+				Bounds b = c.bounds;
+				if ((Vector3.Max(b.min, Vector3.Min(position, b.max)) - position).magnitude <= radius)
+					found.Add(c);
+			}
+			return found.ToArray();
+		}
+
+		public static void IgnoreCollision(Collider a, Collider b) { ignoredPairs.Add(Key(a, b)); }
+		public static void IgnoreLayerCollision(int layer1, int layer2) { ignoredLayers[layer1] |= 1 << layer2; ignoredLayers[layer2] |= 1 << layer1; }
+
+		static long Key(Collider a, Collider b)
+		{
+			int x = a.GetInstanceID(), y = b.GetInstanceID();
+			return x < y ? ((long)x << 32) | (uint)y : ((long)y << 32) | (uint)x;
+		}
+
+		internal static void Reset()
+		{
+			colliders.Clear();
+			bodies.Clear();
+			ignoredPairs.Clear();
+			ignoredLayers = new int[32];
+			touching.Clear();
+		}
+
+		internal static List<Collider> Active()
+		{
+			colliders.RemoveAll(c => c.destroyed);
+			return colliders.FindAll(c => c.enabled && c.gameObject.inScene && c.gameObject.activeInHierarchy);
+		}
+
+		// The object that moves a collider: its Rigidbody's (on it or a parent), else its own.
+		static GameObject Body(Collider c)
+		{
+			Rigidbody body = c.GetComponentInParent<Rigidbody>();
+			return body ? body.gameObject : c.gameObject;
+		}
+
+		static bool Ignored(Collider a, Collider b)
+		{
+			return (ignoredLayers[a.gameObject.layer] & (1 << b.gameObject.layer)) != 0 || ignoredPairs.Contains(Key(a, b));
+		}
+
+		/// Moves the box by motion, one axis after another (y, x, z), stopping where a solid collider of
+		/// another body is in the way; returns the motion done and what blocked it.
+		internal static Vector3 Sweep(Bounds box, Vector3 motion, List<Collider> own, List<Collider> active, out CollisionFlags flags)
+		{
+			flags = CollisionFlags.None;
+			foreach (int axis in new[] { 1, 0, 2 })
+			{
+				float d = motion[axis];
+				if (d == 0f)
+					continue;
+				int u = (axis + 1) % 3, v = (axis + 2) % 3;
+				foreach (Collider o in active)
+				{
+					if (o.isTrigger || own.Contains(o) || own.Exists(c => Ignored(c, o)))
+						continue;
+					Bounds ob = o.bounds;
+					if (box.min[u] >= ob.max[u] - Skin || box.max[u] <= ob.min[u] + Skin || box.min[v] >= ob.max[v] - Skin || box.max[v] <= ob.min[v] + Skin)
+						continue;
+					float limit = d < 0f ? ob.max[axis] - box.min[axis] : ob.min[axis] - box.max[axis];
+					if (d < 0f ? (limit <= Skin && limit > d) : (limit >= -Skin && limit < d))
+					{
+						d = Math.Abs(limit) <= Skin ? 0f : limit;
+						flags |= axis != 1 ? CollisionFlags.Sides : d < 0f || motion.y < 0f ? CollisionFlags.Below : CollisionFlags.Above;
+					}
+				}
+				motion[axis] = d;
+				Vector3 c0 = box.center;
+				c0[axis] += d;
+				box.center = c0;
+			}
+			return motion;
+		}
+
+		/// One physics step: non-kinematic bodies move by their velocity (and gravity), then contacts are sent.
+		internal static void Simulate(float dt)
+		{
+			List<Collider> active = Active();
+			bodies.RemoveAll(b => b.destroyed);
+			foreach (Rigidbody rb in bodies.ToArray())
+			{
+				if (rb.isKinematic || !rb.gameObject.inScene || !rb.gameObject.activeInHierarchy)
+					continue;
+				if (rb.useGravity)
+					rb.velocity += gravity * dt;
+				for (int axis = 0; axis < 3; axis++)
+					if (((int)rb.constraints & (2 << axis)) != 0)
+						rb.velocity[axis] = 0f;
+				List<Collider> own = active.FindAll(c => Body(c) == rb.gameObject);
+				List<Collider> solid = own.FindAll(c => !c.isTrigger && !(c is CharacterController));
+				Vector3 motion = rb.velocity * dt;
+				CollisionFlags flags = CollisionFlags.None;
+				if (solid.Count > 0)
+				{
+					Bounds box = solid[0].bounds;
+					foreach (Collider c in solid)
+						box.Encapsulate(c.bounds);
+					Vector3 wanted = motion;
+					motion = Sweep(box, motion, own, active, out flags);
+					for (int axis = 0; axis < 3; axis++)
+						if (motion[axis] != wanted[axis])
+							rb.velocity[axis] = 0f;
+				}
+				rb.transform.position += motion;
+			}
+			SendContacts(Active());
+		}
+
+		// Enter when the bounds of two colliders start to touch, Exit when they part; one of them needs a body.
+		static void SendContacts(List<Collider> active)
+		{
+			Dictionary<long, Collider[]> now = new Dictionary<long, Collider[]>();
+			for (int i = 0; i < active.Count; i++)
+				for (int j = i + 1; j < active.Count; j++)
+				{
+					Collider a = active[i], b = active[j];
+					if (!Moves(a) && !Moves(b) || Body(a) == Body(b) || Ignored(a, b))
+						continue;
+					Bounds ab = a.bounds, bb = b.bounds;
+					ab.Expand(2f * Skin);
+					if (ab.Intersects(bb))
+						now[Key(a, b)] = new[] { a, b };
+				}
+			foreach (KeyValuePair<long, Collider[]> pair in now)
+				if (!touching.ContainsKey(pair.Key))
+					Contact(pair.Value[0], pair.Value[1], true);
+			foreach (KeyValuePair<long, Collider[]> pair in touching)
+				if (!now.ContainsKey(pair.Key) && active.Contains(pair.Value[0]) && active.Contains(pair.Value[1]))
+					Contact(pair.Value[0], pair.Value[1], false);
+			touching = now;
+		}
+
+		static bool Moves(Collider c)
+		{
+			return c.GetComponentInParent<Rigidbody>() || c.GetComponent<CharacterController>();
+		}
+
+		static void Contact(Collider a, Collider b, bool enter)
+		{
+			bool trigger = a.isTrigger || b.isTrigger;
+			string message = (trigger ? "OnTrigger" : "OnCollision") + (enter ? "Enter" : "Exit");
+			Send(a, b, message, trigger);
+			Send(b, a, message, trigger);
+		}
+
+		// The message goes to the collider's object and to its body's object, with the other collider (or a Collision naming it).
+		static void Send(Collider to, Collider other, string message, bool trigger)
+		{
+			object arg = other;
+			if (!trigger)
+			{
+				Bounds mine = to.bounds, theirs = other.bounds;
+				Vector3 normal = Vector3.zero, gap = mine.center - theirs.center;
+				int axis = 0;
+				for (int i = 1; i < 3; i++)
+					if (mine.extents[i] + theirs.extents[i] - Math.Abs(gap[i]) < mine.extents[axis] + theirs.extents[axis] - Math.Abs(gap[axis]))
+						axis = i;
+				normal[axis] = gap[axis] < 0f ? -1f : 1f;
+				Rigidbody mineBody = to.GetComponentInParent<Rigidbody>(), theirBody = other.GetComponentInParent<Rigidbody>();
+				Collision collision = new Collision();
+				collision.collider = other;
+				collision.relativeVelocity = (theirBody ? theirBody.velocity : Vector3.zero) - (mineBody ? mineBody.velocity : Vector3.zero);
+				collision.contacts = new[] { new ContactPoint { point = Vector3.Max(mine.min, Vector3.Min(theirs.center, mine.max)), normal = normal } };
+				arg = collision;
+			}
+			GameObject body = Body(to);
+			Engine.SendMessage(to.gameObject, message, arg);
+			if (body != to.gameObject)
+				Engine.SendMessage(body, message, arg);
+		}
 	}
 
 	public class Rigidbody : Component
@@ -68,6 +272,8 @@ namespace UnityEngine
 		public float drag;
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+
+		public Rigidbody() { Physics.bodies.Add(this); }
 
 		public void AddForce(Vector3 force) { }
 		public void AddForce(Vector3 force, ForceMode mode) { }
@@ -94,6 +300,8 @@ namespace UnityEngine
 		public bool isTrigger;
 		PhysicMaterial physicMaterial;
 
+		public Collider() { Physics.colliders.Add(this); }
+
 		public PhysicMaterial material {
 			get {
 				if (physicMaterial == null) physicMaterial = new PhysicMaterial();
@@ -105,15 +313,51 @@ namespace UnityEngine
 		protected virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 		protected virtual Vector3 LocalSize { get { return Vector3.one; } }
 
-		/// Centred on the collider's centre in world space, sized by its shape times the lossy scale.
+		/// The world box around the collider's shape: a box's turned corners; a round shape (sphere, capsule, wheel) stays upright.
 		public Bounds bounds {
 			get {
 				Vector3 s = LocalSize, l = transform.lossyScale;
-				return new Bounds(transform.TransformPoint(LocalCenter), new Vector3(Math.Abs(s.x * l.x), Math.Abs(s.y * l.y), Math.Abs(s.z * l.z)));
+				Bounds b = new Bounds(transform.TransformPoint(LocalCenter), new Vector3(Math.Abs(s.x * l.x), Math.Abs(s.y * l.y), Math.Abs(s.z * l.z)));
+				if (this is BoxCollider || this is MeshCollider)
+					for (int i = 0; i < 8; i++)
+						b.Encapsulate(transform.TransformPoint(LocalCenter + Vector3.Scale(s * 0.5f, new Vector3(i & 1, (i >> 1) & 1, i >> 2) * 2f - Vector3.one)));
+				return b;
 			}
 		}
 
-		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
+		/// Where the ray enters the bounds within maxDistance: the slab test, the normal of the face entered.
+		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			hitInfo = new RaycastHit();
+			Bounds b = bounds;
+			float near = 0f, far = maxDistance;
+			int face = -1;
+			for (int axis = 0; axis < 3; axis++)
+			{
+				float o = ray.origin[axis], d = ray.direction[axis];
+				if (Math.Abs(d) < 1e-9f)
+				{
+					if (o < b.min[axis] || o > b.max[axis])
+						return false;
+					continue;
+				}
+				float t1 = (b.min[axis] - o) / d, t2 = (b.max[axis] - o) / d;
+				if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+				if (t1 > near) { near = t1; face = axis; }
+				far = Math.Min(far, t2);
+				if (near > far)
+					return false;
+			}
+			if (face < 0)
+				return false;
+			Vector3 normal = Vector3.zero;
+			normal[face] = ray.direction[face] > 0f ? -1f : 1f;
+			hitInfo.point = ray.origin + ray.direction * near;
+			hitInfo.normal = normal;
+			hitInfo.distance = near;
+			hitInfo.collider = this;
+			return true;
+		}
 	}
 
 	public class BoxCollider : Collider
@@ -150,11 +394,14 @@ namespace UnityEngine
 		protected override Vector3 LocalCenter { get { return center; } }
 		protected override Vector3 LocalSize { get { return new Vector3(2f * radius, Math.Max(height, 2f * radius), 2f * radius); } }
 
-		/// Moves the transform by the motion (no collision).
+		/// Moves the transform by the motion, stopping at the solid colliders in the way; grounded when stopped below.
 		public CollisionFlags Move(Vector3 motion)
 		{
-			transform.position = transform.position + motion;
-			return CollisionFlags.None;
+			CollisionFlags flags;
+			List<Collider> active = Physics.Active();
+			transform.position = transform.position + Physics.Sweep(bounds, motion, active.FindAll(c => c.transform.IsChildOf(transform)), active, out flags);
+			isGrounded = (flags & CollisionFlags.Below) != 0;
+			return flags;
 		}
 	}
 

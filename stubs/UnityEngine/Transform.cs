@@ -35,6 +35,14 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
+		public bool IsChildOf(Transform p)
+		{
+			for (Transform t = this; (object)t != null; t = t.parentT)
+				if (ReferenceEquals(t, p))
+					return true;
+			return false;
+		}
+
 		public void SetParent(Transform p)
 		{
 			SetParent(p, true);
