@@ -54,6 +54,7 @@ public static class Scenes
 			{
 				character.projectile = (Projectile)Make(typeof(Projectile), asset.transform, "projectilePrefab", MaxDepth - 2);
 				character.projectile.speed = 1;
+				Add<SphereCollider>(character.projectile.gameObject).isTrigger = true;
 			}
 			// The first-person model is an alternate model, off until SwitchModel turns it on.
 			asset.GetComponentInChildren<X_Asset_Animation>().modelFirstperson.gameObject.SetActive(false);

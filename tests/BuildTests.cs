@@ -92,13 +92,12 @@ public class BuildTests
 	public void AnAssetReleasedOverTheRemoveButtonIsDeleted()
 	{
 		Game game = OpenPack("farm");
-		X_Asset bird = AddBird(game, Vector3.one);
-		game.controls.selectAndDrag.draggedAsset = bird;
-		game.controls.selectAndDrag.StartDragging();
+		X_Asset bird = AddBird(game, new Vector3(-2, 0, 0));
+		Engine.Frames(2);
+		DragWithFinger(OnScreen(new Vector3(-2, 0.5f, 0)), OnScreen(new Vector3(0, 0, -3)), 5);
 		game.gui.GetGuiEditor().editorButtons.handlerButtons.removeButton.OnPointerEnter(null);
-		Input.SetMouseButtonUp(0, true);
-		Engine.Frames(5);
 		Input.ResetAll();
+		Engine.Frames(5);
 		Assert.DoesNotContain(bird, game.assets.assets);
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -154,15 +153,6 @@ public class BuildTests
 		Assert.True(game.gui.rewardsOverlay.gameObject.activeSelf);
 		Assert.Equal(1f, game.gui.rewardsOverlay.canvasGroup.alpha);
 		Assert.Empty(Engine.Exceptions);
-	}
-
-	// The editor cameras as the scene places them (the host leaves them at the origin): above the ground, looking down.
-	static void RaiseCamera()
-	{
-		Game.game.controls.cameras.editorCamera.StopSmoothGoTo();
-		Camera.main.transform.parent.position = new Vector3(0, 20, -20);
-		Camera.main.transform.parent.rotation = Quaternion.Euler(45, 0, 0);
-		Game.game.controls.talnovoTouchController.cameraTouchController.mainCamera.localPosition = new Vector3(0, 0, -12);
 	}
 
 	static Touch Finger(int id, TouchPhase phase, Vector2 position)
@@ -243,7 +233,6 @@ public class BuildTests
 	public void TheTwoFingerGestureMovesTheCameraOrTurnsAndScalesTheAssetHeldInItsBounds()
 	{
 		Game game = OpenPack("farm");
-		RaiseCamera();
 		TalnovoTouchController touch = game.controls.talnovoTouchController;
 		X_Asset bird = AddBird(game, new Vector3(0, 0, 5));
 		game.controls.selectAndDrag.SelectAsset(bird);

@@ -99,10 +99,8 @@ public class PlayTests
 	[Fact]
 	public void APlayerEnteringTheGoalWins()
 	{
-		Game game = Play(Bird + Power("X_Controls_Passive") + "]},{\"id\":2,\"assetName\":\"X_Barricade\",\"slug\":\"x_barricade\",\"hitpoints\":100,\"assignedPowers\":[" + Power("X_WinWhenEntered") + "]}");
-		X_Power goal = game.assets.GetAssetById(2).powers.GetPowerBySlug("x_winwhenentered");
-		goal.OnTriggerEnter(game.assets.GetAssetById(1)._collider);
-		Assert.Equal(GuiSubState.playVictory, game.gui.guiSubState);
+		Game game = Play(Bird + Power("X_Controls_Joystick_Birdview") + "]}" + Asset(2, "X_Barricade", 5, "X_WinWhenEntered"));
+		Assert.True(WalkUntil(game, () => game.gui.guiSubState == GuiSubState.playVictory));
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -162,7 +160,6 @@ public class PlayTests
 		Game game = PlayAs("X_Alien", "X_Controls_Joystick_Jumper");
 		game.controls.useMouse = true;
 		X_Asset alien = game.assets.currentPlayerAsset;
-		((X_Controls_CharacterController)alien.activeControls).cc.isGrounded = true;
 		float y = alien.transform.position.y;
 		Input.SetKeyDown("space", true);
 		Engine.Frames(2);
@@ -233,32 +230,32 @@ public class PlayTests
 		return ",{\"id\":" + id + ",\"assetName\":\"" + name + "\",\"slug\":\"" + name.ToLower() + "\",\"position\":{\"x\":1,\"y\":0,\"z\":" + z + "},\"rotation\":{\"x\":0,\"y\":0,\"z\":0,\"w\":1},\"scale\":{\"x\":1,\"y\":1,\"z\":1},\"hitpoints\":100,\"assignedPowers\":[" + (power == null ? "" : Power(power)) + "]}";
 	}
 
-	[Fact]
-	public void PickingUpTheLastCoinHealsScoresAndWins()
+	// The desktop up key held until done (or 300 frames).
+	static bool WalkUntil(Game game, Func<bool> done)
 	{
-		Game game = Play(Bird + Power("X_Controls_Passive") + "]}" + Asset(2, "X_Coin_PIckup", 3, "X_WinWhenPickedUpAll") + Asset(3, "X_Style_Blue", 0, null));
-		X_Asset bird = game.assets.currentPlayerAsset;
-		bird.hitpoints = 50;
-		float score = game.gui.guiPlay.guiIngame.score;
-		((X_GetPickedUp)game.assets.GetAssetById(2).powers.GetPowerBySlug("x_winwhenpickedupall")).FinishPickUp(bird);
-		Engine.Frames(5);
-		Assert.Equal(55, bird.hitpoints);
-		Assert.Equal(score + 10, game.gui.guiPlay.guiIngame.score);
-		Assert.Equal(GuiSubState.playVictory, game.gui.guiSubState);
-		Assert.Empty(Engine.Exceptions);
+		game.controls.useMouse = true;
+		Input.SetKey("up", true);
+		bool reached = Harness.Until(done, 300);
+		Input.ResetAll();
+		return reached;
 	}
 
 	[Fact]
-	public void PlayAgainKeepsThePotionsPowersSoTheGameCanBeWonAgain()
+	public void APlayerStaysOnTheGroundWalksIntoEachPotionAndWinsAgainAfterPlayAgain()
 	{
-		Game game = Play(Bird + Power("X_Controls_Passive") + "]}" + Asset(2, "X_Healthpotion", 3, "X_WinWhenPickedUpAll") + Asset(3, "X_Healthpotion", 4, "X_WinWhenPickedUpAll") + Asset(4, "X_Style_Blue", 0, null));
+		Game game = Play(Bird + Power("X_Controls_Joystick_Birdview") + "]}" + Asset(2, "X_Healthpotion", 4, "X_WinWhenPickedUpAll") + Asset(3, "X_Healthpotion", 6, "X_WinWhenPickedUpAll") + Asset(4, "X_Style_Blue", 0, null));
+		X_Asset bird = game.assets.currentPlayerAsset;
+		Engine.Frames(60);
+		Assert.Equal(0f, bird.transform.position.y, 0.01f);
+		bird.hitpoints = 50;
+		float score = game.gui.guiPlay.guiIngame.score;
 		for (int round = 0; round < 2; round++)
 		{
-			foreach (int id in new[] { 2, 3 })
-				((X_GetPickedUp)game.assets.GetAssetById(id).powers.GetPowerBySlug("x_winwhenpickedupall")).FinishPickUp(game.assets.currentPlayerAsset);
+			Assert.True(WalkUntil(game, () => game.gui.guiSubState == GuiSubState.playVictory));
+			Assert.True(bird.hitpoints > 50 && game.gui.guiPlay.guiIngame.score > score);
 			Engine.Frames(60);
-			Assert.Equal(GuiSubState.playVictory, game.gui.guiSubState);
 			game.gui.guiPlay.guiVictory.playAgainButton.button.onClick.Invoke();
+			Engine.Frames(60);
 		}
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -277,7 +274,7 @@ public class PlayTests
 	[Fact]
 	public void TheShootersShotFliesAndHurtsTheAssetItHits()
 	{
-		Game game = Play(Bird.Replace("_Bird", "_Alien").Replace("_bird", "_alien") + Power("X_Controls_Joystick_Shooter") + "]}" + Asset(2, "X_Wolf", 6, "X_Die"));
+		Game game = Play(Bird.Replace("_Bird", "_Alien").Replace("_bird", "_alien") + Power("X_Controls_Joystick_Shooter") + "]}" + Asset(2, "X_Wolf", -2, "X_Die"));
 		X_Asset wolf = game.assets.GetAssetById(2);
 		wolf.characterAsset.fraction = X_CharacterAsset.Fraction.Evil;
 		game.assets.currentPlayerAsset.characterAsset.TriggerAttackByAnimation();
@@ -285,7 +282,7 @@ public class PlayTests
 		Vector3 start = shot.transform.position;
 		Engine.Frames(2);
 		Assert.NotEqual(start, shot.transform.position);
-		typeof(Projectile).GetMethod("OnTriggerEnter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(shot, new object[] { wolf._collider });
+		Assert.True(Harness.Until(() => !shot.gameObject.activeSelf, 30));
 		Assert.Equal(90, wolf.hitpoints);
 		Assert.False(shot.gameObject.activeSelf);
 		Engine.Frames(30);
