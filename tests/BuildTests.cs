@@ -270,6 +270,17 @@ public class BuildTests
 		Input.ResetAll();
 	}
 
+	static void ClickOn(Vector3 world)
+	{
+		Input.mousePosition = OnScreen(world);
+		Input.SetMouseButtonDown(0, true);
+		Engine.Frames(1);
+		Input.SetMouseButtonDown(0, false);
+		Input.SetMouseButtonUp(0, true);
+		Engine.Frames(1);
+		Input.ResetAll();
+	}
+
 	[Fact]
 	public void TheRotateAndScaleHandlesTurnAndScaleTheSelectedAsset()
 	{
@@ -278,17 +289,17 @@ public class BuildTests
 		game.switchMouseTouch.useMouse = true;
 		game.controls.useMouse = true;
 		game.controls.selectAndDrag.Initialization(game);
-		X_Asset bird = AddBird(game, Vector3.zero);
+		X_Asset bird = AddBird(game, new Vector3(3, 0, 2));
 		TalnovoGizmos gizmos = game.gui.GetGuiEditor().editorButtons.gizmos;
-		// Clicks on the bird (rays hit nothing yet): the first selects it, the next turns to the next handle.
-		game.controls.selectAndDrag.SelectAsset(bird);
+		// Clicks on the bird: the first selects it, the next turns to the next handle.
+		ClickOn(new Vector3(3, 0.5f, 2));
 		Assert.True(gizmos.rotationGizmo.image.enabled && !gizmos.scaleGizmo.image.enabled);
 		DragHandle(gizmos.rotationGizmo, 100, 80);
 		Assert.Equal(15f, bird.transform.rotation.eulerAngles.y, 1);
 		Assert.False(gizmos.rotationGizmo.dragging);
 		Vector3 scale = bird.createdScale;
-		game.controls.selectAndDrag.SelectAsset(bird);
-		game.controls.selectAndDrag.SelectAsset(bird);
+		ClickOn(new Vector3(3, 0.5f, 2));
+		ClickOn(new Vector3(3, 0.5f, 2));
 		Assert.True(gizmos.scaleGizmo.image.enabled && !gizmos.rotationGizmo.image.enabled);
 		DragHandle(gizmos.scaleGizmo, 100, 130);
 		Assert.True(bird.createdScale.x > scale.x);

@@ -68,6 +68,7 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return mouse[button]; }
 		public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return mouseUp[button]; }
+		public static void SetMouseButtonDown(int button, bool on) { mouseDown[button] = on; }
 		public static void SetMouseButtonUp(int button, bool on) { mouseUp[button] = on; }
 
 		/// Clears every key, axis, button and touch (a test starts from an idle device).
