@@ -150,7 +150,7 @@ namespace UnityEngine
 					if (d < 0f ? (limit <= Skin && limit > d) : (limit >= -Skin && limit < d))
 					{
 						d = Math.Abs(limit) <= Skin ? 0f : limit;
-						flags |= axis != 1 ? CollisionFlags.Sides : d < 0f || motion.y < 0f ? CollisionFlags.Below : CollisionFlags.Above;
+						flags |= axis != 1 ? CollisionFlags.Sides : motion.y < 0f ? CollisionFlags.Below : CollisionFlags.Above;
 					}
 				}
 				motion[axis] = d;
