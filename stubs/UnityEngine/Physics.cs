@@ -192,22 +192,24 @@ namespace UnityEngine
 				}
 				rb.transform.position += motion;
 			}
-			SendContacts(Active());
+			SendContacts(active);
 		}
 
 		// Enter when the bounds of two colliders start to touch, Exit when they part; one of them needs a body.
 		static void SendContacts(List<Collider> active)
 		{
 			Dictionary<long, Collider[]> now = new Dictionary<long, Collider[]>();
+			GameObject[] body = active.ConvertAll(Body).ToArray();
+			bool[] moves = active.ConvertAll(Moves).ToArray();
+			// Each box grows by half the skin on every side, so boxes within the skin of each other touch.
+			Bounds[] bounds = active.ConvertAll(c => { Bounds b = c.bounds; b.Expand(Skin); return b; }).ToArray();
 			for (int i = 0; i < active.Count; i++)
 				for (int j = i + 1; j < active.Count; j++)
 				{
 					Collider a = active[i], b = active[j];
-					if (!Moves(a) && !Moves(b) || Body(a) == Body(b) || Ignored(a, b))
+					if (!moves[i] && !moves[j] || body[i] == body[j] || Ignored(a, b))
 						continue;
-					Bounds ab = a.bounds, bb = b.bounds;
-					ab.Expand(2f * Skin);
-					if (ab.Intersects(bb))
+					if (bounds[i].Intersects(bounds[j]))
 						now[Key(a, b)] = new[] { a, b };
 				}
 			foreach (KeyValuePair<long, Collider[]> pair in now)
