@@ -230,6 +230,32 @@ public class BuildTests
 	}
 
 	[Fact]
+	public void AnAssetLetGoWhileTheFingerMovesComesToRestNearWhereItWasLetGo()
+	{
+		Game game = OpenPack("space");
+		X_Asset rocket = game.assets.AddAsset((X_Asset)game.assets.talnovoAssetBundles.GetLoadedItemBySlug("x_rocket"), new Vector3(-3, 0, 2), "x_rocket");
+		Engine.Frames(2);
+		Vector2 finger = OnScreen(new Vector3(-3, 0.5f, 2));
+		Input.SetTouches(Finger(0, TouchPhase.Began, finger));
+		for (int i = 0; i < 40; i++)
+		{
+			Engine.Frames(1);
+			finger += new Vector2(4, 2);
+			Input.SetTouches(Finger(0, TouchPhase.Moved, finger));
+		}
+		Engine.Frames(1);
+		Input.ResetAll();
+		Vector3 letGo = rocket.transform.position;
+		Assert.True(rocket.GetComponent<Rigidbody>().velocity.magnitude > 1f);
+		Engine.Frames(60);
+		Vector3 rest = rocket.transform.position;
+		Assert.InRange(Vector3.Distance(letGo, rest), 0f, 1.5f);
+		Engine.Frames(60);
+		Assert.Equal(rest, rocket.transform.position);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void TheTwoFingerGestureMovesTheCameraOrTurnsAndScalesTheAssetHeldInItsBounds()
 	{
 		Game game = OpenPack("farm");

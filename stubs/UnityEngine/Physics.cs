@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine physics (engine not available here): colliders are their world bounds; rays, overlaps, body motion and contacts answer from them; no rotation dynamics, friction or bounce; joints store values.
+// Stand-in for UnityEngine physics (engine not available here): colliders are their world bounds; rays, overlaps, body motion and contacts answer from them; forces, drag and ground friction change a body's velocity; no rotation dynamics or bounce; joints store values.
 using System;
 using System.Collections.Generic;
 
@@ -129,10 +129,11 @@ namespace UnityEngine
 		}
 
 		/// Moves the box by motion, one axis after another (y, x, z), stopping where a solid collider of
-		/// another body is in the way; returns the motion done and what blocked it.
-		internal static Vector3 Sweep(Bounds box, Vector3 motion, List<Collider> own, List<Collider> active, out CollisionFlags flags)
+		/// another body is in the way; returns the motion done, what blocked it and the collider that stopped it below.
+		internal static Vector3 Sweep(Bounds box, Vector3 motion, List<Collider> own, List<Collider> active, out CollisionFlags flags, out Collider below)
 		{
 			flags = CollisionFlags.None;
+			below = null;
 			foreach (int axis in new[] { 1, 0, 2 })
 			{
 				float d = motion[axis];
@@ -151,6 +152,8 @@ namespace UnityEngine
 					{
 						d = Math.Abs(limit) <= Skin ? 0f : limit;
 						flags |= axis != 1 ? CollisionFlags.Sides : motion.y < 0f ? CollisionFlags.Below : CollisionFlags.Above;
+						if (axis == 1 && motion.y < 0f)
+							below = o;
 					}
 				}
 				motion[axis] = d;
@@ -161,7 +164,8 @@ namespace UnityEngine
 			return motion;
 		}
 
-		/// One physics step: non-kinematic bodies move by their velocity (and gravity), then contacts are sent.
+		/// One physics step: non-kinematic bodies move by their velocity (with gravity and drag; a body stopped
+		/// by a collider below loses sideways speed to friction before it slides), then contacts are sent.
 		internal static void Simulate(float dt)
 		{
 			List<Collider> active = Active();
@@ -172,6 +176,7 @@ namespace UnityEngine
 					continue;
 				if (rb.useGravity)
 					rb.velocity += gravity * dt;
+				rb.velocity *= Math.Max(0f, 1f - rb.drag * dt);
 				for (int axis = 0; axis < 3; axis++)
 					if (((int)rb.constraints & (2 << axis)) != 0)
 						rb.velocity[axis] = 0f;
@@ -185,7 +190,20 @@ namespace UnityEngine
 					foreach (Collider c in solid)
 						box.Encapsulate(c.bounds);
 					Vector3 wanted = motion;
-					motion = Sweep(box, motion, own, active, out flags);
+					Collider ground;
+					motion.y = Sweep(box, new Vector3(0f, motion.y, 0f), own, active, out flags, out ground).y;
+					if (ground != null)
+					{
+						Collider lowest = solid.Find(c => c.bounds.min.y == box.min.y) ?? solid[0];
+						Rub(rb, (lowest.material.dynamicFriction + ground.material.dynamicFriction) / 2f, dt);
+						wanted.x = rb.velocity.x * dt;
+						wanted.z = rb.velocity.z * dt;
+					}
+					box.center += new Vector3(0f, motion.y, 0f);
+					CollisionFlags side;
+					Vector3 slide = Sweep(box, new Vector3(wanted.x, 0f, wanted.z), own, active, out side, out ground);
+					motion = new Vector3(slide.x, motion.y, slide.z);
+					flags |= side;
 					for (int axis = 0; axis < 3; axis++)
 						if (motion[axis] != wanted[axis])
 							rb.velocity[axis] = 0f;
@@ -193,6 +211,15 @@ namespace UnityEngine
 				rb.transform.position += motion;
 			}
 			SendContacts(active);
+		}
+
+		// Sideways speed falls by the friction times gravity's strength over the step, down to zero and never past it.
+		static void Rub(Rigidbody rb, float friction, float dt)
+		{
+			Vector3 side = new Vector3(rb.velocity.x, 0f, rb.velocity.z);
+			float speed = side.magnitude;
+			if (speed > 0f)
+				rb.velocity -= side * (Math.Min(speed, friction * gravity.magnitude * dt) / speed);
 		}
 
 		// Enter when the bounds of two colliders start to touch, Exit when they part; one of them needs a body.
@@ -277,14 +304,32 @@ namespace UnityEngine
 
 		public Rigidbody() { Physics.bodies.Add(this); }
 
-		public void AddForce(Vector3 force) { }
-		public void AddForce(Vector3 force, ForceMode mode) { }
-		public void AddForce(float x, float y, float z) { }
+		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
+
+		/// Changes the velocity at once: a force over the frame's step, an impulse, a velocity change or an acceleration over the step.
+		public void AddForce(Vector3 force, ForceMode mode)
+		{
+			if (isKinematic)
+				return;
+			float dt = Engine.FixedDeltaTime;
+			velocity += mode == ForceMode.Force ? force / mass * dt : mode == ForceMode.Impulse ? force / mass : mode == ForceMode.Acceleration ? force * dt : force;
+		}
+
 		public void AddTorque(Vector3 torque) { }
 		public void AddTorque(float x, float y, float z) { }
 		public void AddRelativeTorque(float x, float y, float z) { }
-		public void AddExplosionForce(float force, Vector3 position, float radius) { }
-		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier) { }
+		public void AddExplosionForce(float force, Vector3 position, float radius) { AddExplosionForce(force, position, radius, 0f); }
+
+		/// Away from the blast point moved down by the upwards modifier; full force at the point, none at the radius (0: no falloff).
+		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier)
+		{
+			float distance = Vector3.Distance(transform.position, position);
+			if (radius > 0f && distance >= radius)
+				return;
+			AddForce((transform.position - (position + Vector3.down * upwardsModifier)).normalized * force * (radius > 0f ? 1f - distance / radius : 1f));
+		}
+
 		public void MovePosition(Vector3 position) { transform.position = position; }
 		public void MoveRotation(Quaternion rotation) { transform.rotation = rotation; }
 		public void ResetInertiaTensor() { }
@@ -401,7 +446,8 @@ namespace UnityEngine
 		{
 			CollisionFlags flags;
 			List<Collider> active = Physics.Active();
-			transform.position = transform.position + Physics.Sweep(bounds, motion, active.FindAll(c => c.transform.IsChildOf(transform)), active, out flags);
+			Collider below;
+			transform.position = transform.position + Physics.Sweep(bounds, motion, active.FindAll(c => c.transform.IsChildOf(transform)), active, out flags, out below);
 			isGrounded = (flags & CollisionFlags.Below) != 0;
 			return flags;
 		}
