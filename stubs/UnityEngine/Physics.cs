@@ -446,8 +446,7 @@ namespace UnityEngine
 		{
 			CollisionFlags flags;
 			List<Collider> active = Physics.Active();
-			Collider below;
-			transform.position = transform.position + Physics.Sweep(bounds, motion, active.FindAll(c => c.transform.IsChildOf(transform)), active, out flags, out below);
+			transform.position = transform.position + Physics.Sweep(bounds, motion, active.FindAll(c => c.transform.IsChildOf(transform)), active, out flags, out _);
 			isGrounded = (flags & CollisionFlags.Below) != 0;
 			return flags;
 		}
