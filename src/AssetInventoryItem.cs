@@ -27,10 +27,15 @@ public class AssetInventoryItem : InventoryItem
 	}
 	
 	/// <summary>
-	/// Only resets the flags so the next drag creates a fresh asset.
+	/// Removes an asset that was never placed and resets the flags so the next drag creates a fresh asset.
 	/// </summary>
 	private void DropAsset(X_Item draggingAsset)
 	{
+		if (draggingAssetCreated && !draggingAssetPlaced)
+		{
+			game.assets.RemoveAsset((X_Asset)draggingAsset);
+			this.draggingAsset = null;
+		}
 		draggingAssetCreated = false;
 		draggingAssetPlaced = false;
 	}
