@@ -87,7 +87,11 @@ public class BlueprintGesture : MonoBehaviour {
 		
 		while (showGesture) {
 			counter = 0f; //initialize, time elapsed still 0
-			transform.position = new Vector3(startTarget.position.x, startTarget.position.y);
+			if (useStartTargetWorldPosition) {
+				transform.position = (Vector2)Camera.main.WorldToScreenPoint(startTarget.position);
+			} else {
+				transform.position = new Vector3(startTarget.position.x, startTarget.position.y);
+			}
 			
 			Color gestureColor = Color.white;
 			gestureColor.a = 0f; //set visibility 0
