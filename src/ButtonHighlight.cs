@@ -101,6 +101,7 @@ public class ButtonHighlight : MonoBehaviour
 		// the object stays active.
 		gameObject.SetActive(false);
 		target = null;
+		highlight = false;
 		yield break;
 	}
 }
