@@ -16,6 +16,7 @@ public class ChannelPacks : ContentPanel {
 
     private IEnumerator loadPanelRoutine;
     protected bool isLoaded;
+    private bool packsAdded;
 
     public override void LoadPanel() {
         base.LoadPanel();
@@ -36,6 +37,7 @@ public class ChannelPacks : ContentPanel {
         if (loadPanelRoutine != null) //Stop old fetch, if any
         {
             game.StopCoroutine(loadPanelRoutine);
+            isLoaded = false;
         }
 
         // The savegame load is its own coroutine on game, so stopping loadPanelRoutine does not
@@ -49,6 +51,7 @@ public class ChannelPacks : ContentPanel {
             yield return null;
         }
 
+        if (packsAdded == false)
         foreach (RemotePack remotePack in game.gui.brandChannel.channelMetaData.remotePacks)
         {
             //Fill assets section
@@ -60,11 +63,13 @@ public class ChannelPacks : ContentPanel {
             PackChannelContentItem packItem = (PackChannelContentItem)item;
             packItem.SetupCorrespondingPack(remotePack.slug);
         }
+        packsAdded = true;
 
         // Savegames load only after every pack item exists; the field is kept so UnloadPanel can
         // stop this run.
         loadSavegamesRoutine = LoadSavegamesRoutine();
         yield return game.StartCoroutine(loadSavegamesRoutine);
+        loadPanelRoutine = null;
     }
 
     private IEnumerator loadSavegamesRoutine;
