@@ -36,6 +36,10 @@ public class Comments : Panel
 	public Comments ShowComments(int postId)
 	{
 		// Old rows are destroyed before loading so posts do not mix.
+		if (showCommentsRoutine != null)
+		{
+			game.StopCoroutine(showCommentsRoutine);
+		}
 		RemoveComments();
 		loadingGrid.StartLoading();
 		showCommentsRoutine = game.StartCoroutine(GetCommentsFromServerRoutine(postId));

@@ -113,6 +113,10 @@ public class BrowseTests
 		comments.ShowComments(103);
 		Engine.Frames(3);
 		Assert.Equal(before.Concat(new[] { "Nice valley|bob" }), Rows(comments));
+		comments.ShowComments(103);
+		comments.ShowComments(101);
+		Engine.Frames(3);
+		Assert.DoesNotContain("Nice valley|bob", Rows(comments));
 		Assert.Empty(Engine.Exceptions);
 	}
 
