@@ -10,6 +10,6 @@ public class ControlInputToUISlider : ControlInputHelper
 		float val = GetCurrentControlValueMapped();
 
 		if(targetSlider)
-			targetSlider.normalizedValue = val;
+			targetSlider.value = val;
 	}
 }

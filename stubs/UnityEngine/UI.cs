@@ -213,7 +213,8 @@ namespace UnityEngine.UI
 	{
 		private float sliderValue;
 
-		public float normalizedValue
+		// The slider's range keeps its defaults, 0 to 1.
+		public float value
 		{
 			get { return sliderValue; }
 			set { sliderValue = Mathf.Clamp01(value); }
