@@ -187,9 +187,9 @@ public class Core : MonoBehaviour {
 			break;
 		}
 		
-		string url = Path.Combine(baseUrl, target);
-		Debug.Log(Path.Combine(url, endpointPath));
-		return Path.Combine(url, endpointPath);
+		string url = baseUrl.TrimEnd('/') + "/" + target;
+		Debug.Log(url + "/" + endpointPath.TrimStart('/'));
+		return url + "/" + endpointPath.TrimStart('/');
 	}
 
 	public static System.DateTime UnixTimeStampToDateTime( long unixTimeStamp )
