@@ -35,9 +35,8 @@ public class CreatorFader : MonoBehaviour {
 	}
 
 	IEnumerator FadeRoutine(string type, UnityAction callback) {
-		float targetAlpha = 0.0f;
-		// Both directions begin from alpha 0, so a fade-out of a visible panel snaps it to
-		// transparent and the loop below ends after at most one frame.
+		float targetAlpha = gameObject.activeSelf ? canvasGroup.alpha : 0.0f;
+		// A hidden panel begins from alpha 0; a visible one continues from its current alpha.
 		canvasGroup.alpha = targetAlpha;
 		gameObject.SetActive(true);
 
