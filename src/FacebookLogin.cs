@@ -207,7 +207,23 @@ public class FacebookLogin : TalnovoButton
         StopCoroutine("TimeOutRoutine");
 
         // The reply is parsed first only to read its type field, then again as the matching type.
-        UserData userData = JsonUtility.FromJson<UserData>(response);
+        UserData userData = null;
+
+        try
+        {
+            userData = JsonUtility.FromJson<UserData>(response);
+        }
+        catch (System.ArgumentException)
+        {
+        }
+
+        if (userData == null)
+        {
+            game.gui.alertOverlay.SetupForNotification().SetTitle("There was an error.").SetMessage("Please try again.").FadeIn();
+            button.interactable = true;
+
+            return this;
+        }
 
         if (userData.type == "TalnovoError") 
         {
