@@ -256,7 +256,14 @@ public class Games : SceneSetup
 		gamesLoadingHolder.StopLoading().Hide();
 		gamesGrid.FadeIn(1);
 		
-		// The response text is parsed as-is, with no check of the request error.
+		if (!string.IsNullOrEmpty(www.error) || string.IsNullOrEmpty(response))
+		{
+			www.Dispose();
+			isLoadingGames = false;
+			yield break;
+		}
+
+		// The response text is parsed as-is once the request has succeeded with a body.
 		ScenesWrapper scenesWrapper = JsonUtility.FromJson<ScenesWrapper>(response);
 
 		// Stores the total scene count the server reports, not the number of buttons made below.
@@ -372,6 +379,12 @@ public class Games : SceneSetup
 		
 		communityHighlightsLoadingHolder.StopLoading().Hide();
 		featuredGames.featuredGamesHolder.FadeIn(1);
+		if (!string.IsNullOrEmpty(www.error) || string.IsNullOrEmpty(response))
+		{
+			www.Dispose();
+			isLoadingFeaturedGames = false;
+			yield break;
+		}
 		
 		ScenesWrapper scenesWrapper = JsonUtility.FromJson<ScenesWrapper>(response);
 		
@@ -478,6 +491,12 @@ public class Games : SceneSetup
 		
 		mostPopularGamesLoadingHolder.StopLoading().Hide();
 		mostPopularGames.mostPopularHolder.FadeIn(1);
+		if (!string.IsNullOrEmpty(www.error) || string.IsNullOrEmpty(response))
+		{
+			www.Dispose();
+			isLoadingMostPopularGames = false;
+			yield break;
+		}
 		
 		ScenesWrapper scenesWrapper = JsonUtility.FromJson<ScenesWrapper>(response);
 		
