@@ -97,6 +97,7 @@ public class GizmoController : MonoBehaviour {
 					lastDistance = Vector2.Distance (Core.GetScreenPosition (game.controls.cameras.editorCamera.mainCamera.GetComponent<Camera> (), game.controls.selectAndDrag.GetSelectedAsset ().transform), Input.mousePosition);
 
 				deltaDistance = 0.0f;
+				lastDistanceX = Input.mousePosition.x;
 				RaycastHit hit;
 				Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 
@@ -177,8 +178,8 @@ public class GizmoController : MonoBehaviour {
 					// Only horizontal movement rotates: 10 px to the right gives deltaAngle -10.
 					currentDistanceX = Input.mousePosition.x;
 					deltaDistanceX = currentDistanceX - lastDistanceX;
-					// lastDistanceX is updated only while a gizmo is active, so the first active
-					// frame's delta is measured from wherever the last drag ended.
+					// lastDistanceX is also seeded on press, so the first active frame's delta is
+					// measured from the press point.
 					lastDistanceX = currentDistanceX;
 
 					deltaAngle = -deltaDistanceX;
