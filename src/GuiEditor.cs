@@ -34,7 +34,7 @@ public class GUIEditor : Panel
 	public void DisplayUtilities()
 	{
 		editorButtons.FadeOut();
-		shareScene.FadeOut();
+		shareScene.FadeIn();
 	}
 	
 	//display the tools and the title in the editor
