@@ -104,12 +104,11 @@ public class Inventory : MonoBehaviour {
 	/// <returns>The asset inventory.</returns>
 	public Inventory ClearAssetInventory() {
 		for (int i = 0; i < assetInventoryItems.Count; i++) {
-			// The cast assumes every inventory item holds an X_Asset; any other item type throws
-			// here.
-			X_Asset assetInInventory = (X_Asset)assetInventoryItems[i].item;
+			// Items that do not hold an X_Asset have no event audio to unload.
+			X_Asset assetInInventory = assetInventoryItems[i].item as X_Asset;
 
 			// Unload event audio.
-			if (assetInInventory._audio != null) {
+			if (assetInInventory != null && assetInInventory._audio != null) {
 				assetInInventory._audio.UnloadAudioClips();
 			}
 
