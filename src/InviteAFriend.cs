@@ -125,6 +125,8 @@ public class InviteAFriend : Panel
 
 				game.gui.login.loginMenu.loginMenuPanels.FadeIn(1.0f);
 
+				submitButton.button.interactable = true;
+
 				return;
 			}
 
