@@ -58,9 +58,6 @@ public class LikeButton : LoadingButton {
 		} else {
 			Debug.Log("Scene has already been liked!");
 		}
-
-		// Runs whether or not a like was sent, so repeated clicks award the points again.
-		game.users.AddPoinzToUser(creatorName, 100, CurrentUser.PoinzType.Build);
 	}
 
 	public LikeButton SetPostId(int postId) {
@@ -106,13 +103,18 @@ public class LikeButton : LoadingButton {
 
 		// retrieve server response
 		string response = www.text;
+		bool requestFailed = !string.IsNullOrEmpty(www.error);
 		www.Dispose();
 		www = null;
 		Debug.Log("[Like Scene] " + response);
 
 		// check amount of likes and update label
-		int likes = int.Parse(response);
-		buttonLabel.SetText(likes.ToString());
+		int likes;
+		if (!requestFailed && int.TryParse(response, out likes)) {
+			buttonLabel.SetText(likes.ToString());
+		} else {
+			buttonLabel.SetText(string.Empty);
+		}
 
 		StopLoading();
 	}
@@ -145,16 +147,29 @@ public class LikeButton : LoadingButton {
 
 		// retrieve server response
 		string response = www.text;
+		bool requestFailed = !string.IsNullOrEmpty(www.error);
 		www.Dispose();
 		www = null;
 		Debug.Log("[Like Scene] " + response);
 
+		if (requestFailed) {
+			StopLoading();
+			likeRoutineRunning = false;
+			yield break;
+		}
+
 		// Saved only after the server replied, so a failed connection leaves the like unrecorded
 		// and retryable.
 		PlayerPrefs.SetString("likes", JsonUtility.ToJson(globalLikes));
+		game.users.AddPoinzToUser(creatorName, 100, CurrentUser.PoinzType.Build);
 
 		// check amount of likes and update label
-		int likes = int.Parse(response);
+		int likes;
+		if (!int.TryParse(response, out likes)) {
+			StopLoading();
+			likeRoutineRunning = false;
+			yield break;
+		}
 		if (likes == 1) {
 			buttonLabel.SetText(likes.ToString());
 		} else {

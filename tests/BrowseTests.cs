@@ -136,8 +136,7 @@ public class BrowseTests
 		Engine.Frames(3);
 		Assert.Equal("{\"sceneIds\":[102]}", PlayerPrefs.GetString("likes"));
 		Assert.Equal(Harness.Post("/api/like-scene/", "scene_id", "102", "get_likes", "1"), likes);
-		// The code pays the creator on every click, the unsent second like too.
-		Assert.Equal(poinz + 200, ServerUser("bob-long-term-token").poinzBuild);
+		Assert.Equal(poinz + 100, ServerUser("bob-long-term-token").poinzBuild);
 	}
 
 	[Fact]
