@@ -96,8 +96,8 @@ public class MyChallenges : Panel
 	private IEnumerator DeclineChallengeRoutine(int challengeId)
 	{
 		yield return game.gui.StartCoroutine("CheckInternetConnection", Game.checkConnectionUrl);
-		// Stops only when there is neither a connection nor a logged-in user.
-		if (!game.gui.hasInternetConnection && !game.IsUserLoggedIn())
+		// Stops when there is no connection or no logged-in user.
+		if (!game.gui.hasInternetConnection || !game.IsUserLoggedIn())
 			yield break;
 
 		// The notification count is lowered before the server answers.
