@@ -111,7 +111,6 @@ public class NewUIDragItem : NewUIImage, IBeginDragHandler, IDragHandler, IEndDr
 			return;
 		}
 		inventoryItem.Drop();
-		dragHelper = null;
 
 		if ( dragEnabled)
         {
@@ -122,6 +121,7 @@ public class NewUIDragItem : NewUIImage, IBeginDragHandler, IDragHandler, IEndDr
 			parentDropItem.draggedItem = null;
 			ResetPosition();
         }
+		dragHelper = null;
 	}
 
 	private void SetupItemDrag()
@@ -168,17 +168,18 @@ public class NewUIDragItem : NewUIImage, IBeginDragHandler, IDragHandler, IEndDr
 
 	private IEnumerator ResetPositionRoutine(Vector3 targetPosition)
     {
-		Vector3 routineStartPosition = parentDropItem.dragHelper.transform.position;
+		NewUIDragItem helper = dragHelper.GetComponent<NewUIDragItem>();
+		Vector3 routineStartPosition = helper.transform.position;
 		float counter = 0f;
 		
-		parentDropItem.dragHelper.FadeOut(0f);
+		helper.FadeOut(0f);
 		while (counter < 1f)
         {
 			float positionX = Mathfx.Coserp(routineStartPosition.x, targetPosition.x, counter);
 			float positionY = Mathfx.Coserp(routineStartPosition.y, targetPosition.y, counter);
 			float positionZ = Mathfx.Coserp(routineStartPosition.z, targetPosition.z, counter);
 
-			parentDropItem.dragHelper.transform.position = new Vector3(positionX, positionY, positionZ);
+			helper.transform.position = new Vector3(positionX, positionY, positionZ);
 			// With resetSpeed 3 the counter reaches 1 in about a third of a second.
 			counter += Time.deltaTime * resetSpeed;
 			yield return null;
@@ -186,8 +187,8 @@ public class NewUIDragItem : NewUIImage, IBeginDragHandler, IDragHandler, IEndDr
 
 		// The last step may fall short of 1, so the helper is snapped to the target before it is
 		// destroyed.
-		parentDropItem.dragHelper.transform.position = targetPosition;
-		Destroy(parentDropItem.dragHelper.gameObject);
+		helper.transform.position = targetPosition;
+		Destroy(helper.gameObject);
 		targetPosition = Vector3.zero;
 		yield break;
     }
