@@ -38,6 +38,7 @@ public class NewUIDropItem : NewUICanvasGroup, IPointerEnterHandler, IPointerExi
 		NewUIDragItem[] items = GetComponentsInChildren<NewUIDragItem>();
 		foreach (NewUIDragItem item in items)
 			item.parentDropItem = this;
+		dragItemCount = items.Length;
 	}
 
 	public override void Start()
