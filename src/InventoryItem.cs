@@ -226,6 +226,7 @@ public class InventoryItem : TalnovoButton, IBeginDragHandler, IDragHandler, IEn
 	/// <param name="dragItem">Drag item.</param>
 	public NewUIRect MoveTo(NewUIDragItem dragItem) {
 		StopCoroutine("MoveToRoutine");
+		moveToCounter = 0f;
 		StartCoroutine("MoveToRoutine", dragItem);
 		return this;
 	}
@@ -233,8 +234,6 @@ public class InventoryItem : TalnovoButton, IBeginDragHandler, IDragHandler, IEn
 	public IEnumerator MoveToRoutine(NewUIDragItem targetDragItem) {
 		Vector3 routineStartPosition = transform.position;
 
-		// moveToCounter is never reset here, so after one full move later calls jump straight to
-		// the target.
 		while (moveToCounter < 1.0f) {
 			float positionX = 	Mathfx.Coserp(
 									routineStartPosition.x, 

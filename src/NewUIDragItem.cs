@@ -201,6 +201,7 @@ public class NewUIDragItem : NewUIImage, IBeginDragHandler, IDragHandler, IEndDr
 	public NewUIRect MoveTo(NewUIDragItem dragItem)
     {
 		StopCoroutine("MoveToRoutine");
+		moveToCounter = 0f;
 		StartCoroutine("MoveToRoutine", dragItem);
 		return this;
 	}

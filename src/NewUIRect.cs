@@ -80,6 +80,7 @@ public class NewUIRect : MonoBehaviour
 	{
 		// Stops any running move so that only one routine drives the position.
 		StopCoroutine("MoveToRoutine");
+		moveToCounter = 0f;
 		StartCoroutine("MoveToRoutine", targetPosition);
 		return this;
 	}
