@@ -55,7 +55,7 @@ public class PlayerCameraChopper : TalnovoCamera
         assetPosition = controls.asset.transform.position;
 
         // For example, a climb of 5 u/s gives 0.2, which raises the camera 3 and pulls it back 3.
-        float moveSpeed = Vector3.Distance(oldAssetPosition, assetPosition) / Time.deltaTime / 25f;
+        float moveSpeed = Time.deltaTime > 0f ? Vector3.Distance(oldAssetPosition, assetPosition) / Time.deltaTime / 25f : 0f;
 
         speedOffset = Vector3.Lerp(speedOffset, new Vector3(0, moveSpeed * 15, -moveSpeed * 15), 1.5f * Time.deltaTime);
 
