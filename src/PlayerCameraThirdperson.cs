@@ -94,7 +94,7 @@ public class PlayerCameraThirdperson : TalnovoCamera
             // find new targetPosition that fits the wanted distance
 
             // translate to distance
-            Vector3 distanceVector = cameraDistance * ( assetPosition - transform.position ).normalized;
+            Vector3 distanceVector = cameraDistance * difference.normalized;
             Vector3 distanceVectorYHeight = new Vector3( distanceVector.x, cameraHeight, distanceVector.z );
 
             targetPosition = assetPosition + distanceVectorYHeight;
