@@ -116,7 +116,7 @@ public class PostForm : MonoBehaviour {
 	}
 
   protected virtual PostForm ClearFields () {
-    fields = null;
+    fields = new PostFormField[0];
     return this;
   }
 
