@@ -60,6 +60,13 @@ public class RemoteIcon : RemoteImage
             yield break;
         }
 
+        if (!string.IsNullOrEmpty(www.error) || newGameElement == null)
+        {
+            Debug.LogWarning(itemSlug + ": No valid JSON value, aborting.");
+            isLoading = false;
+            yield break;
+        }
+
         www.Dispose();
         www = null;
 
