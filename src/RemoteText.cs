@@ -36,7 +36,7 @@ public class RemoteText : NewUIText
 
             try
             {
-                result = JsonUtility.FromJson<string>(www.text);
+                result = JsonUtility.FromJson<JsonStringValue>("{\"value\":" + www.text + "}").value;
             }
             catch
             {
@@ -61,4 +61,10 @@ public class RemoteText : NewUIText
         www = null;
     }
     public delegate void _Callback();
+
+    [System.Serializable]
+    private class JsonStringValue
+    {
+        public string value;
+    }
 }
