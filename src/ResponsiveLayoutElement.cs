@@ -38,9 +38,9 @@ public class ResponsiveLayoutElement : MonoBehaviour {
 
     IEnumerator StartRoutine()
     {
-        // Equals(null) picks up Unity objects that are missing or destroyed, and waits until Game
+        // == null picks up Unity objects that are missing or destroyed, and waits until Game
         // and the LayoutElement exist.
-        while(Game.game.Equals(null) || layoutElement.Equals(null))
+        while(Game.game == null || layoutElement == null)
         {
             yield return null;
         }
