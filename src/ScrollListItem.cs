@@ -17,6 +17,11 @@ public class ScrollListItem : TalnovoButton, IBeginDragHandler, IDragHandler, IE
 
     public override void OnClick()
     {
+        if (!isAbleToClick)
+        {
+            return;
+        }
+
         base.OnClick();
 
         if (isLongClick)
