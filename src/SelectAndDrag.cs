@@ -703,8 +703,11 @@ public class SelectAndDrag : MonoBehaviour
 		if (Physics.Raycast(ray, out hit, 20000, groundOnly))
 		{
 			selectedAsset.transform.position = new Vector3(hit.point.x, 0, hit.point.z);
-			StopDragging();
-			draggedAsset = null;
+			if (draggedAsset != null)
+			{
+				StopDragging();
+				draggedAsset = null;
+			}
 		}else
         {
             selectedAsset.transform.position = new Vector3(selectedAsset.transform.position.x, selectedAsset.heightLine.FindHoverDragHeight(), selectedAsset.transform.position.z);
