@@ -31,7 +31,7 @@ public class SoundManager : MonoBehaviour {
 
     //Prevent playing the same sound multiple times in one frame
     // Changed to Name of clip instead of object for World Builder layer editor
-    private HashSet<string> frameSounds;
+    private HashSet<string> frameSounds = new HashSet<string>();
 
     void Awake() {
 		// Later instances return early and keep no mixer groups or pool, so only the first one is
