@@ -20,7 +20,7 @@ public class TalnovoAssetBundles : MonoBehaviour
 
     Game game;
     /// <summary>
-    /// Holds asset names whose remote download has started, so a second request for the same name
+    /// Holds asset names whose remote download is under way, so a second request for the same name
     /// yields nothing instead of downloading again.
     /// </summary>
     public HashSet<string> allLoadedBundles = new HashSet<string>();
@@ -188,12 +188,12 @@ public class TalnovoAssetBundles : MonoBehaviour
                 if (bundle){
                     AssetBundleRequest assetBundleRequest = bundle.LoadAssetAsync (Core.CheckAssetName(packAsset.assetName));
                     yield return assetBundleRequest;
-                    GameObject gObj = (GameObject)assetBundleRequest.asset;
+                    GameObject gObj = assetBundleRequest.asset as GameObject;
                     // Handing the bundle to the loader lets later GetAssetBundle calls reuse it
                     // without downloading.
                     AssetBundlesLoader.assetBundlesLoader.currentlyLoadedAssetBundles.Add (bundle);
                     bundle = null;
-                    gObjItemComponent = gObj.GetComponent<X_Item> ();
+                    gObjItemComponent = gObj != null ? gObj.GetComponent<X_Item> () : null;
                 }
             }
         }else{
@@ -203,6 +203,7 @@ public class TalnovoAssetBundles : MonoBehaviour
 
         www.Dispose ();
         www = null;
+        allLoadedBundles.Remove (packAsset.assetName);
         System.GC.Collect ();
         Resources.UnloadUnusedAssets();
 
@@ -289,7 +290,7 @@ public class TalnovoAssetBundles : MonoBehaviour
             if(string.IsNullOrEmpty(l.itemSlug))
                 continue;
 
-            X_Asset alreadyLoadedAsset = (X_Asset)GetLoadedItemBySlug (Core.CheckAssetBundleSlug(l.itemSlug));
+            X_Item alreadyLoadedAsset = GetLoadedItemBySlug (Core.CheckAssetBundleSlug(l.itemSlug));
             if (alreadyLoadedAsset != null) {
                 continue;
             }
@@ -303,7 +304,7 @@ public class TalnovoAssetBundles : MonoBehaviour
             ReturnDataCoroutine loadAssetRoutine = new ReturnDataCoroutine (game, game.assets.talnovoAssetBundles.GetAssetBundle (packAsset));
             yield return loadAssetRoutine.coroutine;
 
-            yield return CheckAndAddItem ((X_Asset)loadAssetRoutine.result);
+            yield return CheckAndAddItem ((X_Item)loadAssetRoutine.result);
         }
     }
 
