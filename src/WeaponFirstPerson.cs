@@ -17,7 +17,7 @@ public class WeaponFirstperson : MonoBehaviour
 
 		// Offsets are taken once at setup from the hand's pose at that moment.
 		positionOffset = transform.position - attachedAtHand.transform.position;
-		rotationOffset = transform.eulerAngles - attachedAtHand.transform.eulerAngles;
+		rotationOffset = (Quaternion.Inverse(attachedAtHand.transform.rotation) * transform.rotation).eulerAngles;
 	}
 
 	void LateUpdate()
@@ -26,7 +26,7 @@ public class WeaponFirstperson : MonoBehaviour
 		transform.position = attachedAtHand.transform.position;
 
 		// Stores muzzle world positions every frame; both muzzle arrays must have the same length.
-		for (int i = 0; i < asset.characterAsset.anatomy.muzzlesFirstperson.Length; i++)
+		for (int i = 0; asset.characterAsset && i < asset.characterAsset.anatomy.muzzlesFirstperson.Length; i++)
 		{
 			asset.characterAsset.anatomy.muzzlesFirstpersonPositions[i] = asset.characterAsset.anatomy.muzzlesFirstperson[i].position;
 		}
@@ -37,7 +37,7 @@ public class WeaponFirstperson : MonoBehaviour
 			return;
 		}
 
-		// Euler angles add per axis; a hand at 10 with an offset of 5 gives 15.
-		transform.eulerAngles = attachedAtHand.transform.eulerAngles + rotationOffset;
+		// The offset rotation is composed onto the hand's rotation in the hand's local frame.
+		transform.rotation = attachedAtHand.transform.rotation * Quaternion.Euler(rotationOffset);
 	}
 }
