@@ -136,9 +136,13 @@ public class X_Asset : X_Item {
 		maxHitpoints = startHitPoints;
 		transform.localScale = startScale;
 		targetScale = startScale;
+		createdScale = startScale;
+		runSpeedMultiplier = 1f;
+		attackPowerMultiplier = 1f;
 		NotifyInitialRotation(startRotation);
 		if (_rigidbody != null) {
 			_rigidbody.velocity = Vector3.zero;
+			_rigidbody.mass = weight;
 		}
 		powers.RemoveAllPowers();
 		isDead = false;
@@ -269,7 +273,9 @@ public class X_Asset : X_Item {
 	public void RemoveAssetControls(X_Controls controls) {
 		assetControls.Remove(controls);
 		if (assetControls.Count == 0) {
-			Destroy(playerNote);
+			if (playerNote) {
+				Destroy(playerNote.gameObject);
+			}
 			SetActiveControls(null);
 		}
 		else {
@@ -888,7 +894,9 @@ public class X_Asset : X_Item {
 		// Hitpoints never go below 0. Nothing here sets isDead.
 		hitpoints = Mathf.Max(hitpoints - damage, 0f);
 		powers.OnTakeDamage(damage, attackType);
-		_audio.PlaySound("Take Damage");
+		if (_audio) {
+			_audio.PlaySound("Take Damage");
+		}
 		_animation.TakeDamage();
 	}
 
