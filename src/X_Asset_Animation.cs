@@ -155,13 +155,14 @@ public class X_Asset_Animation : MonoBehaviour {
 
 	public virtual float Attack() {
 		// If attack trigger available then trigger randomly
-		if (attackTriggers.Count > 0) {
+		if (attackTriggers.Count > 0 && animator != null) {
 			string triggerName = attackTriggers [Random.Range(0, attackTriggers.Count)];
 
 			animator.SetTrigger (triggerName);
 			// Returns the clip length of the state playing now, not of the attack just triggered,
 			// since the transition has not started yet.
-			return animator.GetCurrentAnimatorClipInfo (0) [0].clip.length;
+			AnimatorClipInfo[] clipInfo = animator.GetCurrentAnimatorClipInfo (0);
+			return clipInfo.Length > 0 ? clipInfo [0].clip.length : 0;
 		}
 		return 0;
 	}
