@@ -62,6 +62,6 @@ public class X_Asset_Audio : MonoBehaviour {
 		}
 
 		// After unloading, the bundle list is dropped, so later plays find no bundles.
-		soundBundles = null;	
+		soundBundles = new SoundBundle[0];	
 	}
 }
