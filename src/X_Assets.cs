@@ -447,7 +447,7 @@ public class X_Assets : MonoBehaviour {
             return;
         }
         foreach (X_Asset asset in this.assets) {
-            if (asset != other) {
+            if (asset != other && asset.anatomy) {
                 foreach (EquipmentHolder equipmentHolder in asset.anatomy.allEquipmentHolders) {
                     // A holder's circle is shown for any match result other than NotMatching, so
                     // partial matches count too.
@@ -461,6 +461,9 @@ public class X_Assets : MonoBehaviour {
 
     public void HideAllEquipmentPossibilities() {
         foreach (X_Asset asset in this.assets) {
+            if (!asset.anatomy) {
+                continue;
+            }
             foreach (EquipmentHolder equipmentHolder in asset.anatomy.allEquipmentHolders) {
                 equipmentHolder.ShowEquipmentCircleOnOff(false);
             }
