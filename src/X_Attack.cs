@@ -131,7 +131,7 @@ public class X_Attack : X_Walk {
 		X_Asset collidedAsset = hit.gameObject.GetComponent<X_Asset>();
 		// Check if we are colliding with our target
 		if (null != currentTarget && null != collidedAsset && collidedAsset.GetId() == currentTarget.GetId()) {
-			isActive = true;
+			isCloseEnough = true;
 		}
 	}
 
