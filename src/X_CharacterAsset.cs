@@ -203,7 +203,7 @@ public class X_CharacterAsset : X_Asset
         Vector3 collisionNormal = collision.contacts[0].normal;
         // Contacts that mostly point up, such as standing on something, do not count as obstacles
         // for the pathfinder.
-        if (collisionNormal.y > collisionNormal.x && collisionNormal.y > collisionNormal.z) {
+        if (collisionNormal.y > Mathf.Abs(collisionNormal.x) && collisionNormal.y > Mathf.Abs(collisionNormal.z)) {
             return;
         }
 
