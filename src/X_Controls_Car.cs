@@ -62,11 +62,13 @@ public class X_Controls_Car : X_Controls
 	}
 
 	/// <summary>
-	/// This runs every frame in every sub-state, so scoring and fail checks are not limited by
-	/// CheckControls.
+	/// This runs every frame, but scoring and fail checks only run in the play sub-states; they
+	/// are not limited by CheckControls.
 	/// </summary>
 	void Update () {
-		CountSeconds();
+		if(game.gui.guiSubState == GuiSubState.editorPlay || game.gui.guiSubState == GuiSubState.playPlay) {
+			CountSeconds();
+		}
 	}
 
 	//Override in parent class
@@ -144,9 +146,8 @@ public class X_Controls_Car : X_Controls
 	}
 
 	private void CountSeconds() {
-		//Pause timer if car isn't moving of score creation
+		//Skip scoring if this car isn't the player; StopControls pauses the timer
 		if(asset != game.assets.currentPlayerAsset) {
-			game.gui.guiPlay.guiIngame.ingameTimer.PauseTimer();
 			return;
 		}else if(asset == game.assets.currentPlayerAsset) {
 			CheckFail();

@@ -263,7 +263,7 @@ public class PlayTests
 	[Fact]
 	public void DefendingUntilTheTimerRunsOutWins()
 	{
-		Game game = Play(Bird + Power("X_Controls_Passive") + "]}" + Asset(2, "X_Barricade", 4, "X_WinWhenDefended"));
+		Game game = Play(Bird + Power("X_Controls_Passive") + "]}" + Asset(2, "X_Barricade", 4, "X_WinWhenDefended") + Asset(3, "X_Jeep_Red", -4, "X_Controls_Car"));
 		IngameTimer timer = game.gui.guiPlay.guiIngame.ingameTimer;
 		Engine.Frames(30);
 		Assert.InRange(timer.timer, 58.5f, 59.5f);
