@@ -12,6 +12,7 @@ public class X_Controls_Runner : X_Controls {
 	private float trackXPosition;
 	private Vector2 screenDimensions { get; set; }
 	private int track = 0;
+	private Vector2 touchStart;
 	bool running = false;
 
 	public override void OnSubStateChangeSpecific(GuiSubState subState) {
@@ -40,9 +41,9 @@ public class X_Controls_Runner : X_Controls {
 		game.controls.cameras.ChangeCamera("player");
 		asset._animation.PlayAnimation("run");
 
-		// The lane offset is measured from the x position at start, so the centre lane is wherever
-		// the asset stood when play began.
-		trackXPosition = asset.transform.position.x;
+		// The lane offset is measured from the centre-lane x at start, so the centre lane is wherever
+		// the asset's centre lane was when play began.
+		trackXPosition = asset.transform.position.x - trackWidth * track;
 		running = true;
 		// Play always starts in the centre lane.
 		track = 0;
@@ -98,12 +99,16 @@ public class X_Controls_Runner : X_Controls {
 		} else {
 			//touch
 			foreach (Touch tap in Input.touches) {
-				// A swipe counts only with a single finger, on the frame the touch begins.
+				// A swipe counts only with a single finger, measured from where the touch began to where it ends.
 				if (tap.phase == TouchPhase.Began && Input.touchCount == 1) {
+					touchStart = tap.position;
+				}
+				if (tap.phase == TouchPhase.Ended && Input.touchCount == 1) {
+					float swipeX = tap.position.x - touchStart.x;
 					// With swipeDistance 5 on a 1000 px wide screen, the move must exceed 200 px.
-					if (tap.deltaPosition.x > Screen.width / swipeDistance) {
+					if (swipeX > Screen.width / swipeDistance) {
 						GoRight();
-					} else if (tap.deltaPosition.x < -Screen.width / swipeDistance) {
+					} else if (swipeX < -Screen.width / swipeDistance) {
 						GoLeft();
 					}
 				}

@@ -85,7 +85,10 @@ public class PlayTests
 		Engine.Frames(2);
 		Touch swipe = new Touch();
 		swipe.phase = TouchPhase.Began;
-		swipe.deltaPosition = new Vector2(Screen.width, 0);
+		Input.SetTouches(swipe);
+		Engine.Frame();
+		swipe.phase = TouchPhase.Ended;
+		swipe.position = new Vector2(Screen.width, 0);
 		Input.SetTouches(swipe);
 		Engine.Frame();
 		Input.ResetAll();
