@@ -122,6 +122,8 @@ public class X_Pathfinder
                 if (isAbyss) {
                     // Turns around when there is no ground ahead.
                     currentDirection = -currentDirection;
+                    this.characterAsset.SetLayer(X_Assets.AssetLayer, true);
+                    targetAsset.SetLayer(X_Assets.AssetLayer, true);
                     return assetPosition + new Vector3(currentDirection.x, 0, currentDirection.z);
                 }
                 isAbyss = false;
