@@ -46,10 +46,10 @@ public class X_Smash : X_AttackingPower {
 					// Physics-driven assets take it as a force; otherwise a character controller
 					// takes it as an impact, if one exists.
 					if(asset._rigidbody.useGravity){
-						asset._rigidbody.AddForce(explosionForce); // add force to launch oneself back
+						asset._rigidbody.AddForce(-explosionForce); // add force to launch oneself back
 					}else{
 						if(asset.GetComponentInChildren<X_Controls_CharacterController>()){
-							asset.GetComponentInChildren<X_Controls_CharacterController>().ApplyImpact(explosionForce);
+							asset.GetComponentInChildren<X_Controls_CharacterController>().ApplyImpact(-explosionForce);
 						}
 					}
 
