@@ -70,6 +70,7 @@ public class X_Walk : X_RangeBasedPower {
 		if(!isActive){
 			print ("1");
 			currentTarget = GetClosestTarget();
+			hasReachedTarget = false;
 			if(asset.moveable){
 				print ("2");
 				if(!HasReachedTarget()){
