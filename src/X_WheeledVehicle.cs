@@ -57,6 +57,7 @@ public class X_WheeledVehicle : X_VehicleAsset
     {
         base.UpdateChild();
 
+        UpdateDrivingDireciton();
         UpdateSpeed();
     }
 
