@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Issue 9: browse and social, each job from the start of the "Talnovo" scene.
+// Browse and social: each job from the start of the "Talnovo" scene.
 public class BrowseTests
 {
 	static string[] Titles(IEnumerable<ChannelContentItem> items)
