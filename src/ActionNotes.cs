@@ -30,7 +30,7 @@ public class ActionNotes : MonoBehaviour
 		GameObject i = Instantiate(actionNoteHelperSpecificPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 		i.transform.SetParent(transform, false);
 
-		ActionNoteHelper actionNote = i.GetComponent<ActionNoteHelper>();
-		actionNote.Initialization(game, asset);
+		ActionNoteHelper actionNoteHelper = i.GetComponent<ActionNoteHelper>();
+		actionNoteHelper.Initialization(game, asset);
 	}
 }

@@ -66,11 +66,11 @@ public class Core : MonoBehaviour {
 	{
 		Vector3 vectorDistance = targetPoint - sourcePoint;
 		// Angle in degrees, counterclockwise from +X. A target straight above the source gives 90.
-		float angleRad = Mathf.Atan2( vectorDistance.y, vectorDistance.x ) * Mathf.Rad2Deg;
+		float angleDegrees = Mathf.Atan2( vectorDistance.y, vectorDistance.x ) * Mathf.Rad2Deg;
 		// Offsets by the sprite's facing side. A target above (90) with facing DOWN (90) gives 0,
 		// so there is no rotation.
-		angleRad = angleRad - (int)facing;
-		Quaternion rotTarget = Quaternion.AngleAxis(angleRad, Vector3.forward);
+		angleDegrees = angleDegrees - (int)facing;
+		Quaternion rotTarget = Quaternion.AngleAxis(angleDegrees, Vector3.forward);
 		return rotTarget;
 	}
 

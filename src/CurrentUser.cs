@@ -22,7 +22,7 @@ public class CurrentUser : MonoBehaviour {
   public int notifications = 0;
 
   IEnumerator updateRemoteCoinsRoutine;
-  IEnumerator updateRemoteXpsRoutine;
+  IEnumerator updateRemotePoinzRoutine;
   public bool isUpdatingRemoteCoins = false;
   public bool isUpdatingRemotePoinz = false;
 
@@ -129,16 +129,16 @@ public class CurrentUser : MonoBehaviour {
       new PostWebRequestFormField("amount", amount.ToString())
     }, Core.CreateTalnovoUrl(Game.game, "update-user", Core.TalnovoUrlTarget.API));
     
-    ReturnDataCoroutine returnUpdateXpsRoutine = new ReturnDataCoroutine(Game.game, talnovoWebRequest.PostRequestRoutine());
-    yield return returnUpdateXpsRoutine.coroutine;
+    ReturnDataCoroutine returnUpdatePoinzRoutine = new ReturnDataCoroutine(Game.game, talnovoWebRequest.PostRequestRoutine());
+    yield return returnUpdatePoinzRoutine.coroutine;
 
-    if (returnUpdateXpsRoutine.result == null) {
+    if (returnUpdatePoinzRoutine.result == null) {
       isUpdatingRemotePoinz = false;
       yield return null;
       yield break;
     }
 
     isUpdatingRemotePoinz = false;
-    Debug.Log("Poinz updated, new amount: " + returnUpdateXpsRoutine.result);
+    Debug.Log("Poinz updated, new amount: " + returnUpdatePoinzRoutine.result);
   }
 }

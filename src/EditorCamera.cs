@@ -219,7 +219,7 @@ public class EditorCamera : TalnovoCamera
         // clears the flag again when it starts.
         this.StopSmoothGoTo();
 
-        game.StartCoroutine(LerpTo3Seconds(position,rotation,zoom));
+        game.StartCoroutine(LerpTo2Seconds(position,rotation,zoom));
     }
 
     public void StopSmoothGoTo()
@@ -250,10 +250,10 @@ public class EditorCamera : TalnovoCamera
 
 
     /// <summary>
-    /// Despite the name, this runs for 2 seconds. It eases by 5·deltaTime each frame, roughly 8% at
+    /// Runs for 2 seconds. It eases by 5·deltaTime each frame, roughly 8% at
     /// 60 fps, so it ends close to the target but not always on it.
     /// </summary>
-    private IEnumerator LerpTo3Seconds(Vector3 position, Quaternion rotation, Vector3 zoom)
+    private IEnumerator LerpTo2Seconds(Vector3 position, Quaternion rotation, Vector3 zoom)
     {
 
         // Cleared before the loop, so a stop requested before this coroutine's first frame is

@@ -495,7 +495,7 @@ public class Game : MonoBehaviour
 
     IEnumerator GetChallengeFromWeb(string value)
     {
-        int sceneId;
+        int challengeId;
 
         Debug.Log("[Get Scene From Web] Started");
 
@@ -503,7 +503,7 @@ public class Game : MonoBehaviour
         string idString = value.Replace("talnovo://open_talnovo_challenge_", string.Empty);
         Debug.Log("[Game] " + value);
         Debug.Log("[Game] " + idString);
-        int.TryParse(idString.Trim(), out sceneId);
+        int.TryParse(idString.Trim(), out challengeId);
 
         if (!IsUserLoggedIn())
             yield break;
@@ -520,7 +520,7 @@ public class Game : MonoBehaviour
 
         uploadForm.AddField("challenges", "get_challenge_by_id");
 
-        uploadForm.AddField("challenge_id", sceneId);
+        uploadForm.AddField("challenge_id", challengeId);
 
         // Create a download object
         WWW getChallengeFromWeb = new WWW(url, uploadForm);

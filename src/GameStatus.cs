@@ -7,7 +7,7 @@ public class GameStatus : Panel
 {
 	protected Game game;
 
-	private IEnumerator showVictoryRoutine;
+	private IEnumerator showStatusRoutine;
 	private IEnumerator backgroundRoutine;
 
 	public Text victoryText;
@@ -57,12 +57,12 @@ public class GameStatus : Panel
 		buttonsRoutine = ButtonsRoutine();
 		game.StartCoroutine(buttonsRoutine);
 				
-		if (showVictoryRoutine != null)
+		if (showStatusRoutine != null)
 		{
-			game.StopCoroutine(showVictoryRoutine);
+			game.StopCoroutine(showStatusRoutine);
 		}
-		showVictoryRoutine = ShowStatusRoutine();
-		game.StartCoroutine(showVictoryRoutine);
+		showStatusRoutine = ShowStatusRoutine();
+		game.StartCoroutine(showStatusRoutine);
 
 		if (backgroundRoutine != null)
 		{

@@ -30,7 +30,7 @@ public class GizmoController : MonoBehaviour {
 
 	private bool isGroundSelected = true;
 
-	private float scalingSign = 1.0f;
+	private float scaleDelta = 1.0f;
 	private float rotationAngle = 1.0f;
 
 	X_Asset asset;
@@ -83,7 +83,7 @@ public class GizmoController : MonoBehaviour {
 				if (activeScaleHandler && game.controls.selectAndDrag.GetSelectedAsset ()) {
 					// The scale step is 0.025 per pixel of change in pointer distance from the
 					// asset's screen position; moving 40 px away scales by +1.
-					game.controls.selectAndDrag.GetSelectedAsset ().ScaleRelatively (scalingSign);
+					game.controls.selectAndDrag.GetSelectedAsset ().ScaleRelatively (scaleDelta);
 				} else if (activeRotationHandler && game.controls.selectAndDrag.GetSelectedAsset ()) {
 					game.controls.selectAndDrag.GetSelectedAsset ().RotateRelatively (deltaAngle);
 				}
@@ -183,7 +183,7 @@ public class GizmoController : MonoBehaviour {
 					lastDistanceX = currentDistanceX;
 
 					deltaAngle = -deltaDistanceX;
-					scalingSign = 0.025f * deltaDistance;
+					scaleDelta = 0.025f * deltaDistance;
 				}
 			}
 
@@ -238,23 +238,23 @@ public class GizmoController : MonoBehaviour {
 		// Rotation is zeroed briefly so bounds.extents are the unrotated size, then restored
 		// before returning.
 		asset.transform.rotation = Quaternion.identity;
-		Vector3 v3Center = asset._collider.bounds.extents;
+		Vector3 extents = asset._collider.bounds.extents;
 
 		// Dividing by 0.95 times the scale turns world extents into local units and pushes the
 		// corners about 5% outward; a zero scale axis yields infinity.
-		v3Center.x /= asset.transform.localScale.x * 0.95f;
-		v3Center.y /= asset.transform.localScale.y * 0.95f;
-		v3Center.z /= asset.transform.localScale.z * 0.95f;
+		extents.x /= asset.transform.localScale.x * 0.95f;
+		extents.y /= asset.transform.localScale.y * 0.95f;
+		extents.z /= asset.transform.localScale.z * 0.95f;
 
 		Vector3[] v3Verts = new Vector3[]{
-			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(v3Center.x, v3Center.y * 2.0f, v3Center.z)), //0 Top
-			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(-v3Center.x, v3Center.y * 2.0f, v3Center.z)),//1
-			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(-v3Center.x, v3Center.y * 2.0f, -v3Center.z)),//2
-			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(v3Center.x, v3Center.y * 2.0f, -v3Center.z)),  //3
-			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(v3Center.x, 0.0f, v3Center.z)), //4 Bottom
-			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(-v3Center.x, 0.0f, v3Center.z)),//5
-			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(-v3Center.x, 0.0f, -v3Center.z)),//6
-			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(v3Center.x, 0.0f, -v3Center.z)),  //7
+			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(extents.x, extents.y * 2.0f, extents.z)), //0 Top
+			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(-extents.x, extents.y * 2.0f, extents.z)),//1
+			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(-extents.x, extents.y * 2.0f, -extents.z)),//2
+			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(extents.x, extents.y * 2.0f, -extents.z)),  //3
+			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(extents.x, 0.0f, extents.z)), //4 Bottom
+			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(-extents.x, 0.0f, extents.z)),//5
+			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(-extents.x, 0.0f, -extents.z)),//6
+			asset.transform.InverseTransformPoint(asset.transform.position) + m.MultiplyPoint3x4(new Vector3(extents.x, 0.0f, -extents.z)),  //7
 		};
 
 		asset.transform.rotation = q;

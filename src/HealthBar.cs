@@ -100,25 +100,25 @@ public class HealthBar : MonoBehaviour
 	void Positioning()
 	{
 		Vector3 screenPosition = Vector3.zero;
-		bool isLerping = true;
+		bool followsAsset = true;
 		//sideways joystick
 		if(game.assets.currentPlayerAsset && game.assets.currentPlayerAsset.activeControls.GetComponent<X_Controls_Joystick_Firstperson>())
 		{
 			if(asset == game.assets.currentPlayerAsset)
 			{
 				screenPosition = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f - Screen.height * 0.4f, 0);
-				isLerping = false;
+				followsAsset = false;
 				displayScale = 2.0f;
 			}
 			if(asset == game.assets.currentPlayerAsset.damageTaker)
 			{
 				screenPosition = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f + Screen.height * 0.4f, 0);
 				displayScale = 2.0f;
-				isLerping = false;
+				followsAsset = false;
 			}
 		}
 
-		if (isLerping)
+		if (followsAsset)
 		{
 			displayScale = 1.0f;
 			screenPosition = asset.transform.position; 

@@ -10,17 +10,17 @@ public class RemoteImage : AspectRatioController
     [HideInInspector]
     public bool imageLoaded = false;
     public _Callback loadRemoteImagecallback;
-    Coroutine loadRemoteScreenshotRoutine;
+    Coroutine loadRemoteImageRoutine;
 
     public RemoteImage LoadRemoteImage(string url, Vector2 dimensions)
     {
         // Only one download at a time; a new request cancels the previous one.
-        if (loadRemoteScreenshotRoutine != null) { game.StopCoroutine(loadRemoteScreenshotRoutine); }
-        loadRemoteScreenshotRoutine = game.StartCoroutine(LoadRemoteScreenshotRoutine(url, dimensions));
+        if (loadRemoteImageRoutine != null) { game.StopCoroutine(loadRemoteImageRoutine); }
+        loadRemoteImageRoutine = game.StartCoroutine(LoadRemoteImageRoutine(url, dimensions));
         return this;
     }
 
-    IEnumerator LoadRemoteScreenshotRoutine(string url, Vector2 dimensions)
+    IEnumerator LoadRemoteImageRoutine(string url, Vector2 dimensions)
     {
         imageLoaded = false;
         WWW www = new WWW(url);

@@ -235,8 +235,8 @@ public class SaveGameController : MonoBehaviour {
 
     public SaveGame GetSaveGame(string id) {
 		FileInfo file = new FileInfo(saveGamePath + "/" + id + ".txt");
-        string serializedCompressedAndByteStringLengthLarge = File.ReadAllText(file.FullName);
-        SaveGame saveGame = Core.ConstructSavegameFromJson(serializedCompressedAndByteStringLengthLarge, null, game);
+        string saveGameJson = File.ReadAllText(file.FullName);
+        SaveGame saveGame = Core.ConstructSavegameFromJson(saveGameJson, null, game);
         return saveGame;
     }
 
@@ -260,8 +260,8 @@ public class SaveGameController : MonoBehaviour {
 		List<SaveGame> saveGames = new List<SaveGame>();
 		foreach(FileInfo file in files) {
 
-			string serializedCompressedAndByteStringLengthLarge = File.ReadAllText(file.FullName);
-			SaveGame saveGame = Core.ConstructSavegameFromJson(serializedCompressedAndByteStringLengthLarge, null, game);
+			string saveGameJson = File.ReadAllText(file.FullName);
+			SaveGame saveGame = Core.ConstructSavegameFromJson(saveGameJson, null, game);
 			saveGame.SetFileInfo(file);
 			saveGames.Add(saveGame);
 
@@ -311,18 +311,18 @@ public class SaveGameController : MonoBehaviour {
 	/// this must run after WaitForEndOfFrame.
 	/// </summary>
 	public string TakeScreenshot(string screenshotName) {
-		int unoptimizedShotSize = Mathf.Clamp(Screen.height, 0, maxScreenshotSize);
-		int screenShotSize = Mathf.Clamp(Screen.height, 0, maxScreenshotSize);
+		int shotWidth = Mathf.Clamp(Screen.height, 0, maxScreenshotSize);
+		int shotHeight = Mathf.Clamp(Screen.height, 0, maxScreenshotSize);
 
 		// Check if orientation is portrait
 		if(Screen.height>Screen.width)
 		{
-			unoptimizedShotSize = Mathf.Clamp(Screen.width, 0, maxScreenshotSize);
-			screenShotSize = Mathf.Clamp(Screen.width, 0, maxScreenshotSize);
+			shotWidth = Mathf.Clamp(Screen.width, 0, maxScreenshotSize);
+			shotHeight = Mathf.Clamp(Screen.width, 0, maxScreenshotSize);
 		}
 
-		Texture2D screenShot = new Texture2D(unoptimizedShotSize, screenShotSize, TextureFormat.RGB24, false);
-		screenShot.ReadPixels(new Rect((Screen.width/2) - (unoptimizedShotSize/2), (Screen.height/2) - (screenShotSize/2), unoptimizedShotSize, screenShotSize), 0, 0);   
+		Texture2D screenShot = new Texture2D(shotWidth, shotHeight, TextureFormat.RGB24, false);
+		screenShot.ReadPixels(new Rect((Screen.width/2) - (shotWidth/2), (Screen.height/2) - (shotHeight/2), shotWidth, shotHeight), 0, 0);   
 		screenShot.Apply();
 		
 		byte[] screenshotbytes = screenShot.EncodeToJPG();

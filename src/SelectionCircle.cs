@@ -25,9 +25,9 @@ public class SelectionCircle : MonoBehaviour
 			assetCenter = asset.transform;
 			// The tint is the asset's main colour at half alpha. The material's shader must have
 			// _TintColor.
-			Color assetNameColor = new Color(asset.mainColor.r, asset.mainColor.g, asset.mainColor.b, 0.5f);
+			Color tintColor = new Color(asset.mainColor.r, asset.mainColor.g, asset.mainColor.b, 0.5f);
 			renderer = GetComponentInChildren<Renderer>();
-			renderer.material.SetColor("_TintColor", assetNameColor);
+			renderer.material.SetColor("_TintColor", tintColor);
 			renderer.enabled = false;
 			oldOnOff = false;
 			SetFractionCircle();

@@ -28,8 +28,8 @@ public class StepDoPower : Step {
 
     public void StartStepSpecific(X_Asset assetSpecific) {
         Debug.Log("START DO POWER STEP");
-        ActionHook getSpecificAsset = new ActionHook("checkIfDoPower", DoPower);
-        assetSpecific.onDoPower.Add(getSpecificAsset);
+        ActionHook ahDoPower = new ActionHook("checkIfDoPower", DoPower);
+        assetSpecific.onDoPower.Add(ahDoPower);
     }
 
     public void DoPower(object[] data = null, object[] parameters = null) {

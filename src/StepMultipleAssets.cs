@@ -76,20 +76,20 @@ public class StepMultipleAssets : Step {
             if (this.blueprint.currentStep == this && this.blueprint.IsBlueprintRunning()) {
                 assetGhost.DisplayHide(true);
             }
-            bool incompleteMultiple = true;
+            bool allGhostsFilled = true;
             // This stops any pending settle wait for the step, not just the one for this ghost.
             blueprint.StopWaitingForAssetSettledMultiple();
-            // incompleteMultiple ends false as soon as any ghost lacks its item; the ghost just
+            // allGhostsFilled ends false as soon as any ghost lacks its item; the ghost just
             // cleared counts when it belongs to this step.
             foreach (AssetGhost assetGhostCheck in multipleAssetGhosts) {
                 if (assetGhostCheck.rightAssetPlaced == null) {
-                    incompleteMultiple = false;
+                    allGhostsFilled = false;
                 }
             }
             // With uncompletable set, a completed step stays completed after items leave. Example:
             // three ghosts filled and the step completed; removing one reopens the step only when
             // uncompletable is false.
-            if (!incompleteMultiple && this.completed == true && !uncompletable) {
+            if (!allGhostsFilled && this.completed == true && !uncompletable) {
                 this.completed = false;
                 if (this.blueprint.IsBlueprintRunning()) {
                     this.blueprint.FindNextStep(1);

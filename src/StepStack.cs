@@ -37,9 +37,9 @@ public class StepStack : Step {
 
     public void StartStepSpecific(X_Asset assetSpecific) {
         this.assetSpecific = assetSpecific;
-        ActionHook getSpecificAsset = new ActionHook("checkIfStacked", Stack);
+        ActionHook ahStacked = new ActionHook("checkIfStacked", Stack);
         // Each call adds another onEquip hook.
-        assetSpecific.onEquip.Add(getSpecificAsset);
+        assetSpecific.onEquip.Add(ahStacked);
     }
 
 

@@ -8,10 +8,10 @@ public class StepStackPortal : StepStack {
     public override void GetSpecificAsset() {
         // Both casts throw unless index 5 holds a StepAsset and the blueprint is
         // X_Blueprint_AlienInvasion.
-        StepAsset altar = (StepAsset)blueprint.steps[5];
-        X_Blueprint_AlienInvasion infection = (X_Blueprint_AlienInvasion)blueprint;
-        infection.altarSpecific = altar.assetGhost.rightAssetPlaced;
-        assetSpecific = infection.altarSpecific;
+        StepAsset stepAsset = (StepAsset)blueprint.steps[5];
+        X_Blueprint_AlienInvasion alienInvasion = (X_Blueprint_AlienInvasion)blueprint;
+        alienInvasion.altarSpecific = stepAsset.assetGhost.rightAssetPlaced;
+        assetSpecific = alienInvasion.altarSpecific;
         Debug.Log(assetSpecific);
         StartStepSpecific(assetSpecific);
     }

@@ -249,18 +249,18 @@ public class TalnovoWebView : MonoBehaviour
             break;
 
             case "upload_screenshot":
-                string saveGameFilename = WWW.UnEscapeURL(message.args["screenshot_path"]);
-                UnityEngine.Debug.Log("[Upload Screenshot]: " + saveGameFilename);
+                string screenshotFilename = WWW.UnEscapeURL(message.args["screenshot_path"]);
+                UnityEngine.Debug.Log("[Upload Screenshot]: " + screenshotFilename);
 
                 // The file name comes from the page, so the built path is checked against
                 // saveGamePath. For example, "../other" resolves outside the folder and is
                 // rejected. A rejected or missing file sends no callback.
-                string screenshotFilePath = game.saveGameController.saveGamePath + "/" + saveGameFilename + ".jpg";
+                string screenshotFilePath = game.saveGameController.saveGamePath + "/" + screenshotFilename + ".jpg";
                 if (IsPathInsideFolder(game.saveGameController.saveGamePath, screenshotFilePath) && File.Exists(screenshotFilePath))
                 {
                     UnityEngine.Debug.Log("[Upload Screenshot]: 1");
-                    byte[] saveGameBytes = File.ReadAllBytes(screenshotFilePath);
-                    game.StartCoroutine(UploadScreenshotRoutine(saveGameBytes, saveGameFilename));
+                    byte[] screenshotBytes = File.ReadAllBytes(screenshotFilePath);
+                    game.StartCoroutine(UploadScreenshotRoutine(screenshotBytes, screenshotFilename));
                 }
             break;
 

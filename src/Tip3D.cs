@@ -10,10 +10,10 @@ public class Tip3D : MonoBehaviour {
 
     private void Update()
     {
-        this.transform.position = this.SetPosition();
+        this.transform.position = this.GetScreenPosition();
     }
 
-    private Vector3 SetPosition()
+    private Vector3 GetScreenPosition()
     {
         // The z here is depth, and points behind the camera still map to the screen.
         Vector3 pos = Camera.main.WorldToScreenPoint(target.position);
@@ -21,10 +21,10 @@ public class Tip3D : MonoBehaviour {
         return pos;
     }
 
-    public void SetUpTarget(Transform asset, Sprite text)
+    public void SetUpTarget(Transform asset, Sprite sprite)
     {
         this.target = asset;
-        GetComponentInChildren<Image>().sprite = text;
+        GetComponentInChildren<Image>().sprite = sprite;
     }
 
     public void SwitchOnOff(bool onOff)

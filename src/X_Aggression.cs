@@ -27,7 +27,7 @@ public class X_Aggression : X_Attack {
 	/* Find the closest target that needs to be attacked*/
 	protected override X_Asset GetClosestTarget() {
 		// The search starts at infinity so the first living candidate always wins.
-		float closestTarget = float.PositiveInfinity;
+		float closestDistance = float.PositiveInfinity;
 		float length = 0;
 		// A set keeps an asset from being counted twice when several slugs match it.
 		HashSet<X_Asset> targets = new HashSet<X_Asset>();
@@ -42,8 +42,8 @@ public class X_Aggression : X_Attack {
 			foreach (X_Asset possibleTarget in targets) {
 				if (possibleTarget != null && !possibleTarget.isDead) {
 					length = Vector3.Distance(asset.transform.position, possibleTarget.gameObject.transform.position);
-					if (closestTarget > length) {
-						closestTarget = length;
+					if (closestDistance > length) {
+						closestDistance = length;
 						result = possibleTarget;
 					}
 				}

@@ -56,7 +56,7 @@ public class X_Asset_Anatomy : MonoBehaviour {
 	public bool moving = false;
 	private float assetMovementDelta;
 	private Vector3 oldPosition;
-	private float moved;
+	private float movingTimeLeft;
 	void Update() {
 		MovementDelta ();
 	}
@@ -72,18 +72,18 @@ public class X_Asset_Anatomy : MonoBehaviour {
 		oldPosition = transform.position;
 
 		if (assetMovementDelta > 0.01f) {
-			moved = 0.5f;
+			movingTimeLeft = 0.5f;
 			moving = true;
 		}
 
-		if (moved > 0) {
-			moved -= Time.deltaTime;
+		if (movingTimeLeft > 0) {
+			movingTimeLeft -= Time.deltaTime;
 		}
 
 		// Clamps the timer back to zero once it runs out, so moving drops exactly once.
-		if (moved < 0) {
+		if (movingTimeLeft < 0) {
 			moving = false;
-			moved = 0;
+			movingTimeLeft = 0;
 		}
 	}
 

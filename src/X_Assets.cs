@@ -59,14 +59,14 @@ public class X_Assets : MonoBehaviour {
     }
 
     void Update() {
-        var check = false;
+        var anyAssetMoving = false;
         foreach (X_Asset asset in this.assets) {
             if (asset.anatomy && asset.anatomy.moving) {
-                check = true;
+                anyAssetMoving = true;
                 break;
             }
         }
-        this.assetsAreMoving = check;
+        this.assetsAreMoving = anyAssetMoving;
     }
 
     public void CreateStartingAssets(List<StartingAssetsListItem> startingAssets) {
@@ -166,8 +166,8 @@ public class X_Assets : MonoBehaviour {
                 assetsToRemove.Add(asset);
             }
         }
-        foreach (var clonedAsset in assetsToRemove) {
-            this.RemoveAsset(clonedAsset);
+        foreach (var assetToRemove in assetsToRemove) {
+            this.RemoveAsset(assetToRemove);
         }
         Resources.UnloadUnusedAssets();
         this.game.gui.communityOverlay.NotifyAllAssetsRemoved();
@@ -242,24 +242,24 @@ public class X_Assets : MonoBehaviour {
         position.y = Mathf.Clamp(position.y, -99999f, 99999f);
         position.z = Mathf.Clamp(position.z, -99999f, 99999f);
 
-        X_Asset cloneSource = this.GetPooledAsset(slug);
-        if (cloneSource == null) {
-            cloneSource = Instantiate(asset);
+        X_Asset newAsset = this.GetPooledAsset(slug);
+        if (newAsset == null) {
+            newAsset = Instantiate(asset);
         }
         else {
-            Debug.Log("[Assets Pool] Asset loaded from pool: " + cloneSource.name);
-            this.assetsPool.Remove(cloneSource);
-            cloneSource.gameObject.SetActive(true);
+            Debug.Log("[Assets Pool] Asset loaded from pool: " + newAsset.name);
+            this.assetsPool.Remove(newAsset);
+            newAsset.gameObject.SetActive(true);
         }
-        cloneSource.transform.position = position;
+        newAsset.transform.position = position;
 
         // The asset is added to the list before Initialization, so lookups such as GetAssetById
         // can already find it while it initializes.
-        this.assets.Add(cloneSource);
+        this.assets.Add(newAsset);
         if (initialize) {
-            cloneSource.Initialization(this.game, id);
+            newAsset.Initialization(this.game, id);
         }
-        cloneSource.transform.parent = this.transform;
+        newAsset.transform.parent = this.transform;
 
         // The hooks receive the source asset that was passed in, not the returned clone.
         object[] parameters = { asset };
@@ -267,10 +267,10 @@ public class X_Assets : MonoBehaviour {
 
         Analytics.CustomEvent("AddAsset", new Dictionary<string, object>
         {
-            { "addedAssetName", cloneSource.name }
+            { "addedAssetName", newAsset.name }
         });
 
-        return cloneSource;
+        return newAsset;
     }
 
 

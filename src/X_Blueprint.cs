@@ -311,9 +311,9 @@ public class X_Blueprint : X_Item
 
         bool rightAssetsPlacedOnAllGhosts = true;
         // A step with no ghosts counts as done at once.
-        foreach (AssetGhost asset in step.multipleAssetGhosts)
+        foreach (AssetGhost ghost in step.multipleAssetGhosts)
         {
-            if (asset.rightAssetPlaced == null)
+            if (ghost.rightAssetPlaced == null)
                 rightAssetsPlacedOnAllGhosts = false;
         }
 

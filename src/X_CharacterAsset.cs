@@ -303,8 +303,8 @@ public class X_CharacterAsset : X_Asset
 
             // True for any asset that is not a character. Only those are knocked back, while
             // characters take damage without a push.
-            bool isOpponent = !targetHit.GetComponent<X_CharacterAsset>();
-            if (isOpponent && !targetHit.invincible)
+            bool isNonCharacter = !targetHit.GetComponent<X_CharacterAsset>();
+            if (isNonCharacter && !targetHit.invincible)
             {
                 // The force is attackPower times the multiplier times 2000. For example, 20 × 1 ×
                 // 2000 gives 40000 along the swing direction.

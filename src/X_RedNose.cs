@@ -29,8 +29,8 @@ public class X_RedNose : X_Asset
     {
         // The offset is added, not multiplied. Each axis swings ±0.1, so a scale of 1 goes from
         // 0.9 to 1.1 about every 1.26 s.
-        float yOffset = Mathf.Sin(Time.time * speed) * size;
-        Vector3 targetScale = new Vector3(yOffset, yOffset, yOffset);
+        float offset = Mathf.Sin(Time.time * speed) * size;
+        Vector3 targetScale = new Vector3(offset, offset, offset);
         _animation.transform.localScale = modelStartScale + targetScale;
     }
 	#endregion

@@ -109,9 +109,9 @@ public class X_Style : X_Item {
             return;
         }
 
-        GameObject weatherEffect = Instantiate(decorationPrefab, transform.position, Quaternion.identity);
+        GameObject decoration = Instantiate(decorationPrefab, transform.position, Quaternion.identity);
 
-        weatherEffect.transform.parent = transform;
+        decoration.transform.parent = transform;
     }
 
     private void SetupCollection()
