@@ -17,20 +17,20 @@ public class ActionNotes : MonoBehaviour
 
 	public void AddActionNote(X_Asset asset, PlayerAction playerAction)
 	{
-		GameObject i = Instantiate(actionNotePrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject noteObject = Instantiate(actionNotePrefab, Vector3.zero, Quaternion.identity) as GameObject;
 		// Parented with worldPositionStays false so the UI layout is kept.
-		i.transform.SetParent(transform, false);
+		noteObject.transform.SetParent(transform, false);
 
-		ActionNote actionNote = i.GetComponent<ActionNote>();
+		ActionNote actionNote = noteObject.GetComponent<ActionNote>();
 		actionNote.Initialization(game, asset, playerAction);
 	}
 
 	public void AddActionNoteHelper(X_Asset asset, GameObject actionNoteHelperSpecificPrefab)
 	{
-		GameObject i = Instantiate(actionNoteHelperSpecificPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-		i.transform.SetParent(transform, false);
+		GameObject noteObject = Instantiate(actionNoteHelperSpecificPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		noteObject.transform.SetParent(transform, false);
 
-		ActionNoteHelper actionNoteHelper = i.GetComponent<ActionNoteHelper>();
+		ActionNoteHelper actionNoteHelper = noteObject.GetComponent<ActionNoteHelper>();
 		actionNoteHelper.Initialization(game, asset);
 	}
 }

@@ -52,16 +52,16 @@ public class Burst : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs for at most 50 s of game time. Forcing stop to 50 ends the loop early once the GUI
+	/// Runs for at most 50 s of game time. Forcing elapsed to 50 ends the loop early once the GUI
 	/// leaves the Game state, so the burst is cleared when play stops.
 	/// </summary>
 	IEnumerator DestroyAfterwards ()
 	{
-		float stop = 0;
-		while (stop < 50) {
-			stop += Time.deltaTime;
+		float elapsed = 0;
+		while (elapsed < 50) {
+			elapsed += Time.deltaTime;
 			if (game.gui.guiState != GuiState.play) {
-				stop = 50;
+				elapsed = 50;
 			}
 			yield return 0;
 		}

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class Feather : MonoBehaviour
 {
-	float r1;
-	float r2;
-	float r3;
+	float spinX;
+	float spinY;
+	float spinZ;
 
 	public Material mat { get; set; }
 
@@ -13,9 +13,9 @@ public class Feather : MonoBehaviour
 		transform.eulerAngles += new Vector3 (Random.Range (0, 360), Random.Range (0, 360), Random.Range (0, 360));
 
 		// Per-frame spin on each axis, between -2 and 2 degrees.
-		r1 = Random.Range (-1.0f, 1.0f) * 2.0f;
-		r2 = Random.Range (-1.0f, 1.0f) * 2.0f;
-		r3 = Random.Range (-1.0f, 1.0f) * 2.0f;
+		spinX = Random.Range (-1.0f, 1.0f) * 2.0f;
+		spinY = Random.Range (-1.0f, 1.0f) * 2.0f;
+		spinZ = Random.Range (-1.0f, 1.0f) * 2.0f;
 	}
 
 	/// <summary>
@@ -29,6 +29,6 @@ public class Feather : MonoBehaviour
 		if (transform.localScale.x < 0) {
 			Destroy (gameObject);
 		}
-		transform.Rotate (r1, r2, r3);
+		transform.Rotate (spinX, spinY, spinZ);
 	}
 }

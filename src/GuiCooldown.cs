@@ -10,7 +10,7 @@ public class GuiCooldown : MonoBehaviour
 	ShotInPipeline	shot;
 	X_Power			power;
 	int				shotsInPipeline;
-	int				i;	//position in pipeline
+	int				slotIndex;	//position in pipeline
 	
 	public Image	background;
 	public Image	filler;
@@ -18,12 +18,12 @@ public class GuiCooldown : MonoBehaviour
 	bool 			visible = false;
 
 	/* ******************************	INITIALIZATION & RELEASE 	****************************** */
-	public void Initialization(Game game, ShotInPipeline shot, X_Power power, int i, int shotsInPipeline)
+	public void Initialization(Game game, ShotInPipeline shot, X_Power power, int slotIndex, int shotsInPipeline)
 	{
 		this.game = game;
 		this.shot = shot;
 		this.power = power;
-		this.i = i;
+		this.slotIndex = slotIndex;
 		this.shotsInPipeline = shotsInPipeline;
 
 		Color color = power.asset.mainColor;
@@ -63,7 +63,7 @@ public class GuiCooldown : MonoBehaviour
 		Vector3 worldPosition = power.asset.anatomy.bodyCenter.position;
 		// Centres the slots 40 px apart around the asset, e.g. with 3 shots slot 0 is at -40, slot
 		// 1 at 0, slot 2 at +40.
-		transform.position = game.controls.cameras.editorCamera.mainCamera.GetComponent<Camera>().WorldToScreenPoint(worldPosition) + new Vector3(i*40 - (shotsInPipeline - 1)*40/2, 0, 0);
+		transform.position = game.controls.cameras.editorCamera.mainCamera.GetComponent<Camera>().WorldToScreenPoint(worldPosition) + new Vector3(slotIndex*40 - (shotsInPipeline - 1)*40/2, 0, 0);
 		// Fills from 0 to 1 over the cooldown.
 		filler.fillAmount = (Time.time - shot.GetCooldownCounter()) / shot.cooldown;
 	}

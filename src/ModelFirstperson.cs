@@ -46,13 +46,13 @@ public class ModelFirstperson : MonoBehaviour {
 		// Eye sway: x period 10π ≈ 31 s, y twice as fast, amplitude 0.05.
 		float swayX = Mathf.Sin (Time.time / 5 * 1) * .05f * 1f ;
 		float swayY = Mathf.Sin (Time.time / 5 * 2) * .05f * 1;
-		Vector3 position1 = new Vector3 (swayX, swayY, 0);
+		Vector3 eyesSway = new Vector3 (swayX, swayY, 0);
 		// Weapon sway: x period 2π ≈ 6.3 s, y twice as fast, shifted by 0.2 s.
-		float swayX2 = Mathf.Sin ((Time.time+.2f) * 1) * .05f * 1f ;
-		float swayY2 = Mathf.Sin ((Time.time+.2f) * 2) * .05f * 1;
-		Vector3 position2 = new Vector3 (swayX2, swayY2, 0);
-		eyes.localPosition = position1 + eyesStartposition;
-		weapon.localPosition = position2 + weaponStartposition;
+		float weaponSwayX = Mathf.Sin ((Time.time+.2f) * 1) * .05f * 1f ;
+		float weaponSwayY = Mathf.Sin ((Time.time+.2f) * 2) * .05f * 1;
+		Vector3 weaponSway = new Vector3 (weaponSwayX, weaponSwayY, 0);
+		eyes.localPosition = eyesSway + eyesStartposition;
+		weapon.localPosition = weaponSway + weaponStartposition;
 	}
 
 	void Curves () {

@@ -16,11 +16,11 @@ public class PlayerNotes : MonoBehaviour
 
 	public PlayerNote AddPlayerNote(X_Asset asset)
 	{
-		GameObject i = Instantiate(playerNotePrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject noteObject = Instantiate(playerNotePrefab, Vector3.zero, Quaternion.identity) as GameObject;
 		// Parented with worldPositionStays false so the UI layout is kept.
-		i.transform.SetParent(transform, false);
+		noteObject.transform.SetParent(transform, false);
 
-		PlayerNote playerNote = i.GetComponent<PlayerNote>();
+		PlayerNote playerNote = noteObject.GetComponent<PlayerNote>();
 		playerNote.Initialization(game, asset);
 		return playerNote;
 	}

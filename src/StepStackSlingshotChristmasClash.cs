@@ -8,12 +8,12 @@ public class StepStackSlingshotChristmasClash : StepStack {
 
     public override void GetSpecificAsset(){
         // Step 6 must be a StepAsset, or this cast throws.
-        StepAsset tmp = (StepAsset)blueprint.steps [6];
+        StepAsset stepAsset = (StepAsset)blueprint.steps [6];
         // Throws unless the blueprint is an X_Blueprint_ChristmasClash.
-        X_Blueprint_ChristmasClash s = (X_Blueprint_ChristmasClash)blueprint;
-        s.slingshotSpecific = tmp.assetGhost.rightAssetPlaced;
+        X_Blueprint_ChristmasClash christmasClash = (X_Blueprint_ChristmasClash)blueprint;
+        christmasClash.slingshotSpecific = stepAsset.assetGhost.rightAssetPlaced;
 
-        assetSpecific = s.slingshotSpecific;
+        assetSpecific = christmasClash.slingshotSpecific;
 
 		Debug.Log (assetSpecific);
 		StartStepSpecific (assetSpecific);

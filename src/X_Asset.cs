@@ -432,16 +432,16 @@ public class X_Asset : X_Item {
 	}
 
 	public void SetUpTargetLine(Vector3 offset, float angle, int localGlobal) {
-		GameObject a = (GameObject)Resources.Load("PowerTargetLinePrefab");
-		GameObject b = (GameObject)Instantiate(a, transform.position, Quaternion.identity);
-		b.transform.parent = transform;
-		PowerTargetLine c = b.GetComponent<PowerTargetLine>();
-		c.Initialization(game, this, offset, angle, localGlobal);
+		GameObject targetLinePrefab = (GameObject)Resources.Load("PowerTargetLinePrefab");
+		GameObject targetLineObject = (GameObject)Instantiate(targetLinePrefab, transform.position, Quaternion.identity);
+		targetLineObject.transform.parent = transform;
+		PowerTargetLine targetLine = targetLineObject.GetComponent<PowerTargetLine>();
+		targetLine.Initialization(game, this, offset, angle, localGlobal);
         if (targetLines == null)
         {
             targetLines = new List<PowerTargetLine>();
         }
-        targetLines.Add(c);
+        targetLines.Add(targetLine);
 
     }
 
@@ -524,9 +524,9 @@ public class X_Asset : X_Item {
 	private IEnumerator LoadNecessaryStartingPowers(string necessarySlug) {
 		int i;
 		for (i = 0; i < game.assets.talnovoAssetBundles.allTalnovoPowers.Count; i++) {
-			PackItem getPower = game.assets.talnovoAssetBundles.allTalnovoPowers[i];
-			if (getPower.slug == necessarySlug) {
-				ReturnDataCoroutine loadAdditionalPowerRoutine = new ReturnDataCoroutine(game, game.assets.talnovoAssetBundles.GetAssetBundle (getPower));
+			PackItem powerItem = game.assets.talnovoAssetBundles.allTalnovoPowers[i];
+			if (powerItem.slug == necessarySlug) {
+				ReturnDataCoroutine loadAdditionalPowerRoutine = new ReturnDataCoroutine(game, game.assets.talnovoAssetBundles.GetAssetBundle (powerItem));
                 yield return loadAdditionalPowerRoutine.coroutine;
 				powers.AddPower((X_Power)loadAdditionalPowerRoutine.result);
                 print((X_Power)loadAdditionalPowerRoutine.result);
@@ -903,8 +903,8 @@ public class X_Asset : X_Item {
 	public virtual void DropLoot() {
         float explosiveForce;
         foreach (Loot loot in allLoot) {
-			X_Asset a = (X_Asset)game.assets.talnovoAssetBundles.GetLoadedItemBySlug(loot.itemSlug);
-			if (a == null) {
+			X_Asset lootItem = (X_Asset)game.assets.talnovoAssetBundles.GetLoadedItemBySlug(loot.itemSlug);
+			if (lootItem == null) {
 				continue;
 			}
 			int lootCount = loot.amount;
@@ -915,15 +915,15 @@ public class X_Asset : X_Item {
 			}
 			for (int i = 0; i < lootCount; i++) {
                 explosiveForce = 100f * loot.multiplyExplosionForce;
-                X_Asset aIns = game.assets.AddAsset(a, anatomy.bodyCenter.position, a.slug);
-				aIns.gameObject.transform.Rotate(UnityEngine.Random.Range(-360f, 360f), UnityEngine.Random.Range(-360f, 360f), UnityEngine.Random.Range(-360f, 360f));
+                X_Asset lootInstance = game.assets.AddAsset(lootItem, anatomy.bodyCenter.position, lootItem.slug);
+				lootInstance.gameObject.transform.Rotate(UnityEngine.Random.Range(-360f, 360f), UnityEngine.Random.Range(-360f, 360f), UnityEngine.Random.Range(-360f, 360f));
 				// Upward force only, from 0 to explosiveForce, so loot bursts out of the body
 				// center rather than into the ground.
-				aIns._rigidbody.AddForce(UnityEngine.Random.Range(-explosiveForce, explosiveForce), UnityEngine.Random.Range(0f, explosiveForce), UnityEngine.Random.Range(-explosiveForce, explosiveForce));
-				aIns._rigidbody.AddTorque(UnityEngine.Random.Range(-explosiveForce, explosiveForce), UnityEngine.Random.Range(-explosiveForce, explosiveForce), UnityEngine.Random.Range(-explosiveForce, explosiveForce));
-				if (aIns.GetComponent<X_Goodie>()) {
-					aIns.GetComponent<X_Goodie>().SetColor(mainColor);
-					aIns.GetComponent<X_Goodie>().RemoveAfterXSeconds(5f);
+				lootInstance._rigidbody.AddForce(UnityEngine.Random.Range(-explosiveForce, explosiveForce), UnityEngine.Random.Range(0f, explosiveForce), UnityEngine.Random.Range(-explosiveForce, explosiveForce));
+				lootInstance._rigidbody.AddTorque(UnityEngine.Random.Range(-explosiveForce, explosiveForce), UnityEngine.Random.Range(-explosiveForce, explosiveForce), UnityEngine.Random.Range(-explosiveForce, explosiveForce));
+				if (lootInstance.GetComponent<X_Goodie>()) {
+					lootInstance.GetComponent<X_Goodie>().SetColor(mainColor);
+					lootInstance.GetComponent<X_Goodie>().RemoveAfterXSeconds(5f);
 					
 				}
 			}

@@ -39,10 +39,10 @@ public class X_Asset_Audio : MonoBehaviour {
 		SoundManager.Instance.Play3DClip(GetClipByName(soundName, bundles), asset.anatomy.bodyCenter.position, false);
 	}
 
-	AudioClip GetClipByName(string soundName, SoundBundle[] getBundle) {
+	AudioClip GetClipByName(string soundName, SoundBundle[] bundles) {
 		// The first bundle with a matching name wins; later duplicates are never used.
-		for (int i = 0; i < getBundle.Length; i++) {
-			SoundBundle bundle = getBundle[i];
+		for (int i = 0; i < bundles.Length; i++) {
+			SoundBundle bundle = bundles[i];
 			if (bundle.name == soundName) {
 				return bundle.TakeRandomSound();
 			}

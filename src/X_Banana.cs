@@ -43,10 +43,10 @@ public class X_Banana : X_Asset
 		}
 		
 		// set banana split instead
-		GameObject gro = (GameObject)Instantiate (bananaSplitPrefab, transform.position, transform.rotation);
-		gro.transform.localScale = transform.localScale;
-		print (gro);
+		GameObject bananaSplit = (GameObject)Instantiate (bananaSplitPrefab, transform.position, transform.rotation);
+		bananaSplit.transform.localScale = transform.localScale;
+		print (bananaSplit);
 		print (game.scene.assetStuff);
-		gro.transform.parent = game.scene.assetStuff.transform;
+		bananaSplit.transform.parent = game.scene.assetStuff.transform;
 	}
 }

@@ -40,8 +40,8 @@ public class X_Fruit : X_Asset
 		}
 		
 		// set coconut split instead
-		GameObject gro = (GameObject)Instantiate (coconutSplitPrefab, transform.position, transform.rotation);
-		gro.transform.localScale = transform.localScale;
-		gro.transform.parent = game.scene.assetStuff.transform;
+		GameObject coconutSplit = (GameObject)Instantiate (coconutSplitPrefab, transform.position, transform.rotation);
+		coconutSplit.transform.localScale = transform.localScale;
+		coconutSplit.transform.parent = game.scene.assetStuff.transform;
 	}
 }

@@ -68,7 +68,7 @@ public class X_Goodie : X_PickupAsset
 		base.UpdateChild();
 
 		//glow animation
-		float f = Mathf.Abs(Mathf.Sin((Time.time + rndmz) * 5f));
+		float f = Mathf.Abs(Mathf.Sin((Time.time + randomPhase) * 5f));
 
 		// color for glowing effect
 		Color col = Color.Lerp(this.color, (this.color + this.color + Color.green + Color.white) / 4f, f);

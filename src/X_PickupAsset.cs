@@ -10,13 +10,13 @@ public class X_PickupAsset : X_Asset
 
     protected Vector3 modelStartScale;
     protected Vector3 modelStartPosition;
-    protected float rndmz;
+    protected float randomPhase;
 
     protected override void InitializationChild()
     {
         modelStartScale = new Vector3(1.0f, 1.0f, 1.0f);
         // A random phase so nearby pickups do not wobble in step.
-        rndmz = Random.Range(0.0f, 1.0f);
+        randomPhase = Random.Range(0.0f, 1.0f);
     }
 
     private void SetAsTrigger(bool onOff)
@@ -52,9 +52,9 @@ public class X_PickupAsset : X_Asset
 
         // The three axes use frequencies 10, 13 and 16 with an amplitude of 0.2, so the scale
         // moves between 0.8 and 1.2 per axis.
-        float wobbleX = Mathf.Sin((Time.time + rndmz) * wobbleSpeed) * wobbleAmount;
-        float wobbleY = Mathf.Sin((Time.time + rndmz) * wobbleSpeed * 1.3f) * wobbleAmount;
-        float wobbleZ = Mathf.Sin((Time.time + rndmz) * wobbleSpeed * 1.6f) * wobbleAmount;
+        float wobbleX = Mathf.Sin((Time.time + randomPhase) * wobbleSpeed) * wobbleAmount;
+        float wobbleY = Mathf.Sin((Time.time + randomPhase) * wobbleSpeed * 1.3f) * wobbleAmount;
+        float wobbleZ = Mathf.Sin((Time.time + randomPhase) * wobbleSpeed * 1.6f) * wobbleAmount;
 
         _animation.transform.localScale = modelStartScale + new Vector3(wobbleX, wobbleY, wobbleZ);
     }
