@@ -127,8 +127,8 @@ public class BlueprintGesture : MonoBehaviour {
 					
 					// Sinerp eases out over gestureTime; at counter 0.75 with 1.5 s the progress
 					// parameter is 0.5.
-					float targetPositionX = Mathfx.Sinerp(startTargetPosition.x, targetPosition.x, (1f / gestureTime) * (float)counter);
-					float targetPositionY = Mathfx.Sinerp(startTargetPosition.y, targetPosition.y, (1f / gestureTime) * (float)counter);
+					float targetPositionX = Mathfx.Sinerp(startTargetPosition.x, targetPosition.x, (1f / gestureTime) * counter);
+					float targetPositionY = Mathfx.Sinerp(startTargetPosition.y, targetPosition.y, (1f / gestureTime) * counter);
 					transform.position = new Vector2(targetPositionX, targetPositionY);
 					counter += Time.deltaTime;
 					

@@ -25,8 +25,7 @@ public class Cameras : MonoBehaviour {
 		cameras.Add("world", editorCamera);
 		cameras.Add("playerBirdview", playerCameraBirdview);
 		cameras.Add("playerFirstperson", playerCameraFirstperson);
-		// The explicit cast lets this type go into the MonoBehaviour dictionary.
-		cameras.Add("playerThirdperson", (MonoBehaviour)playerCameraThirdperson);
+		cameras.Add("playerThirdperson", playerCameraThirdperson);
 		cameras.Add("playerChopper", playerCameraChopper);
 		cameras.Add("car", playerCameraCar);
 		

@@ -57,8 +57,7 @@ public class Core : MonoBehaviour {
 
 	public static int CreateUniqueInt()
 	{
-		int uniqueInt = Mathf.Abs(System.Guid.NewGuid().GetHashCode());
-		return uniqueInt;
+		return Mathf.Abs(System.Guid.NewGuid().GetHashCode());
 	}
 
 
@@ -70,8 +69,7 @@ public class Core : MonoBehaviour {
 		// Offsets by the sprite's facing side. A target above (90) with facing DOWN (90) gives 0,
 		// so there is no rotation.
 		angleDegrees = angleDegrees - (int)facing;
-		Quaternion rotTarget = Quaternion.AngleAxis(angleDegrees, Vector3.forward);
-		return rotTarget;
+		return Quaternion.AngleAxis(angleDegrees, Vector3.forward);
 	}
 
 	

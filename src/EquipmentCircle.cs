@@ -68,8 +68,7 @@ public class EquipmentCircle : Panel {
 	
 	void Enabling(){
 		
-		bool toggle = true;
-		image.enabled = game.gui.guiState == GuiState.editor && onOff == toggle;
+		image.enabled = game.gui.guiState == GuiState.editor && onOff;
 
 	}
 	

@@ -449,8 +449,7 @@ public class Gui : MonoBehaviour
 		//create dragging gesture from prefab
 		UnityEngine.Object resourceObject = Resources.Load ("GestureDrag");
 		GameObject gestureObject = (GameObject)GameObject.Instantiate (resourceObject);
-		BlueprintGesture gesture = gestureObject.GetComponent<BlueprintGesture> ();
-		return gesture;
+		return gestureObject.GetComponent<BlueprintGesture> ();
 	}
 
 	/* ******************************	PLAY 	****************************** */

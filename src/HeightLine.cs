@@ -60,9 +60,7 @@ public class HeightLine : MonoBehaviour {
 
 			transform.localScale = startScale / asset.transform.localScale.x * 1;
 
-			Quaternion rot = Quaternion.LookRotation( game.controls.cameras.editorCamera.transform.forward );
-		
-			transform.rotation = rot;
+			transform.rotation = Quaternion.LookRotation( game.controls.cameras.editorCamera.transform.forward );
 			
 			// Zeroing pitch keeps the line upright while it still turns with the camera.
 			transform.eulerAngles = new Vector3( 0, transform.eulerAngles.y, transform.eulerAngles.z );

@@ -236,13 +236,11 @@ public class SaveGameController : MonoBehaviour {
     public SaveGame GetSaveGame(string id) {
 		FileInfo file = new FileInfo(saveGamePath + "/" + id + ".txt");
         string saveGameJson = File.ReadAllText(file.FullName);
-        SaveGame saveGame = Core.ConstructSavegameFromJson(saveGameJson, null, game);
-        return saveGame;
+        return Core.ConstructSavegameFromJson(saveGameJson, null, game);
     }
 
 	public FileInfo GetSaveGameFile(string id) {
-		FileInfo file = new FileInfo(saveGamePath + "/" + id + ".txt");
-		return file;
+		return new FileInfo(saveGamePath + "/" + id + ".txt");
     }
 
 	/// <summary>
@@ -473,8 +471,8 @@ public class SaveGameController : MonoBehaviour {
 
             // Encode texture into JPG
             byte[] bytes = imageOverview.EncodeToJPG();
-            int width = Convert.ToInt32(imageOverview.width);
-            int height = Convert.ToInt32(imageOverview.height);
+            int width = imageOverview.width;
+            int height = imageOverview.height;
             // The id counts modulo 5, so at most five previews per scene and size exist; each new
             // one overwrites the oldest slot, for example shot 7 writes slot 2.
             string filename = fileName(width, height, screenshotId++ % MAX_SCREENSHOTS);

@@ -36,8 +36,7 @@ public class Screenshot : MonoBehaviour {
 
     public void SetImage(Texture2D texture) {
         // The sprite covers the whole texture with its pivot at the center.
-        Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-        image.sprite = sprite;
+        image.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
 
     public void SetFilename(string filename) {

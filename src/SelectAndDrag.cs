@@ -549,8 +549,7 @@ public class SelectAndDrag : MonoBehaviour
 		Vector3 groundCameraVector = Camera.main.transform.position - touchpointOnGround;
         Vector3 offsetPoint = touchpointOnGround + (groundCameraVector / game.controls.cameras.editorCamera.mainCamera.transform.position.y) * touchpointOnAssetGroundHeight;
         Vector3 newPosition = game.controls.grid.GridPosition(offsetPoint - touchpointToPivotOffset);
-		Vector3 targetPosition = newPosition;
-		Vector3 towards = targetPosition - draggedAsset.transform.position;
+		Vector3 towards = newPosition - draggedAsset.transform.position;
 		towards = new Vector3(towards.x, height, towards.z);
 		draggedAsset.DragTowards(towards);
 	}

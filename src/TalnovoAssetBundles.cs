@@ -154,8 +154,7 @@ public class TalnovoAssetBundles : MonoBehaviour
         string assetBundleBaseDownloadPath = Path.Combine (AssetBundleManager.BaseDownloadingURL, Game.assetBundleVersion.ToString());
         string assetBundlePath = Path.Combine (assetBundleBaseDownloadPath, Core.CheckAssetBundleSlug(packAsset.slug));
 
-        var uri = new System.Uri (assetBundlePath);
-        string assetBundleUri = uri.AbsoluteUri;
+        string assetBundleUri = new System.Uri (assetBundlePath).AbsoluteUri;
 
         if (!Caching.IsVersionCached (assetBundleUri, Game.assetBundleVersion)) {
             Debug.Log ("No cached version found for this asset: "+packAsset.assetName);

@@ -164,8 +164,7 @@ public class TalnovoWebView : MonoBehaviour
         	case "load_game":
         		// game_data arrives URL-escaped and must be unescaped before JSON parsing.
         		gameDataJson = WWW.UnEscapeURL(message.args["game_data"]);
-                int currentHighscore = int.Parse(message.args["current_highscore"]);
-                PersistentSceneData.persistentSceneData.currentHighscore = currentHighscore;
+                PersistentSceneData.persistentSceneData.currentHighscore = int.Parse(message.args["current_highscore"]);
                 // fundraiser_url is optional; a missing key is caught here and the previous value
                 // is left as it is.
                 try
@@ -416,8 +415,7 @@ public class TalnovoWebView : MonoBehaviour
 			// is made.
 			int screenshot_id = int.Parse(www.downloadHandler.text);
 
-			string webViewCallFunction = "Talnovo.app.shareGameController.screenshotUploadCallback(" + screenshot_id.ToString() + ")";
-			webview.EvaluatingJavaScript(webViewCallFunction);
+			webview.EvaluatingJavaScript("Talnovo.app.shareGameController.screenshotUploadCallback(" + screenshot_id.ToString() + ")");
 			UnityEngine.Debug.Log(screenshot_id);
 				
 			UnityEngine.Debug.Log("[Upload Screenshot]: 3");
@@ -536,8 +534,7 @@ public class TalnovoWebView : MonoBehaviour
 	public void RegisterScore (float score)
 	{
 		UnityEngine.Debug.Log("Register score: "+score.ToString());
-		string funcCall = "Talnovo.app.openGameController.registerScore(" + score.ToString() + ")";
-		webview.EvaluatingJavaScript(funcCall);
+		webview.EvaluatingJavaScript("Talnovo.app.openGameController.registerScore(" + score.ToString() + ")");
 	}
 	
 	public void SetCurrentGameId (int currentGameId)

@@ -931,8 +931,7 @@ public class X_Asset : X_Item {
 	}
 
 	public void OnDoPower (X_Power power) {
-		object[] args = new object[]{ power };
-		Core.TriggerHooks(onDoPower, args);
+		Core.TriggerHooks(onDoPower, new object[]{ power });
 	}
 
 	public void DoInteractiveAction (PlayerAction.ActionType actionType, X_Asset assetToInteractWith) {

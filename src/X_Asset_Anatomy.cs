@@ -163,8 +163,7 @@ public class X_Asset_Anatomy : MonoBehaviour {
 	public float GetBoundsDistance(X_Asset other) {
 		// Gap between the two widest horizontal extents; pivots 5 apart with widths 1 and 1.5 give
 		// 2.5, and a negative result means the boxes overlap.
-		float b = Vector3.Distance (transform.position, other.transform.position) - GetMaxWidthBounds() - other.anatomy.GetMaxWidthBounds();
-		return b;
+		return Vector3.Distance (transform.position, other.transform.position) - GetMaxWidthBounds() - other.anatomy.GetMaxWidthBounds();
 	}
 
 	public Vector2 GetScreenPosition() {

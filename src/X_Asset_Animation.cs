@@ -168,8 +168,7 @@ public class X_Asset_Animation : MonoBehaviour {
 	}
 
 	public float GetCurrentClipLength() {
-		float aClipTime = animator.GetCurrentAnimatorStateInfo (0).length;
-		return aClipTime;
+		return animator.GetCurrentAnimatorStateInfo (0).length;
 	}
 
 	public float GetCurrentClipSpeed() {

@@ -124,18 +124,15 @@ public class X_Asset_Powers : MonoBehaviour {
 	}
 
 	public string PickPowerName(int i) {
-		X_Power power = powers [i];
-		return power.name;
+		return powers [i].name;
 	}
 
 	public Sprite PickPowerIcon(int i) {
-		X_Power power = powers [i];
-		return power.icon;
+		return powers [i].icon;
 	}
 
 	public void PickAndDoX_Power(int i) {
-		X_Power power = powers [i];
-		DoPower (power);
+		DoPower (powers [i]);
 	}
 
 	public void DoPower(X_Power power) {

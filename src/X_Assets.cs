@@ -95,8 +95,7 @@ public class X_Assets : MonoBehaviour {
     /// </summary>
     IEnumerator ManuallyDeletedDelay(X_Asset asset) {
         yield return new WaitForSeconds(1);
-        object[] parameters = { asset };
-        Core.TriggerHooks(this.onDeleteAsset, parameters);
+        Core.TriggerHooks(this.onDeleteAsset, new object[] { asset });
     }
 
     /// <summary>
@@ -203,8 +202,8 @@ public class X_Assets : MonoBehaviour {
         }
         asset.transform.parent = this.transform;
 
-        blueprintAsset = (X_Blueprint)asset;
-        return (X_Blueprint)asset;
+        blueprintAsset = asset;
+        return asset;
     }
 
     /// <summary>
@@ -223,8 +222,8 @@ public class X_Assets : MonoBehaviour {
         }
         asset.transform.parent = this.transform;
 
-        styleAsset = (X_Style)asset;
-        return (X_Style)asset;
+        styleAsset = asset;
+        return asset;
     }
 
     /// <summary>
@@ -568,8 +567,7 @@ public class X_Assets : MonoBehaviour {
         WWW www = new WWW(url);
         yield return www;
         if (www.error == null) {
-            TextureFormat texFormat = TextureFormat.ARGB32;
-            Texture2D tex = new Texture2D(128, 128, texFormat, false);
+            Texture2D tex = new Texture2D(128, 128, TextureFormat.ARGB32, false);
             www.LoadImageIntoTexture(tex);
             www.Dispose();
             www = null;

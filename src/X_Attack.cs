@@ -169,8 +169,7 @@ public class X_Attack : X_Walk {
 				GameObject attackObject = (GameObject) GameObject.Instantiate(asset.attackPrefab, new Vector3(), Quaternion.identity);
 
 				// Get the attack component so we can get the cooldown
-				Attack attack = attackObject.GetComponent<Attack>();
-				currentAttack = attack;
+				currentAttack = attackObject.GetComponent<Attack>();
 				this.attackCD = currentAttack.cooldown;
                 UnityEngine.Object.Destroy(navAgentObject);
 			} else {

@@ -132,7 +132,7 @@ public class X_Controls_Slingshoot : X_Controls {
 				}
 
 				
-				Vector3 directionToMove = (Vector3)chargingPoint - (Vector3)assetToShoot.transform.position;
+				Vector3 directionToMove = chargingPoint - assetToShoot.transform.position;
 				assetToShoot._rigidbody.velocity = 50 * directionToMove / 3.0f;
 				
 				assetToShoot.transform.rotation = Quaternion.LookRotation(assetToShoot.transform.position - slingMuzzle.transform.position);

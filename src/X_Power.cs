@@ -91,8 +91,6 @@ public class X_Power : X_Item {
 	public virtual void OnTakeDamage(float damage, string attackType = "none") {}
 
 	private X_Power GetPowerFromInventory (string slug) {
-		X_Item item = game.assets.talnovoAssetBundles.GetLoadedItemBySlug(slug);
-		X_Power power = (X_Power)item;
-		return power;
+		return (X_Power)game.assets.talnovoAssetBundles.GetLoadedItemBySlug(slug);
 	}
 }

@@ -24,7 +24,6 @@ public class X_RangeBasedPower : X_StatechangingPower {
 	/// currentTarget must be set.
 	/// </summary>
 	protected float GetDistance(){
-		float distance = Vector3.Distance(asset.transform.position, currentTarget.transform.position) - currentTarget.anatomy.GetMaxWidthBounds();
-		return distance;
+		return Vector3.Distance(asset.transform.position, currentTarget.transform.position) - currentTarget.anatomy.GetMaxWidthBounds();
 	}
 }
