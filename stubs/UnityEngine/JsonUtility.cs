@@ -179,7 +179,7 @@ namespace UnityEngine {
 				sb.Append('{');
 				NewLine(sb, pretty, indent + 1);
 				sb.Append(pretty ? "\"instanceID\": " : "\"instanceID\":");
-				sb.Append((object)v == null ? 0 : ((Object)v).GetInstanceID());
+				sb.Append(v == null ? 0 : ((Object)v).GetInstanceID());
 				NewLine(sb, pretty, indent);
 				sb.Append('}');
 			} else if (ElementType(t) != null) {

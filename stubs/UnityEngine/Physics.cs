@@ -178,7 +178,7 @@ namespace UnityEngine
 					rb.velocity += gravity * dt;
 				rb.velocity *= Math.Max(0f, 1f - rb.drag * dt);
 				for (int axis = 0; axis < 3; axis++)
-					if (((int)rb.constraints & (2 << axis)) != 0)
+					if (((int)rb.constraints & ((int)RigidbodyConstraints.FreezePositionX << axis)) != 0)
 						rb.velocity[axis] = 0f;
 				List<Collider> own = active.FindAll(c => Body(c) == rb.gameObject);
 				List<Collider> solid = own.FindAll(c => !c.isTrigger && !(c is CharacterController));

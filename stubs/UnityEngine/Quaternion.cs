@@ -99,8 +99,7 @@ namespace UnityEngine {
 				return AngleAxis(180f, axis);
 			}
 			Vector3 c = Vector3.Cross(from, to);
-			Quaternion q = new Quaternion(c.x, c.y, c.z, 1f + d);
-			return Normalize(q);
+			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
 		}
 
 		// Rotation matrix (row major) to quaternion.
