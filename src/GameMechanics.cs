@@ -43,7 +43,7 @@ public class GameMechanics : MonoBehaviour {
         
         if(controlShoot == shootControllers[0])
         {
-            GetClosestReadyShootingAssetToPoint( inputPoint,shootControllers );
+            FireClosestReadyShooterAtPoint( inputPoint,shootControllers );
         }
     }
 
@@ -55,7 +55,7 @@ public class GameMechanics : MonoBehaviour {
     /// Fires from the ready shooter nearest the tapped world point. If the ray hits nothing, the
     /// target stays at the origin.
     /// </summary>
-    public void  GetClosestReadyShootingAssetToPoint(Vector3 inputPoint, X_Controls_Shoot[] controlsShoot)
+    public void  FireClosestReadyShooterAtPoint(Vector3 inputPoint, X_Controls_Shoot[] controlsShoot)
     {
 
         Vector3 target = new Vector3();

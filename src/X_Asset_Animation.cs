@@ -18,7 +18,7 @@ public class X_Asset_Animation : MonoBehaviour {
 	SphereCollider[] jointColliders;
 
 
-	public GameObject originalPrefab { get; set; } 
+	public GameObject originalModel { get; set; } 
 
 	bool isHighlighted = false;
 	bool isTakeDamageAnimationLocked;
@@ -32,7 +32,7 @@ public class X_Asset_Animation : MonoBehaviour {
 		// The last active direct child found is kept as the model to restore on snapshot.
 		foreach (Transform transform in GetComponentsInChildren<Transform>()) {
 			if (transform.parent == this.transform && transform.gameObject.activeSelf) {
-				originalPrefab = transform.gameObject;
+				originalModel = transform.gameObject;
 			}
 		}
 	}
@@ -64,8 +64,8 @@ public class X_Asset_Animation : MonoBehaviour {
 	}
 
 	public void OnRestoreSnapshot() {
-		if (originalPrefab) {
-			SwitchModel (originalPrefab);
+		if (originalModel) {
+			SwitchModel (originalModel);
 		}
 	}
 

@@ -31,7 +31,7 @@ public class X_Controls_Joystick_Firstperson : X_Controls_Joystick
 		if(!onOff) {
 			asset._animation.SwitchModel(asset._animation.modelFirstperson.gameObject);
 		}else {
-			asset._animation.SwitchModel(asset._animation.originalPrefab);
+			asset._animation.SwitchModel(asset._animation.originalModel);
 		}
 	}
 
