@@ -16,6 +16,7 @@ public class AboutContentPanel : ContentPanel
     {
         base.LoadPanel();
         // Runs once per panel; links are only ever appended, so a second run would duplicate them.
+        // A fetch stopped by UnloadPanel before it finished runs again here.
         if (isLoaded == false)
         {
             if (loadPanelRoutine != null) //Stop old fetch, if any
@@ -33,6 +34,7 @@ public class AboutContentPanel : ContentPanel
         if (loadPanelRoutine != null) //Stop old fetch, if any
         {
             game.StopCoroutine(loadPanelRoutine);
+            isLoaded = false;
         }
     }
 
@@ -50,6 +52,7 @@ public class AboutContentPanel : ContentPanel
         {
             AddLink(linkContainer.text, linkContainer.url);
         }
+        loadPanelRoutine = null;
     }
 
     public void SetAboutText(string text)

@@ -11,8 +11,7 @@ public class ChannelGames : ContentPanel
     public override void LoadPanel()
     {
         base.LoadPanel();
-        // Runs once per panel: the flag is set as soon as the fetch starts, so a fetch stopped by
-        // UnloadPanel is not started again.
+        // Runs once per panel; a fetch stopped by UnloadPanel before it finished runs again here.
         if (isLoaded == false)
         {
             if (loadPanelRoutine != null) //Stop old fetch, if any
@@ -29,6 +28,7 @@ public class ChannelGames : ContentPanel
         if (loadPanelRoutine != null) //Stop old fetch, if any
         {
             game.StopCoroutine(loadPanelRoutine);
+            isLoaded = false;
         }
     }
 
@@ -55,5 +55,6 @@ public class ChannelGames : ContentPanel
             gameItem.Setup(gameContainer.screenshotUrl, newestGames, gameContainer.title, gameContainer.timestamp, gameContainer.likes, gameContainer.plays); //Do it twice because dummy needs SetRemoteScene before Setup. Or something.
             gameItem.Initialization(game);
         }
+        loadPanelRoutine = null;
     }
 }

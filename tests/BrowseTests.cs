@@ -97,6 +97,27 @@ public class BrowseTests
 	}
 
 	[Fact]
+	public void ASectionLeftWhileTheChannelIsFetchedFillsWhenOpenedAgain()
+	{
+		Game first = Harness.Start();
+		// What a channel button does: the channel by its id, its metadata fetched in the new scene.
+		SceneHandler.sceneHandler.SetTask(SceneHandler.Task.LoadChannel);
+		PersistentSceneData.persistentSceneData.SetChannelId(0);
+		SceneHandler.sceneHandler.CallSceneHandler();
+		Assert.True(Harness.Until(() => Game.game != first && Game.game.isInitialized));
+		BrandChannel channel = Game.game.gui.brandChannel;
+		Assert.False(channel.isLoaded);
+		channel.navMenu.navMenuButtons[1].OnClick();
+		channel.navMenu.navMenuButtons[0].OnClick();
+		Assert.True(Harness.Until(() => channel.isLoaded));
+		channel.navMenu.navMenuButtons[1].OnClick();
+		Engine.Frames(2);
+		Assert.Equal(new[] { "Bird Barricade", "Dino Valley" }, Titles(channel.GetComponentInChildren<ChannelGames>(true).newestGames.channelContentItems));
+		Assert.Equal("A channel for bird games.", channel.GetComponentInChildren<AboutContentPanel>(true).aboutText.text);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void APostedCommentAppearsOnReloadAndAnEmptyOneIsNotSent()
 	{
 		Game game = LogIn(Harness.Start(), "bob@mail.example", "bob-pass");
