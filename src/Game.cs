@@ -800,14 +800,14 @@ public class Game : MonoBehaviour
             yield break;
         }
 
+        if (!IsUserLoggedIn())
+            yield break;
+
         WWWForm form = new WWWForm();
         // Create JSON String from the Collection, pass it to WordPress
         string jsonString = JsonUtility.ToJson(new ItemCollection() { items = GetCurrentUser().itemCollection });
 
         form.AddField("added_collection_items", jsonString);
-
-        if (!IsUserLoggedIn())
-            yield break;
 
         form.AddField("long_term_token", CurrentUser.currentUser.currentUserData.longTermToken);
 

@@ -142,6 +142,18 @@ public class BuildTests
 	}
 
 	[Fact]
+	public void UpdateUserItemCollectionAfterLogoutSendsNothing()
+	{
+		Game game = Harness.Start();
+		game.gui.guiScenes.profile.logoutButton.button.onClick.Invoke();
+		Engine.Frames(5);
+		Assert.False(game.IsUserLoggedIn());
+		game.UpdateUserItemCollection();
+		Engine.Frames(5);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void ConfirmingTheTutorialStepsEndsTheBlueprintWithRewards()
 	{
 		Game game = OpenPack("farm");
