@@ -83,9 +83,8 @@ public class Gui : MonoBehaviour
 		//state panels
 		foreach(Panel panel in guiStatePanels)
 		{
-			// With smooth transitions every panel is faded out at start; the null check only
-			// guards the non-smooth branch.
-			if(useSmoothStateTransitions)
+			// A slot may be left unassigned; every assigned panel is hidden at start.
+			if(useSmoothStateTransitions && panel != null)
 			{
 				panel.FadeOut();
 			}
