@@ -228,7 +228,7 @@ public class X_Assets : MonoBehaviour {
 
     /// <summary>
     /// Reuses a pooled instance with the same slug when one exists, and otherwise clones the given
-    /// prefab. When the pool is used, the asset argument is used only as the hook parameter.
+    /// prefab. When the pool is used, the asset argument is not used.
     /// </summary>
     public X_Asset AddAsset(X_Asset asset, Vector3 position, string slug, int id = -1, bool initialize = true) {
         if (id == -1) {
@@ -260,8 +260,7 @@ public class X_Assets : MonoBehaviour {
         }
         newAsset.transform.parent = this.transform;
 
-        // The hooks receive the source asset that was passed in, not the returned clone.
-        object[] parameters = { asset };
+        object[] parameters = { newAsset };
         Core.TriggerHooks(this.onCreateAsset, parameters);
 
         Analytics.CustomEvent("AddAsset", new Dictionary<string, object>
