@@ -19,6 +19,7 @@ public class ResponsiveLayoutElement : MonoBehaviour {
         preferredDimensionsTabletPortrait;
 
     bool initializationComplete;
+    Game.OnOrientationChangeCallback onOrientationChange;
 
     void Awake()
     {
@@ -46,10 +47,19 @@ public class ResponsiveLayoutElement : MonoBehaviour {
         }
 
         UpdateLayoutElement();
-        // The callback is never removed, so it outlives this component.
-        Game.game.onOrientationChangeCallbacks.Add(orientation => UpdateLayoutElement());
+        // Removed again in OnDestroy, so it does not outlive this component.
+        onOrientationChange = orientation => UpdateLayoutElement();
+        Game.game.onOrientationChangeCallbacks.Add(onOrientationChange);
 
         initializationComplete = true;
+    }
+
+    void OnDestroy()
+    {
+        if(Game.game != null)
+        {
+            Game.game.onOrientationChangeCallbacks.Remove(onOrientationChange);
+        }
     }
 
     /// <summary>
