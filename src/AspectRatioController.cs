@@ -88,6 +88,7 @@ public class AspectRatioController : NewUIImage
 		{
 			layoutElement.minWidth = maxWidth;
 			layoutElement.preferredWidth = maxWidth;
+			Canvas.ForceUpdateCanvases();
 		}
 
 		float imageWidth = rect.rect.width;
