@@ -142,7 +142,7 @@ public class BuildTests
 	}
 
 	[Fact]
-	public void UpdateUserItemCollectionAfterLogoutSendsNothing()
+	public void UpdateUserItemCollectionAfterLogoutStopsAtTheLoginCheckWithoutAnError()
 	{
 		Game game = Harness.Start();
 		game.gui.guiScenes.profile.logoutButton.button.onClick.Invoke();
